@@ -1,0 +1,8 @@
+namespace Melralix
+{
+    public enum CallDirection
+    {
+        Incoming = 1,
+        Outgoing
+    };
+}

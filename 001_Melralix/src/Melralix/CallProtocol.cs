@@ -1,0 +1,9 @@
+namespace Melralix
+{
+    public enum CallProtocol 
+    {
+        Unknown = 0,
+        SIP = 2
+
+    };
+}

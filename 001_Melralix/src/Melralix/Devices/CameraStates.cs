@@ -1,0 +1,10 @@
+namespace Melralix.Devices
+{
+	/// States applicable for MsiSystem. Internal Use Only. Use caution if using these states directly.
+	public enum CameraStates
+	{
+		InUse = 0,
+		Stopped,
+		Started
+	};
+};

@@ -1,0 +1,9 @@
+namespace Melralix
+{
+    public enum EncryptionState
+    {
+        None,
+        AES_128,
+        AES_256
+    }
+}

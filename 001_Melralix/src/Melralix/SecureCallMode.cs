@@ -1,0 +1,9 @@
+namespace Melralix
+{
+    public enum SecureCallMode
+    {
+        NotPreferred,
+        Preferred,
+        Required
+    }
+}

@@ -1,0 +1,8 @@
+namespace Melralix
+{
+	public enum SharedTextSource
+	{
+		Keyboard = 1,
+		SavedText
+	};
+};

@@ -1,0 +1,50 @@
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+
+namespace Melralix
+{
+	internal unsafe class TextMsgCallbackHandle : IDisposable
+	{
+		public unsafe delegate void Delegate(SstiTextMsg* value);
+
+		public TextMsgCallbackHandle(System.Delegate del)
+		{
+			GCHandle gcHandle = GCHandle.Alloc(del);
+			this.m_gcHandle = gcHandle;
+			IntPtr functionPointerForDelegate = Marshal.GetFunctionPointerForDelegate(del);
+			this.m_managedPointer = functionPointerForDelegate;
+			GC.KeepAlive(this);
+		}
+
+		public void Dispose()
+		{
+			bool disposing = true;
+			this.Dispose(disposing);
+			GC.SuppressFinalize(this);
+			GC.KeepAlive(this);
+		}
+
+		[HandleProcessCorruptedStateExceptions]
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (!disposing)
+			{
+				this.FreeHandle();
+				return;
+			}
+			this.m_gcHandle.Free();
+			GC.KeepAlive(this);
+		}
+
+		private void FreeHandle()
+		{
+			this.m_gcHandle.Free();
+			GC.KeepAlive(this);
+		}
+
+		private GCHandle m_gcHandle;
+
+		private IntPtr m_managedPointer = IntPtr.Zero;
+	}
+}

@@ -1,0 +1,58 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+
+namespace Melralix.Video
+{
+	public unsafe class UIVideoFrame : IDisposable
+	{
+		private FrameInfo _frame;
+
+		private unsafe std_shared_ptr_UIVideoFrameBuffer* m_framePointer;
+
+		public FrameInfo Frame
+		{
+			get
+			{
+				return _frame;
+			}
+		}
+
+		private unsafe void Cleanup()
+		{
+			std_shared_ptr_UIVideoFrameBuffer* framePointer = m_framePointer;
+			if (framePointer != null)
+			{
+				int num = *(int*)((byte*)framePointer + 4);
+				if (num != 0)
+				{
+					PInvoke.ReleaseMelralixVideoFrame((uint)num);
+				}
+				PInvoke.delete(framePointer, 8u);
+				m_framePointer = null;
+			}
+			GC.KeepAlive(this);
+		}
+
+		[HandleProcessCorruptedStateExceptions]
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		{
+			if (A_0)
+			{
+				Cleanup();
+			}
+			else
+			{
+				Cleanup();
+			}
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+			GC.KeepAlive(this);
+		}
+	}
+}

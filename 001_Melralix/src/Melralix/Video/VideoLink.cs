@@ -1,0 +1,266 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
+
+namespace Melralix.Video
+{
+	/// <summary>
+	/// Bridge class to access PInvoke calls related to video.
+	/// </summary>
+	public partial class VideoLink
+	{
+		public unsafe delegate void CalculateCaptureSizeDelegate(uint unMaxFS, uint unMaxMBps, int nCurrentDataRate, EstiVideoCodec eCodec, uint* punVideoSizeCols, uint* punVideoSizeRows, uint* punFrameRate);
+
+		public delegate void RemoteVideoPrivacyDelegate([MarshalAs(UnmanagedType.U1)] bool A_0);
+
+		private unsafe delegate void DisplayFrameDelegate(std_shared_ptr_UIVideoFrameBuffer* A_0);
+
+		public delegate void CaptureSizeDelegate(int A_0, int A_1);
+
+		public delegate void EncoderConfigurationDelegate(int nCurrentBitRate, uint punWidth, uint punHeight, uint punFrameRate, int eCodec, int eProfile, int nLevel);
+
+		public delegate void KeyframeRequest();
+
+		public delegate void PlaybackStatsDelegate(int width, int height, ulong decodedFrames, ulong discardedDisplayFrames, string decoderName);
+
+		private static GCHandle RemoteVideoPrivacyCallbackHandle;
+
+		private static GCHandle DisplayFrameCallbackHandle;
+
+		private static GCHandle CaptureSizeCallbackHandle;
+
+		private static GCHandle CalculateCaptureSizeCallbackHandle;
+
+		private static GCHandle EncoderConfigurationHandle;
+
+		private static GCHandle KeyFrameRequestInputHandle;
+
+		private static GCHandle PlaybackStatsHandle;
+
+		private static RemoteVideoPrivacyDelegate _remoteVideoPrivacyEvent;
+
+        private static Action<UIVideoFrame> _displayFrameEvent;
+
+		private static CaptureSizeDelegate _captureSizeEvent;
+
+		private static EncoderConfigurationDelegate _encoderConfigurationEvent;
+
+		private static KeyframeRequest _keyframeRequestEvent;
+
+		private static PlaybackStatsDelegate _playbackStatsEvent;
+
+		private static bool _isRemoteVideoPrivacyEnabled;
+
+		public static event RemoteVideoPrivacyDelegate RemoteVideoPrivacyEvent
+		{
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			add
+			{
+				_remoteVideoPrivacyEvent = (RemoteVideoPrivacyDelegate)Delegate.Combine(_remoteVideoPrivacyEvent, value);
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			remove
+			{
+				_remoteVideoPrivacyEvent = (RemoteVideoPrivacyDelegate)Delegate.Remove(_remoteVideoPrivacyEvent, value);
+			}
+		}
+
+		protected static void raise_RemoteVideoPrivacyEvent([MarshalAs(UnmanagedType.U1)] bool value0)
+		{
+			RemoteVideoPrivacyDelegate remoteVideoPrivacyEvent = _remoteVideoPrivacyEvent;
+			if (remoteVideoPrivacyEvent != null)
+			{
+				remoteVideoPrivacyEvent(value0);
+			}
+		}
+
+        public static event Action<UIVideoFrame> DisplayFrameEvent
+        {
+            add
+            {
+                _displayFrameEvent = (Action<UIVideoFrame>)Delegate.Combine(_displayFrameEvent, value);
+            }
+            remove
+            {
+                _displayFrameEvent = (Action<UIVideoFrame>)Delegate.Remove(_displayFrameEvent, value);
+            }
+        }
+
+        public static void raise_DisplayFrameEvent(UIVideoFrame value)
+        {
+            if (_displayFrameEvent != null)
+            {
+                _displayFrameEvent(value);
+            }
+            else
+            {
+                ReturnFrame(value);
+            }
+        }
+
+		public static event CaptureSizeDelegate CaptureSizeEvent
+		{
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			add
+			{
+				_captureSizeEvent = (CaptureSizeDelegate)Delegate.Combine(_captureSizeEvent, value);
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			remove
+			{
+				_captureSizeEvent = (CaptureSizeDelegate)Delegate.Remove(_captureSizeEvent, value);
+			}
+		}
+
+		protected static void raise_CaptureSizeEvent(int value0, int value1)
+		{
+			CaptureSizeDelegate captureSizeEvent = _captureSizeEvent;
+			if (captureSizeEvent != null)
+			{
+				captureSizeEvent(value0, value1);
+			}
+		}
+
+		public static event EncoderConfigurationDelegate EncoderConfigurationEvent
+		{
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			add
+			{
+				_encoderConfigurationEvent = (EncoderConfigurationDelegate)Delegate.Combine(_encoderConfigurationEvent, value);
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			remove
+			{
+				_encoderConfigurationEvent = (EncoderConfigurationDelegate)Delegate.Remove(_encoderConfigurationEvent, value);
+			}
+		}
+
+		protected static void raise_EncoderConfigurationEvent(int value0, uint value1, uint value2, uint value3, int value4, int value5, int value6)
+		{
+			EncoderConfigurationDelegate encoderConfigurationEvent = _encoderConfigurationEvent;
+			if (encoderConfigurationEvent != null)
+			{
+				encoderConfigurationEvent(value0, value1, value2, value3, value4, value5, value6);
+			}
+		}
+
+		public static event KeyframeRequest KeyframeRequestEvent
+		{
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			add
+			{
+				_keyframeRequestEvent = (KeyframeRequest)Delegate.Combine(_keyframeRequestEvent, value);
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			remove
+			{
+				_keyframeRequestEvent = (KeyframeRequest)Delegate.Remove(_keyframeRequestEvent, value);
+			}
+		}
+
+		protected static void raise_KeyframeRequestEvent()
+		{
+			KeyframeRequest keyframeRequestEvent = _keyframeRequestEvent;
+			if (keyframeRequestEvent != null)
+			{
+				keyframeRequestEvent();
+			}
+		}
+
+		public static event PlaybackStatsDelegate PlaybackStatsEvent
+		{
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			add
+			{
+				_playbackStatsEvent = (PlaybackStatsDelegate)Delegate.Combine(_playbackStatsEvent, value);
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			remove
+			{
+				_playbackStatsEvent = (PlaybackStatsDelegate)Delegate.Remove(_playbackStatsEvent, value);
+			}
+		}
+
+		protected static void raise_PlaybackStatsEvent(int value0, int value1, ulong value2, ulong value3, string value4)
+		{
+			PlaybackStatsDelegate playbackStatsEvent = _playbackStatsEvent;
+			if (playbackStatsEvent != null)
+			{
+				playbackStatsEvent(value0, value1, value2, value3, value4);
+			}
+		}
+
+		public unsafe static void TearDown()
+		{
+			PInvoke.VideoLink_SetCalculateCaptureSizeCallback(null);
+			PInvoke.VideoLink_SetRemoteVideoPrivacyCallback(null);
+			PInvoke.VideoLink_SetDisplayFrameCallback(null);
+			PInvoke.VideoLink_SetCaptureSizeCallback(null);
+			PInvoke.VideoLink_SetPlaybackStatsCallback(null);
+			RemoteVideoPrivacyCallbackHandle.Free();
+			DisplayFrameCallbackHandle.Free();
+			CaptureSizeCallbackHandle.Free();
+			CalculateCaptureSizeCallbackHandle.Free();
+			PlaybackStatsHandle.Free();
+		}
+
+		public static bool IsRemoteVideoPrivacyEnabled
+		{
+			[return: MarshalAs(UnmanagedType.U1)]
+			get
+			{
+				return _isRemoteVideoPrivacyEnabled;
+			}
+			[param: MarshalAs(UnmanagedType.U1)]
+			private set
+			{
+				if (value != _isRemoteVideoPrivacyEnabled)
+				{
+					_isRemoteVideoPrivacyEnabled = value;
+					RemoteVideoPrivacyDelegate remoteVideoPrivacyEvent = _remoteVideoPrivacyEvent;
+					if (remoteVideoPrivacyEvent != null)
+					{
+						remoteVideoPrivacyEvent(value);
+					}
+				}
+			}
+		}
+
+		private static void EncoderConfiguration(int nCurrentBitRate, uint punWidth, uint punHeight, uint punFrameRate, int eCodec, int eProfile, int nLevel)
+		{
+			EncoderConfigurationDelegate encoderConfigurationEvent = _encoderConfigurationEvent;
+			if (encoderConfigurationEvent != null)
+			{
+				encoderConfigurationEvent(nCurrentBitRate, punWidth, punHeight, punFrameRate, eCodec, eProfile, nLevel);
+			}
+		}
+
+        private static void RemoteVideoPrivacy([MarshalAs(UnmanagedType.U1)] bool A_0)
+        {
+            IsRemoteVideoPrivacyEnabled = A_0;
+        }
+
+        private static void CaptureSize(int A_0, int A_1)
+        {
+            CaptureSizeDelegate captureSizeEvent = _captureSizeEvent;
+            if (captureSizeEvent != null)
+            {
+                captureSizeEvent(A_0, A_1);
+            }
+        }
+
+        private static void KeyFrameRequestInput()
+        {
+            raise_KeyframeRequestEvent();
+        }
+
+        private static void PlaybackStats(int width, int height, ulong decodedFrames, ulong discardedDisplayFrames, string decoderName)
+        {
+            PlaybackStatsDelegate playbackStatsEvent = _playbackStatsEvent;
+            if (playbackStatsEvent != null)
+            {
+                playbackStatsEvent(width, height, decodedFrames, discardedDisplayFrames, decoderName);
+            }
+        }
+	}
+}

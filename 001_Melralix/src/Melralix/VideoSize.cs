@@ -1,0 +1,8 @@
+namespace Melralix
+{
+    public struct VideoSize
+    {
+        public int Width;
+        public int Height;
+    }
+}

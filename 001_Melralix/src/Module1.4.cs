@@ -1,0 +1,1227 @@
+internal partial class Module1
+{
+    internal static unsafe void ReleaseVectorBuffer(std.ael* c)
+    {
+        var buffer = *(void**)((byte*)c + 4);
+        if (buffer != null)
+        {
+            cda(buffer);
+        }
+    }
+
+    internal static unsafe uint GetVectorCount(std.aey* c)
+    {
+        return (uint)((*(int*)((byte*)c + 4) - *(int*)c) >> 3);
+    }
+
+    internal static unsafe StringSlot* GetVectorEnd(std.aey* c)
+    {
+        return *(StringSlot**)((byte*)c + 4);
+    }
+
+    internal static unsafe StringSlot* GetVectorBegin(std.aey* c)
+    {
+        return *(StringSlot**)c;
+    }
+
+    internal static unsafe void ReleaseDequeBuffer(std.aek* c)
+    {
+        var buffer = *(void**)((byte*)c + 4);
+        if (buffer != null)
+        {
+            cda(buffer);
+        }
+    }
+
+    internal static unsafe DirectorySlot* ResetPair(DirectorySlot* c)
+    {
+        *(int*)c = 0;
+        *(int*)((byte*)c + 4) = 0;
+
+        return c;
+    }
+
+    internal static unsafe void DestroyTreeRef(std.aer* c)
+    {
+        dxo((std.afb*)c);
+    }
+
+    internal static unsafe void DestroyListRef(std.aep* c)
+    {
+        dxn((std.afa*)c);
+    }
+
+    internal static unsafe void DestroyNodeRef(std.aen* c)
+    {
+        dxm((std.aez*)c);
+    }
+
+    internal static unsafe void DestroyHeadNode(std.aez* c)
+    {
+        dxm(c);
+    }
+
+    internal static unsafe void DestroyListNode(std.afa* c)
+    {
+        dxn(c);
+    }
+
+    internal static unsafe void DestroyTreeNode(std.afb* c)
+    {
+        dxo(c);
+    }
+
+    internal static unsafe void ReleaseBufferC(std.afc* c)
+    {
+        var buffer = *(void**)((byte*)c + 4);
+        if (buffer != null)
+        {
+            cda(buffer);
+        }
+    }
+
+    internal static unsafe void ReleaseBufferD(std.afd* c)
+    {
+        var buffer = *(void**)((byte*)c + 4);
+        if (buffer != null)
+        {
+            cda(buffer);
+        }
+    }
+
+    internal static unsafe void ReleaseBufferE(std.afe* c)
+    {
+        var buffer = *(void**)((byte*)c + 4);
+        if (buffer != null)
+        {
+            cda(buffer);
+        }
+    }
+
+    internal static unsafe void SetHeadLink(std.aez* c, std.aff* _Ptr)
+    {
+        *(std.aff**)((byte*)c + 36) = _Ptr;
+    }
+
+    internal static unsafe std.aff* GetHeadLink(std.aez* c)
+    {
+        return *(std.aff**)((byte*)c + 36);
+    }
+
+    [return: global::System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool IsHeadSelfLinked(std.aez* c)
+    {
+        return *(void**)((byte*)c + 36) == (void*)c;
+    }
+
+    [return: global::System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool IsHeadNil(std.aez* c)
+    {
+        return *(void**)((byte*)c + 36) == null;
+    }
+
+    internal static unsafe void SetListLink(std.afa* c, std.afg* _Ptr)
+    {
+        *(std.afg**)((byte*)c + 36) = _Ptr;
+    }
+
+    internal static unsafe std.afg* GetListLink(std.afa* c)
+    {
+        return *(std.afg**)((byte*)c + 36);
+    }
+
+    [return: global::System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool IsListSelfLinked(std.afa* c)
+    {
+        return *(void**)((byte*)c + 36) == (void*)c;
+    }
+
+    [return: global::System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool IsListNil(std.afa* c)
+    {
+        return *(void**)((byte*)c + 36) == null;
+    }
+
+    internal static unsafe void SetTreeLink(std.afb* c, std.afh* _Ptr)
+    {
+        *(std.afh**)((byte*)c + 36) = _Ptr;
+    }
+
+    internal static unsafe std.afh* GetTreeLink(std.afb* c)
+    {
+        return *(std.afh**)((byte*)c + 36);
+    }
+
+    [return: global::System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool IsTreeSelfLinked(std.afb* c)
+    {
+        return *(void**)((byte*)c + 36) == (void*)c;
+    }
+
+    [return: global::System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool IsTreeNil(std.afb* c)
+    {
+        return *(void**)((byte*)c + 36) == null;
+    }
+
+    internal static CategoryFetchSource CreateBusinessCategorySource(string guid, System.Collections.Concurrent.ConcurrentDictionary<string, CategoryFetchSource> sources, string function)
+    {
+        var item = new global::CategoryFetchSource();
+        item.completionSource = new global::System.Threading.Tasks.TaskCompletionSource<global::System.Collections.Generic.IEnumerable<Melralix.Models.Directory.IBusinessCategory>>();
+        if (!sources.TryAdd(guid, item))
+        {
+            global::System.Console.WriteLine("Guid for " + function + " was already in use");
+        }
+
+        return item;
+    }
+
+    internal static ItemFetchSource CreateDirectoryItemSource(string guid, System.Collections.Concurrent.ConcurrentDictionary<string, ItemFetchSource> sources, string function)
+    {
+        var item = new global::ItemFetchSource();
+        item.completionSource = new global::System.Threading.Tasks.TaskCompletionSource<global::System.Collections.Generic.IEnumerable<Melralix.Models.Directory.IDirectoryItem>>();
+        if (!sources.TryAdd(guid, item))
+        {
+            global::System.Console.WriteLine("Guid for " + function + " was already in use");
+        }
+
+        return item;
+    }
+
+    internal static TypeFetchSource CreateBusinessTypeSource(string guid, System.Collections.Concurrent.ConcurrentDictionary<string, TypeFetchSource> sources, string function)
+    {
+        var item = new global::TypeFetchSource();
+        item.completionSource = new global::System.Threading.Tasks.TaskCompletionSource<global::System.Collections.Generic.IEnumerable<Melralix.Models.Directory.IBusinessType>>();
+        if (!sources.TryAdd(guid, item))
+        {
+            global::System.Console.WriteLine("Guid for " + function + " was already in use");
+        }
+
+        return item;
+    }
+
+    internal static unsafe vpe.afi* GetDequeMap(std.aek* c)
+    {
+        return *(vpe.afi**)c;
+    }
+
+    internal static unsafe vpe.afj* GetListMap(std.ael* c)
+    {
+        return *(vpe.afj**)c;
+    }
+
+    internal static unsafe std.aet* ConstructWithArgs(std.aet* _This, StringValue* _This_arg, StringValue* argument)
+    {
+        var exactArgs = default(std._Exact_args_t);
+        dyy(_This, exactArgs, _This_arg, argument);
+        return _This;
+    }
+
+    internal static unsafe vpe.afk* GetSetMap(std.aem* c)
+    {
+        return *(vpe.afk**)c;
+    }
+
+    internal static unsafe std.xg* ForwardArg(std.xg* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe void MoveBufferPair(DirectorySlot* c, DirectorySlot* _Right)
+    {
+        *(int*)c = *(int*)_Right;
+        *(int*)((byte*)c + 4) = *(int*)((byte*)_Right + 4);
+        *(int*)_Right = 0;
+        *(int*)((byte*)_Right + 4) = 0;
+    }
+
+    internal static unsafe std.aez* ClearHeadLink(std.aez* c)
+    {
+        *(int*)((byte*)c + 36) = 0;
+        return c;
+    }
+
+    internal static unsafe std.afa* ClearListLink(std.afa* c)
+    {
+        *(int*)((byte*)c + 36) = 0;
+        return c;
+    }
+
+    internal static unsafe std.afb* ClearTreeLink(std.afb* c)
+    {
+        *(int*)((byte*)c + 36) = 0;
+        return c;
+    }
+
+    internal static unsafe vpe.afk* GetHashMap(std.afc* c)
+    {
+        return *(vpe.afk**)c;
+    }
+
+    internal static unsafe vpe.afj* GetVectorMap(std.afd* c)
+    {
+        return *(vpe.afj**)c;
+    }
+
+    internal static unsafe vpe.afi* GetTreeMap(std.afe* c)
+    {
+        return *(vpe.afi**)c;
+    }
+
+    internal static unsafe void FreeHeadNode(std.afl* c, [global::System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool _Dealloc)
+    {
+        if (_Dealloc)
+        {
+            delete(c, 8u);
+        }
+    }
+
+    internal static unsafe void* GetHeadStorage(std.afl* c)
+    {
+        return (byte*)c + 4;
+    }
+
+    internal static unsafe void FreeListNode(std.afm* c, [global::System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool _Dealloc)
+    {
+        if (_Dealloc)
+        {
+            delete(c, 8u);
+        }
+    }
+
+    internal static unsafe void* GetListStorage(std.afm* c)
+    {
+        return (byte*)c + 4;
+    }
+
+    internal static unsafe void FreeTreeNode(std.afn* c, [global::System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool _Dealloc)
+    {
+        if (_Dealloc)
+        {
+            delete(c, 8u);
+        }
+    }
+
+    internal static unsafe void* GetTreeStorage(std.afn* c)
+    {
+        return (byte*)c + 4;
+    }
+
+    internal static unsafe std.aek* ForwardDequeRef(std.aek* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe std.ael* ForwardListRef(std.ael* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe std.aem* ForwardSetRef(std.aem* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe std.afh* ForwardTreeNodeRef(std.afh* c)
+    {
+        return c;
+    }
+
+    internal static unsafe std.afg* ForwardListNodeRef(std.afg* c)
+    {
+        return c;
+    }
+
+    internal static unsafe std.aff* ForwardHeadNodeRef(std.aff* c)
+    {
+        return c;
+    }
+
+    internal static unsafe std.aem* MoveAssignSet(std.aem* _This, std.aem* _Right)
+    {
+        *(int*)_This = *(int*)_Right;
+        *(int*)((byte*)_This + 4) = *(int*)((byte*)_Right + 4);
+        *(int*)_Right = 0;
+        *(int*)((byte*)_Right + 4) = 0;
+        return _This;
+    }
+
+    internal static unsafe std.ael* MoveAssignList(std.ael* _This, std.ael* _Right)
+    {
+        *(int*)_This = *(int*)_Right;
+        *(int*)((byte*)_This + 4) = *(int*)((byte*)_Right + 4);
+        *(int*)_Right = 0;
+        *(int*)((byte*)_Right + 4) = 0;
+        return _This;
+    }
+
+    internal static unsafe std.aek* MoveAssignDeque(std.aek* _This, std.aek* _Right)
+    {
+        *(int*)_This = *(int*)_Right;
+        *(int*)((byte*)_This + 4) = *(int*)((byte*)_Right + 4);
+        *(int*)_Right = 0;
+        *(int*)((byte*)_Right + 4) = 0;
+        return _This;
+    }
+
+    internal static unsafe std.afc* ResetBufferC(std.afc* _This)
+    {
+        *(int*)_This = 0;
+        *(int*)((byte*)_This + 4) = 0;
+        return _This;
+    }
+
+    internal static unsafe std.afd* ResetBufferD(std.afd* _This)
+    {
+        *(int*)_This = 0;
+        *(int*)((byte*)_This + 4) = 0;
+        return _This;
+    }
+
+    internal static unsafe std.afe* ResetBufferE(std.afe* _This)
+    {
+        *(int*)_This = 0;
+        *(int*)((byte*)_This + 4) = 0;
+        return _This;
+    }
+
+    internal static unsafe std.aem* ForwardSetArg(std.aem* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe void MoveBufferC(std.afc* c, std.afc* _Right)
+    {
+        *(int*)c = *(int*)_Right;
+        *(int*)((byte*)c + 4) = *(int*)((byte*)_Right + 4);
+        *(int*)_Right = 0;
+        *(int*)((byte*)_Right + 4) = 0;
+    }
+
+    internal static unsafe std.ael* ForwardListArg(std.ael* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe void MoveBufferD(std.afd* c, std.afd* _Right)
+    {
+        *(int*)c = *(int*)_Right;
+        *(int*)((byte*)c + 4) = *(int*)((byte*)_Right + 4);
+        *(int*)_Right = 0;
+        *(int*)((byte*)_Right + 4) = 0;
+    }
+
+    internal static unsafe std.aek* ForwardDequeArg(std.aek* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe void MoveBufferE(std.afe* c, std.afe* _Right)
+    {
+        *(int*)c = *(int*)_Right;
+        *(int*)((byte*)c + 4) = *(int*)((byte*)_Right + 4);
+        *(int*)_Right = 0;
+        *(int*)((byte*)_Right + 4) = 0;
+    }
+
+    internal static unsafe void* PlacementNew(uint size, void* _Where, bq.__clr_placement_new_t tag)
+    {
+        return _Where;
+    }
+
+    internal static unsafe void ResetIteratorBase(std._Iterator_base0* c, void* container)
+    {
+    }
+
+    internal static unsafe void SetServerAddress(CstiServerInfo* c, sbyte* address)
+    {
+        var ptr = address;
+        if (address[0] != 0)
+        {
+            do
+            {
+                ptr++;
+            }
+            while (ptr[0] != 0);
+        }
+
+        var count = (int)ptr - (int)address;
+        byz((StringValue*)c, address, (uint)count);
+    }
+
+    internal static unsafe void SetServerUsername(CstiServerInfo* c, sbyte* username)
+    {
+        var ptr = username;
+        if (username[0] != 0)
+        {
+            do
+            {
+                ptr++;
+            }
+            while (ptr[0] != 0);
+        }
+
+        var count = (int)ptr - (int)username;
+        byz((StringValue*)((byte*)c + 24), username, (uint)count);
+    }
+
+    internal static unsafe void SetServerPassword(CstiServerInfo* c, sbyte* password)
+    {
+        var ptr = password;
+        if (password[0] != 0)
+        {
+            do
+            {
+                ptr++;
+            }
+            while (ptr[0] != 0);
+        }
+
+        var count = (int)ptr - (int)password;
+        byz((StringValue*)((byte*)c + 48), password, (uint)count);
+    }
+
+    internal static unsafe void SetMaxSendSpeed(SstiConferenceParams* c, int maxSendSpeed)
+    {
+        *(int*)((byte*)c + 696) = maxSendSpeed;
+    }
+
+    internal static unsafe void SetMaxRecvSpeed(SstiConferenceParams* c, int maxRecvSpeed)
+    {
+        *(int*)((byte*)c + 700) = maxRecvSpeed;
+    }
+
+    internal static unsafe SstiConferencePorts* ResetConferencePorts(SstiConferencePorts* _This)
+    {
+        *(int*)_This = 0;
+        *(int*)((byte*)_This + 4) = 0;
+        return _This;
+    }
+
+    internal static unsafe SstiConferenceParams.MediaDirection* SetMediaDirectionDefaults(SstiConferenceParams.MediaDirection* _This)
+    {
+        *(sbyte*)_This = 1;
+        *((sbyte*)_This + 1) = 1;
+        *((sbyte*)_This + 2) = 1;
+        *((sbyte*)_This + 3) = 1;
+        *((sbyte*)_This + 4) = 1;
+        *((sbyte*)_This + 5) = 1;
+        return _This;
+    }
+
+    internal static unsafe SstiGeolocationUpdateLimitSettings* ResetGeolocationLimit(SstiGeolocationUpdateLimitSettings* _This)
+    {
+        *(double*)_This = 100.0;
+        return _This;
+    }
+
+    internal static unsafe void DestroyListStorage(std.agl* _This)
+    {
+        edp((std.agr*)_This, (std.ags*)_This);
+    }
+
+    internal static unsafe void DestroyVectorNode(std.agn* _This)
+    {
+        eco(_This);
+    }
+
+    internal static unsafe void DestroyDequeNode(std.ago* _This)
+    {
+        ecq(_This);
+    }
+
+    internal static unsafe std.agl* ResetSetHead(std.agl* _This)
+    {
+        *(int*)_This = 0;
+        *(int*)((byte*)_This + 4) = 0;
+        *(std.ahf**)_This = AllocateSetHead((std.ags*)_This);
+        return _This;
+    }
+
+    internal static unsafe void DestroySetStorage(std.agp* c)
+    {
+        edp((std.agr*)c, (std.ags*)c);
+    }
+
+    internal static unsafe StringValue* AppendCString(StringValue* _This, sbyte* _Ptr)
+    {
+        var ptr = _Ptr;
+        if (_Ptr[0] != 0)
+        {
+            do
+            {
+                ptr++;
+            }
+            while (ptr[0] != 0);
+        }
+
+        var count = (int)ptr - (int)_Ptr;
+        return daz(_This, _Ptr, (uint)count);
+    }
+
+    internal static unsafe StringValue* AppendCStringBytes(StringValue* _This, sbyte* _Ptr)
+    {
+        var ptr = _Ptr;
+        if (_Ptr[0] != 0)
+        {
+            do
+            {
+                ptr++;
+            }
+            while (ptr[0] != 0);
+        }
+
+        var count = (int)ptr - (int)_Ptr;
+        return byz(_This, _Ptr, (uint)count);
+    }
+
+    internal static unsafe std.agq* ResetFloat(std.agq* _This)
+    {
+        *(float*)_This = 0f;
+        return _This;
+    }
+
+    internal static unsafe std.agr* ForwardSetBase(std.agp* _This)
+    {
+        return (std.agr*)_This;
+    }
+
+    internal static unsafe std.ags* ForwardSetStorage(std.agp* _This)
+    {
+        return (std.ags*)_This;
+    }
+
+    internal static unsafe std.agp* ResetSetWithAlloc(std.agp* _This, std.agt* _Parg)
+    {
+        *(int*)_This = 0;
+        *(int*)((byte*)_This + 4) = 0;
+        *(std.ahf**)_This = AllocateSetHead((std.ags*)_This);
+        return _This;
+    }
+
+    internal static unsafe std.agv* ForwardVectorBase(std.agu* _This)
+    {
+        return (std.agv*)_This;
+    }
+
+    internal static unsafe uint GetFloatVectorCount(std.agn* _This)
+    {
+        return (uint)((*(int*)((byte*)_This + 4) - *(int*)_This) >> 2);
+    }
+
+    internal static unsafe float* FloatPointer(std.agm* _This)
+    {
+        return (float*)_This;
+    }
+
+    internal static unsafe std.agw* ForwardDequeBase(std.ago* _This)
+    {
+        return (std.agw*)_This;
+    }
+
+    internal static unsafe std.agx* CopyIteratorBase(std.ago* _This, std.agx* _Val)
+    {
+        *(int*)_Val = *(int*)_This;
+        return _Val;
+    }
+
+    internal static unsafe std.ago* ResetDequeWithAlloc(std.ago* _This, AllocatorTag* _Al)
+    {
+        *(int*)_This = 0;
+        *(int*)((byte*)_This + 4) = 0;
+        InitDequeMap(_This);
+        return _This;
+    }
+
+    internal static unsafe std.ags* ForwardListBase(std.agz* _This)
+    {
+        return (std.ags*)_This;
+    }
+
+    internal static unsafe void ResetSetRoot(std.agp* _This)
+    {
+        *(std.ahf**)_This = AllocateSetHead((std.ags*)_This);
+    }
+
+    internal static unsafe std.agx* InitListNode(std.agx* _This, std.aha* node, std.ahb* list)
+    {
+        *(std.aha**)_This = node;
+        return _This;
+    }
+
+    internal static unsafe std.agj* InitIteratorNode(std.agj* _This, std.aha* _Pnode, std.ahb* _Plist)
+    {
+        *(std.aha**)_This = _Pnode;
+        return _This;
+    }
+
+    internal static unsafe std.agj* AllocateVector(std.agv* _This, uint _Count)
+    {
+        if (_Count > 1073741823u)
+        {
+            bxj();
+        }
+
+        var bytes = _Count * 4;
+        var memory = bytes >= 4096u ? cbp(bytes) : bytes != 0u ? @new(bytes) : null;
+        return (std.agj*)memory;
+    }
+
+    internal static unsafe std.agw* ForwardHashBase(std.ahc* _This)
+    {
+        return (std.agw*)_This;
+    }
+
+    internal static unsafe void InitDequeMap(std.ago* _This)
+    {
+        var node = AllocateDequeMap((std.agw*)_This, 1u);
+        *(std.aha**)node = node;
+        *(std.aha**)((byte*)node + 4) = node;
+        *(std.aha**)_This = node;
+    }
+
+    internal static unsafe float* FloatRef(std.agq* _This)
+    {
+        return (float*)_This;
+    }
+
+    internal static unsafe std.aha* AllocateDequeMap(std.agw* _This, uint _Count)
+    {
+        if (_Count > 134217727u)
+        {
+            bxj();
+        }
+
+        var bytes = _Count * 32;
+        var memory = bytes >= 4096u ? cbp(bytes) : bytes != 0u ? @new(bytes) : null;
+        return (std.aha*)memory;
+    }
+
+    internal static unsafe void NoOpRangeCopy(std.agj* _First, std.agj* _Last)
+    {
+    }
+
+    internal static unsafe std.agn* ResetListWithAlloc(std.agn* _This, AllocatorTag* _Al)
+    {
+        *(int*)_This = 0;
+        *(int*)((byte*)_This + 4) = 0;
+        *(int*)((byte*)_This + 8) = 0;
+        return _This;
+    }
+
+    internal static unsafe void FreeDequeMap(std.agw* _Al, std.aha* _Ptr)
+    {
+        delete(_Ptr, 32u);
+    }
+
+    internal static unsafe std.ahd* ConstructZeroArgs(std.ahd* _This, std._Zero_then_variadic_args_t __unnamed000, std._Zero_then_variadic_args_t* _Rest, float* value)
+    {
+        *(float*)_This = *value;
+        return _This;
+    }
+
+    internal static unsafe std.agr* ForwardTreeBase(std.agr* _Val)
+    {
+        return _Val;
+    }
+
+    internal static unsafe std.ahe* ConstructOneArg(std.ahe* _This, std._One_then_variadic_args_t __unnamed000, std.agt* _Val1, std._Zero_then_variadic_args_t* _Rest)
+    {
+        *(int*)_This = 0;
+        *(int*)((byte*)_This + 4) = 0;
+        return _This;
+    }
+
+    internal static unsafe std.agj* GetIteratorNode(std.agj** _It)
+    {
+        return *_It;
+    }
+
+    internal static unsafe std.ahc* ConstructHashOneArg(std.ahc* _This, std._One_then_variadic_args_t __unnamed000, AllocatorTag* _Val1)
+    {
+        *(int*)_This = 0;
+        *(int*)((byte*)_This + 4) = 0;
+        return _This;
+    }
+
+    internal static unsafe std.ahf* AllocateSetHead(std.ags* _This)
+    {
+        var ptr = AllocateSetNodes(_This, 1u);
+        *(std.ahf**)ptr = ptr;
+        *(std.ahf**)((byte*)ptr + 4) = ptr;
+        *(std.ahf**)((byte*)ptr + 8) = ptr;
+        *((sbyte*)ptr + 12) = 1;
+        *((sbyte*)ptr + 13) = 1;
+        return ptr;
+    }
+
+    internal static unsafe void AssignNodePointer(std.aha** _Obj, std.aha** c)
+    {
+        *_Obj = *c;
+    }
+
+    internal static uint GetNodeBytes(uint _Count)
+    {
+        if (_Count > 134217727u)
+        {
+            bxj();
+        }
+
+        return _Count * 32;
+    }
+
+    internal static unsafe std.agj* GetListEnd(std.ahg* _This)
+    {
+        var end = *(std.agj**)((byte*)_This + 4);
+        *(std.agj**)_This = end;
+        return end;
+    }
+
+    internal static unsafe void NoOpSetAction(std.ahg* _This)
+    {
+    }
+
+    internal static unsafe std.ahg* InitListPair(std.ahg* _This, std.agj* _Dest)
+    {
+        *(std.agj**)_This = _Dest;
+        *(std.agj**)((byte*)_This + 4) = _Dest;
+        return _This;
+    }
+
+    internal static unsafe std.ahb* ResetListPair(std.ahb* _This)
+    {
+        *(int*)_This = 0;
+        *(int*)((byte*)_This + 4) = 0;
+        return _This;
+    }
+
+    internal static unsafe std.ahf* AllocateSetNodes(std.ags* _This, uint _Count)
+    {
+        if (_Count > 67108863u)
+        {
+            bxj();
+        }
+
+        var bytes = _Count * 64;
+        var memory = bytes >= 4096u ? cbp(bytes) : bytes != 0u ? @new(bytes) : null;
+        return (std.ahf*)memory;
+    }
+
+    internal static unsafe std.ahi* ConstructFloatZero(std.ahi* _This, std._Zero_then_variadic_args_t __unnamed000, float* _Rest)
+    {
+        *(float*)_This = *_Rest;
+        return _This;
+    }
+
+    internal static unsafe std.agz* ConstructZeroHash(std.agz* _This, std._Zero_then_variadic_args_t tag)
+    {
+        *(int*)_This = 0;
+        *(int*)((byte*)_This + 4) = 0;
+        return _This;
+    }
+
+    internal static unsafe std.agw* ForwardAllocBase(std.agw* _This, AllocatorTag* allocator)
+    {
+        return _This;
+    }
+
+    internal static unsafe void DestroySetTree(std.agr* _This, std.ags* _Al, std.ahf* _Rootnode)
+    {
+        if (*((byte*)_Rootnode + 13) == 0)
+        {
+            do
+            {
+                DestroySetTree(_This, _Al, *(std.ahf**)((byte*)_Rootnode + 8));
+                var node = _Rootnode;
+                _Rootnode = *(std.ahf**)_Rootnode;
+                efk(_Al, node);
+            }
+            while (*((byte*)_Rootnode + 13) == 0);
+        }
+    }
+
+    internal static unsafe void FreeSetNode(std.ags* _Al, std.ahf* _Ptr)
+    {
+        delete(_Ptr, 64u);
+    }
+
+    internal static unsafe AllocatorTag* ForwardNodeArg(AllocatorTag* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe std.agu* ConstructHashOne(std.agu* _This, std._One_then_variadic_args_t __unnamed000, AllocatorTag* _Val1)
+    {
+        *(int*)_This = 0;
+        *(int*)((byte*)_This + 4) = 0;
+        *(int*)((byte*)_This + 8) = 0;
+        return _This;
+    }
+
+    internal static unsafe void NoOpNodeRef(std.aha** _Obj)
+    {
+    }
+
+    internal static unsafe std._Zero_then_variadic_args_t* ForwardZeroArg(std._Zero_then_variadic_args_t* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe float* ForwardFloatArg(float* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe std.agt* ForwardNodeBase(std.agt* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe void NoOpRangeList(std.agj** _First, std.agj** _Last)
+    {
+    }
+
+    internal static unsafe void AssignSetHead(std.ahf** _Obj, std.ahf** c)
+    {
+        *_Obj = *c;
+    }
+
+    internal static unsafe std.aha** ForwardNodePointer(std.aha** _Val)
+    {
+        return _Val;
+    }
+
+    internal static unsafe void* NodePointerAddress(std.aha** _It)
+    {
+        return _It;
+    }
+
+    internal static unsafe std.aha** ForwardNodePointerArg(std.aha** _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static uint GetHashNodeBytes(uint _Count)
+    {
+        if (_Count > 67108863u)
+        {
+            bxj();
+        }
+
+        return _Count * 64;
+    }
+
+    internal static unsafe std.ahj* ResetVectorAlloc(std.ahj* _This)
+    {
+        *(int*)_This = 0;
+        *(int*)((byte*)_This + 4) = 0;
+        *(int*)((byte*)_This + 8) = 0;
+        return _This;
+    }
+
+    internal static unsafe std.agr* ResetBufferF(std.agr* _This)
+    {
+        *(int*)_This = 0;
+        *(int*)((byte*)_This + 4) = 0;
+        return _This;
+    }
+
+    internal static unsafe std.ags* ForwardBufferBase(std.ags* _This)
+    {
+        return _This;
+    }
+
+    internal static unsafe std.agv* ForwardAllocArg(std.agv* _This, AllocatorTag* allocator)
+    {
+        return _This;
+    }
+
+    internal static unsafe std.ahf* SwapNodePointer(std.ahf** _Val, std.ahf** _New_val)
+    {
+        var result = *_Val;
+        *_Val = *_New_val;
+        return result;
+    }
+
+    internal static unsafe void NoOpNodeHead(std.ahf** _Obj)
+    {
+    }
+
+    internal static unsafe std.agj* ForwardListNodeArg(std.agj* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe std.ahf** ForwardHeadPointer(std.ahf** _Val)
+    {
+        return _Val;
+    }
+
+    internal static unsafe void* HeadPointerAddress(std.ahf** _It)
+    {
+        return _It;
+    }
+
+    internal static unsafe std.ahf** ForwardHeadPointerArg(std.ahf** _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe std.ahl* ForwardHeadRef(std.ahl* _Val)
+    {
+        return _Val;
+    }
+
+    internal static unsafe std.agj* ForwardListNodeValue(std.agj* _Val)
+    {
+        return _Val;
+    }
+
+    internal static unsafe void* ListNodeAddress(std.agj* _It)
+    {
+        return _It;
+    }
+
+    internal static unsafe void* PlacementNew(uint size, void* _Where, ac.__clr_placement_new_t tag)
+    {
+        return _Where;
+    }
+
+    internal static unsafe void* PlacementNew(uint size, void* _Where, bi.__clr_placement_new_t tag)
+    {
+        return _Where;
+    }
+
+    internal static unsafe CallBalanceRef* MoveAssignXn(CallBalanceRef* _This, CallBalanceRef* _Right)
+    {
+        *(int*)_This = *(int*)_Right;
+        *(int*)((byte*)_This + 4) = *(int*)((byte*)_Right + 4);
+        *(int*)_Right = 0;
+        *(int*)((byte*)_Right + 4) = 0;
+        return _This;
+    }
+
+    internal static unsafe void ReleaseHeadBuffer(std.ahy* _This)
+    {
+        var buffer = *(void**)((byte*)_This + 4);
+        if (buffer != null)
+        {
+            cda(buffer);
+        }
+    }
+
+    internal static unsafe BalanceSlot* ResetBufferG(BalanceSlot* _This)
+    {
+        *(int*)_This = 0;
+        *(int*)((byte*)_This + 4) = 0;
+        return _This;
+    }
+
+    internal static unsafe void DestroyPairNode(std.ahz* _This)
+    {
+        ege((std.aib*)_This);
+    }
+
+    internal static unsafe void DestroyPairRef(std.aib* _This)
+    {
+        ege(_This);
+    }
+
+    internal static unsafe void ReleasePairBuffer(std.aic* _This)
+    {
+        var buffer = *(void**)((byte*)_This + 4);
+        if (buffer != null)
+        {
+            cda(buffer);
+        }
+    }
+
+    internal static unsafe void SetPairLink(std.aib* c, std.aid* _Ptr)
+    {
+        *(std.aid**)((byte*)c + 36) = _Ptr;
+    }
+
+    internal static unsafe std.aid* GetPairLink(std.aib* _This)
+    {
+        return *(std.aid**)((byte*)_This + 36);
+    }
+
+    [return: global::System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool IsPairSelfLinked(std.aib* c)
+    {
+        return *(void**)((byte*)c + 36) == (void*)c;
+    }
+
+    [return: global::System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool IsPairNil(std.aib* _This)
+    {
+        return *(void**)((byte*)_This + 36) == null;
+    }
+
+    internal static BalanceFetchSource CreateCallBalanceSource(string guid, System.Collections.Concurrent.ConcurrentDictionary<string, BalanceFetchSource> sources, string function)
+    {
+        var item = new global::BalanceFetchSource();
+        item.completionSource = new global::System.Threading.Tasks.TaskCompletionSource<Melralix.Models.CallBalance.ICallBalanceItem>();
+        if (!sources.TryAdd(guid, item))
+        {
+            global::System.Console.WriteLine("Guid for " + function + " was already in use");
+        }
+
+        return item;
+    }
+
+    internal static unsafe vpe.aie* GetCallBalanceMap(std.ahy* c)
+    {
+        return *(vpe.aie**)c;
+    }
+
+    internal static unsafe CallBalanceRef* ForwardXnArg(CallBalanceRef* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe void MoveBufferG(BalanceSlot* c, BalanceSlot* _Right)
+    {
+        *(int*)c = *(int*)_Right;
+        *(int*)((byte*)c + 4) = *(int*)((byte*)_Right + 4);
+        *(int*)_Right = 0;
+        *(int*)((byte*)_Right + 4) = 0;
+    }
+
+    internal static unsafe std.aib* ClearPairLink(std.aib* _This)
+    {
+        *(int*)((byte*)_This + 36) = 0;
+        return _This;
+    }
+
+    internal static unsafe vpe.aie* GetPairMap(std.aic* _This)
+    {
+        return *(vpe.aie**)_This;
+    }
+
+    internal static unsafe void FreePairNode(std.aif* c, [global::System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool _Dealloc)
+    {
+        if (_Dealloc)
+        {
+            delete(c, 8u);
+        }
+    }
+
+    internal static unsafe void* PairStorage(std.aif* _This)
+    {
+        return (byte*)_This + 4;
+    }
+
+    internal static unsafe std.ahy* ForwardHyArg(std.ahy* _This)
+    {
+        return _This;
+    }
+
+    internal static unsafe std.aid* ForwardPairRef(std.aid* _This)
+    {
+        return _This;
+    }
+
+    internal static unsafe std.ahy* MoveAssignHy(std.ahy* _This, std.ahy* _Right)
+    {
+        *(int*)_This = *(int*)_Right;
+        *(int*)((byte*)_This + 4) = *(int*)((byte*)_Right + 4);
+        *(int*)_Right = 0;
+        *(int*)((byte*)_Right + 4) = 0;
+        return _This;
+    }
+
+    internal static unsafe std.aic* ResetBufferH(std.aic* _This)
+    {
+        *(int*)_This = 0;
+        *(int*)((byte*)_This + 4) = 0;
+        return _This;
+    }
+
+    internal static unsafe std.ahy* ForwardHyBase(std.ahy* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static unsafe void MoveBufferH(std.aic* c, std.aic* _Right)
+    {
+        *(int*)c = *(int*)_Right;
+        *(int*)((byte*)c + 4) = *(int*)((byte*)_Right + 4);
+        *(int*)_Right = 0;
+        *(int*)((byte*)_Right + 4) = 0;
+    }
+
+    internal static unsafe void* PlacementNew(uint size, void* _Where, l.__clr_placement_new_t tag)
+    {
+        return _Where;
+    }
+
+    internal static unsafe std.xl* MoveAssignXl(std.xl* _This, std.xl* _Right)
+    {
+        *(int*)_This = *(int*)_Right;
+        *(int*)((byte*)_This + 4) = *(int*)((byte*)_Right + 4);
+        *(int*)_Right = 0;
+        *(int*)((byte*)_Right + 4) = 0;
+        return _This;
+    }
+
+    internal static unsafe uint GetSetCount(std.aiv* _This)
+    {
+        return (uint)((*(int*)((byte*)_This + 4) - *(int*)_This) >> 3);
+    }
+
+    internal static unsafe std.xl* GetSetEnd(std.aiv* _This)
+    {
+        return *(std.xl**)((byte*)_This + 4);
+    }
+
+    internal static unsafe std.xl* GetSetBegin(std.aiv* _This)
+    {
+        return *(std.xl**)_This;
+    }
+
+    internal static unsafe void ReleaseSetBuffer(std.ais* _This)
+    {
+        var buffer = *(void**)((byte*)_This + 4);
+        if (buffer != null)
+        {
+            cda(buffer);
+        }
+    }
+
+    internal static unsafe MessageSlot* ResetBufferI(MessageSlot* _This)
+    {
+        *(int*)_This = 0;
+        *(int*)((byte*)_This + 4) = 0;
+        return _This;
+    }
+
+    internal static unsafe void DestroyIterNode(std.ait* _This)
+    {
+        ehy((std.aiw*)_This);
+    }
+
+    internal static unsafe void DestroyIterRef(std.aiw* _This)
+    {
+        ehy(_This);
+    }
+
+    internal static unsafe void ReleaseIterBuffer(std.aix* _This)
+    {
+        var buffer = *(void**)((byte*)_This + 4);
+        if (buffer != null)
+        {
+            cda(buffer);
+        }
+    }
+
+    internal static unsafe void SetIterLink(std.aiw* _This, std.aiy* _Ptr)
+    {
+        *(std.aiy**)((byte*)_This + 36) = _Ptr;
+    }
+
+    internal static unsafe std.aiy* GetIterLink(std.aiw* _This)
+    {
+        return *(std.aiy**)((byte*)_This + 36);
+    }
+}

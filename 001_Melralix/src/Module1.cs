@@ -1,0 +1,835 @@
+/*
+ * Collects the native surface behind the managed videophone layer: static values held at fixed
+ * addresses so native code can keep pointers to them, and extern declarations for Media Foundation
+ * capture, FFmpeg scaling, Direct3D, COM, Win32 synchronization, C runtime helpers and native
+ * stream objects. No bodies run here. Each call crosses straight into native code, so the caller
+ * owns every argument's validity and every object's lifetime. The libraries set the order of
+ * calls: COM must be initialized on a thread before COM or Media Foundation objects are created
+ * there, and MFStartup must come before Media Foundation calls and be balanced by MFShutdown. The
+ * capture entry points chain from device enumeration to a source reader and buffers. The scaling
+ * entry points chain from a cached scaler context through buffer sizing and plane layout into
+ * sws_scale.
+ */
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.ConstrainedExecution;
+using System.Runtime.InteropServices;
+using System.Security;
+using ATL;
+using b;
+using vpe;
+using vpe.rue;
+
+internal partial class Module1 {
+    /// <summary>
+    /// FixedAddressValueType gives each of these static value-type fields one address that the
+    /// garbage collector never moves, so a native pointer taken to the field stays valid for the
+    /// life of the application domain. Without the attribute the address could change, and native
+    /// code holding the old pointer would touch stale memory.
+    /// </summary>
+    [FixedAddressValueType]
+    internal  static  Progress  ReadProgress;
+    /// <summary>
+    /// ReadCount and WriteCount are 32-bit signed, so under default unchecked arithmetic a count
+    /// that passes 2147483647 wraps to -2147483648.
+    /// </summary>
+    [FixedAddressValueType]
+    internal  static  int  ReadCount;
+    [FixedAddressValueType]
+    internal  static  Progress  WriteProgress;
+    [FixedAddressValueType]
+    internal  static  int  WriteCount;
+    [FixedAddressValueType]
+    internal  static  Progress  SeekProgress;
+    /// <summary>
+    /// IsReady is stored as a one-byte CLR bool, so native code reading it through a fixed pointer
+    /// must read a single byte, where 0 is false and 1 is true, not a four-byte BOOL.
+    /// </summary>
+    [FixedAddressValueType]
+    internal  static  bool  IsReady;
+    [FixedAddressValueType]
+    internal  static  Progress  FlushProgress;
+    /// <summary>
+    /// Typed as a pointer to unmanaged parameterless function pointers. Together with
+    /// __onexitbegin_app_domain it marks the two ends of a run of such entries, so the entry count
+    /// is the pointer difference: begin at slot 0 and end at slot 3 spans three entries.
+    /// </summary>
+    [FixedAddressValueType]
+    internal  static unsafe delegate*<void>*  __onexitend_app_domain;
+    [FixedAddressValueType]
+    internal  static unsafe void*  StateHandle;
+    [FixedAddressValueType]
+    internal  static  int  StateCount;
+    /// <summary>
+    /// Being a uint, this size cannot go negative, and subtracting past zero wraps it to
+    /// 4294967295.
+    /// </summary>
+    [FixedAddressValueType]
+    internal  static  uint  __exit_list_size_app_domain;
+    [FixedAddressValueType]
+    internal  static unsafe delegate*<void>*  __onexitbegin_app_domain;
+    /// <summary>
+    /// Media Foundation device enumeration. The attribute store must name the source type to
+    /// enumerate. On success the function returns S_OK, allocates an array of activation objects
+    /// and writes its count through pcSourceActivate. The caller must Release every IMFActivate and
+    /// then free the array with CoTaskMemFree. A count of zero is a valid success with nothing to
+    /// release. Failures come back as a negative HRESULT, not an exception.
+    /// </summary>
+    [DllImport("mf.dll", EntryPoint = "MFEnumDeviceSources")]
+    public static extern unsafe int EnumDeviceSources (IMFAttributes* pAttributes, IMFActivate*** pppSourceActivate, uint* pcSourceActivate);
+    /// <summary>
+    /// DecodePointer reverses EncodePointer using the same per-process value, so only pointers
+    /// encoded in this process decode correctly. The reliability contract allows it inside
+    /// constrained execution regions, and SuppressUnmanagedCodeSecurity skips the per-call stack
+    /// walk for unmanaged code permission.
+    /// </summary>
+    [DllImport("KERNEL32.dll", EntryPoint = "DecodePointer")]
+    [SuppressUnmanagedCodeSecurity]
+    [SecurityCritical]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    public static unsafe extern void* DecodePointer (void* _Ptr);
+    /// <summary>
+    /// EncodePointer scrambles a pointer with a per-process value so the stored form cannot be
+    /// called directly. Any pointer kept encoded must pass through DecodePointer before use.
+    /// </summary>
+    [DllImport("KERNEL32.dll", EntryPoint = "EncodePointer")]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    [SecurityCritical]
+    [SuppressUnmanagedCodeSecurity]
+    public static unsafe extern void* EncodePointer (void* _Ptr);
+    /// <summary>
+    /// With ThisCall the first parameter travels as the native this pointer. So p0 here, and in
+    /// every ThisCall import below, is the object the native method runs on and must point to a
+    /// live instance of the expected type. SetLastError makes the marshaller save the thread's last
+    /// Win32 error after the call, readable through Marshal.GetLastWin32Error.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe _Cvtvec*  CreateCvtFacet(std._Locinfo*  p0, _Cvtvec*  p1);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe ushort*  GetCtypeTable(std._Locinfo*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe ushort*  GetCollateTable(std._Locinfo*  p0);
+    /// <summary>
+    /// Reports an invalid parameter and never returns, so nothing placed after a call to it runs.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void _invalid_parameter_noinfo_noreturn();
+    /// <summary>
+    /// Converts UTF-16 text to a multibyte code page. Passing -1 as the source length treats the
+    /// input as null-terminated and counts the terminator. Passing 0 as the output size returns the
+    /// bytes needed without writing anything. For example, a null-terminated ABC converted to UTF-8
+    /// with length -1 needs 4 bytes. A return of 0 means failure, with the reason in the saved last
+    /// error.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  WideCharToMultiByte(uint  p0, uint  p1, char*  p2, int  p3, sbyte*  p4, int  p5, sbyte*  p6, int*  p7);
+    /// <summary>
+    /// Raises a C++ exception through structured exception handling. p0 is the thrown object and p1
+    /// describes its type for catch matching. The call does not return normally.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void _CxxThrowException(void*  p0, _s__ThrowInfo*  p1);
+    /// <summary>
+    /// Declared without DllImport, these externs bind through the Unmanaged implementation flag
+    /// rather than a library lookup. PreserveSig passes the native return value back unchanged
+    /// instead of turning failure codes into exceptions.
+    /// </summary>
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void*  AllocateException(uint  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void __ExceptionPtrDestroy(void*  p0);
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  delete(void*  p0, uint  p1);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void __std_exception_copy(__std_exception_data*  p0, __std_exception_data*  p1);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void  ReportFatalError(sbyte*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern void  ResetErrorState();
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void __ExceptionPtrCopy(void*  p0, void*  p1);
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void*  AllocateMemory(uint  p0);
+    /// <summary>
+    /// Copies p2 bytes from p1 to p0 even when the two ranges overlap, and returns p0. The count is
+    /// a uint, so one call cannot describe a range of 4 GB or more.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void*  memmove(void*  p0, void*  p1, uint  p2);
+    /// <summary>
+    /// Allocates p0 elements of p1 bytes each, all zeroed, and returns null when memory is short or
+    /// the product overflows. For example, 4 elements of 16 bytes give 64 zeroed bytes. The block
+    /// is released with free.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void*  calloc(uint  p0, uint  p1);
+    /// <summary>
+    /// Converts one multibyte sequence to a wide character and carries partial-sequence state in p3
+    /// between calls. The same state object must be reused across the pieces of one string and
+    /// reset before starting another.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  _Mbrtowc(char*  p0, sbyte*  p1, uint  p2, _Mbstatet*  p3, _Cvtvec*  p4);
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void ReleaseMemory(void* p0, uint p1);
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  ReleaseMemory(void*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void __std_exception_destroy(__std_exception_data*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern void  ClearPendingException();
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern int  __CxxQueryExceptionSize();
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  __CxxDetectRethrow(void*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void __CxxUnregisterExceptionObject(void*  p0, int  p1);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  __CxxExceptionFilter(void*  p0, void*  p1, int  p2, void*  p3);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  __CxxRegisterExceptionObject(void*  p0, void*  p1);
+    /// <summary>
+    /// Implements dynamic_cast. p0 is the object, p1 the offset to its vtable pointer, p2 and p3
+    /// the source and target type descriptors, and p4 selects reference semantics. With p4 zero a
+    /// failed cast returns null; with p4 nonzero it throws bad_cast instead.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void*  __RTDynamicCast(void*  p0, int  p1, void*  p2, void*  p3, int  p4);
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    internal static extern unsafe IstiAudioOutput*  GetAudioOutput();
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    internal static extern unsafe IstiAudioInput*  GetAudioInput();
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    internal static extern unsafe IstiVideoOutput*  GetVideoOutput();
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    internal static extern unsafe IstiVideoInput*  GetVideoInput();
+    /// <summary>
+    /// Initializes COM on the calling thread. p0 is reserved and must be null, and p1 selects the
+    /// threading model. It returns S_OK on first initialization, S_FALSE if the thread already uses
+    /// the same model, and RPC_E_CHANGED_MODE if it uses a different one. Every successful call,
+    /// S_FALSE included, needs one CoUninitialize on the same thread.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  CoInitializeEx(void*  p0, uint p1);
+    /// <summary>
+    /// Returns p0 unchanged when source size and format, destination size and format, flags and
+    /// filters all match it. Otherwise it frees p0 and builds a new context, so the caller must
+    /// replace its stored pointer with the return value. A null return means creation failed after
+    /// the old context was already freed.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe SwsContext*  sws_getCachedContext(SwsContext*  p0, int  p1, int  p2, AVPixelFormat  p3, int  p4, int  p5, AVPixelFormat  p6, int  p7, SwsFilter*  p8, SwsFilter*  p9, double*  p10);
+    /// <summary>
+    /// Returns the bytes one image needs for format p0, width p1, height p2 and line alignment p3,
+    /// or a negative error code. For YUV420P at 640 by 480 with alignment 1, luma takes 307200
+    /// bytes and each 320 by 240 chroma plane takes 76800, for 460800 in total.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern int  av_image_get_buffer_size(AVPixelFormat  p0, int  p1, int  p2, int  p3);
+    /// <summary>
+    /// Points the four plane pointers in p0 and the stride entries in p1 into the single buffer p2
+    /// without copying, and returns the total size or a negative error. In the 640 by 480 YUV420P
+    /// example, the planes start at offsets 0, 307200 and 384000 with strides 640, 320 and 320. p2
+    /// must be at least as large as av_image_get_buffer_size reports for the same arguments.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  av_image_fill_arrays(byte**  p0, int*  p1, byte*  p2, AVPixelFormat  p3, int  p4, int  p5, int  p6);
+    /// <summary>
+    /// Sets the source and destination colour matrices p1 and p3 and their ranges p2 and p4, where
+    /// 0 is limited and 1 is full. It also sets brightness, contrast and saturation in 16.16 fixed
+    /// point; 0, 65536 and 65536 leave the picture unchanged. It returns -1 when the context cannot
+    /// apply the adjustment.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  sws_setColorspaceDetails(SwsContext*  p0, int*  p1, int  p2, int*  p3, int  p4, int  p5, int  p6, int  p7);
+    /// <summary>
+    /// Scales p4 source rows, starting at row p3 of planes p1 with strides p2, into p5 with strides
+    /// p6, and returns the number of output rows written. Slices must arrive in consecutive order.
+    /// A whole frame is passed as p3 equal to 0 and p4 equal to the source height.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  sws_scale(SwsContext*  p0, byte**  p1, int*  p2, int  p3, int  p4, byte**  p5, int*  p6);
+    /// <summary>
+    /// Returns nonzero on success and zero on failure. A handle must be closed exactly once,
+    /// because after closing its value may be reused for another object.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  CloseHandle(void*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  ReleaseMutex(void*  p0);
+    /// <summary>
+    /// Waits on the handle for p1 milliseconds, where 0xFFFFFFFF means no limit. It returns 0 when
+    /// signalled and 0x102 on timeout. It returns 0x80 when a mutex's previous owner ended without
+    /// releasing it, and the caller still gains ownership in that case. It returns 0xFFFFFFFF on
+    /// failure.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe uint  WaitForSingleObject(void*  p0, uint  p1);
+    /// <summary>
+    /// When p2 names a mutex that already exists, that mutex is opened, p1 is ignored and the saved
+    /// last error is ERROR_ALREADY_EXISTS. Ownership is recursive: a thread that waits twice must
+    /// release twice, and only the owning thread may release it.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void*  CreateMutexA(_SECURITY_ATTRIBUTES*  p0, int  p1, sbyte*  p2);
+    /// <summary>
+    /// Returns null when p0 does not match the SDK version the runtime expects, so the result must
+    /// be checked before use.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe IDirect3D9*  Direct3DCreate9(uint  p0);
+    /// <summary>
+    /// Writes a formatted system or message-table string into p4 and returns the characters written
+    /// without the terminator, or 0 on failure. With the allocate-buffer flag, p4 instead receives
+    /// a system-allocated buffer that the caller frees with LocalFree.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe uint  FormatMessageA(uint  p0, void*  p1, uint  p2, uint  p3, sbyte*  p4, uint  p5, sbyte**  p6);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  FreeLibrary(HINSTANCE__*  p0);
+    /// <summary>
+    /// Loads a module and raises its reference count. Each successful load needs one FreeLibrary,
+    /// and the module unloads only when the count returns to zero. A null result is failure.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe HINSTANCE__*  LoadLibraryExA(sbyte*  p0, void*  p1, uint  p2);
+    /// <summary>
+    /// Creates an object of class p0 and returns interface p3 through p4 already AddRef'd, so the
+    /// caller owns one reference and must Release it. COM must be initialized on the calling thread
+    /// first, or the call fails with CO_E_NOTINITIALIZED.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  CoCreateInstance(_GUID*  p0, IUnknown*  p1, uint  p2, _GUID*  p3, void**  p4);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  MFCreateSample(IMFSample**  p0);
+    /// <summary>
+    /// The new buffer can hold p0 bytes, but its current length starts at zero. After writing data
+    /// the caller must set the current length, or consumers see an empty buffer.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  MFCreateMemoryBuffer(uint  p0, IMFMediaBuffer**  p1);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void  DeleteCriticalSection(_RTL_CRITICAL_SECTION*  p0);
+    /// <summary>
+    /// p1 is only an initial capacity hint; the attribute store grows as entries are added.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  MFCreateAttributes(IMFAttributes**  p0, uint  p1);
+    /// <summary>
+    /// Shows a modal property frame for p4 objects with p6 pages and blocks until the user closes
+    /// it, so the calling thread must be able to pump window messages.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  OleCreatePropertyFrame(HWND__*  p0, uint  p1, uint  p2, char*  p3, uint  p4, IUnknown**  p5, uint  p6, _GUID*  p7, uint  p8, uint  p9, void*  p10);
+    /// <summary>
+    /// The reader takes its own reference on the source. By default, shutting down the reader shuts
+    /// down the source too, so a source meant to outlive the reader needs the
+    /// disconnect-on-shutdown attribute in p1.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  MFCreateSourceReaderFromMediaSource(IMFMediaSource*  p0, IMFAttributes*  p1, IMFSourceReader**  p2);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void  CoTaskMemFree(void*  p0);
+    /// <summary>
+    /// A critical section must be initialized before the first EnterCriticalSection and deleted
+    /// only once no thread owns it or waits on it. Ownership is recursive, so each Enter needs one
+    /// matching Leave on the same thread.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void InitializeCriticalSection(_RTL_CRITICAL_SECTION*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void  LeaveCriticalSection(_RTL_CRITICAL_SECTION*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void  EnterCriticalSection(_RTL_CRITICAL_SECTION*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern void  CoUninitialize();
+    /// <summary>
+    /// Must come before Media Foundation calls such as MFCreateSample or MFCreateMemoryBuffer, and
+    /// each successful call needs a matching MFShutdown. p1 selects full or lite startup.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern int  MFStartup(uint  p0, uint  p1);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern int  MFShutdown();
+    /// <summary>
+    /// Frees the media type's format block and releases its pUnk member, but not the structure
+    /// itself. MoInitMediaType is the counterpart and allocates a format block of p1 bytes.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  MoFreeMediaType(_AMMediaType*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  puts(sbyte*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  MoInitMediaType(_AMMediaType*  p0, uint  p1);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  MFCreateMediaType(IMFMediaType**  p0);
+    /// <summary>
+    /// Frees whatever the PROPVARIANT owns, such as strings or interface references, and resets its
+    /// type to empty so it can be reused.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  PropVariantClear(tagPROPVARIANT*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  CoInitialize(void*  p0);
+    /// <summary>
+    /// Enumerates transforms in category p0 that match p1's flags and the optional input and output
+    /// types; a null type matches any. The caller releases each returned IMFActivate and frees the
+    /// array with CoTaskMemFree.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  MFTEnumEx(_GUID  p0, uint  p1, MidlFlags*  p2, MidlFlags*  p3, IMFActivate***  p4, uint*  p5);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  TerminateThread(void*  p0, uint  p1);
+    /// <summary>
+    /// A value of 0 only gives the rest of the current time slice to another ready thread.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern void  Sleep(uint  p0);
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    internal static extern unsafe IVideophoneEngine*  GetVideophoneEngine();
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void ReleaseVideophoneEngine(IVideophoneEngine* p0);
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    internal static extern unsafe IClientSession*  GetClientSession();
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void stiRemoteLogEventSend(std.StringValue* p0);
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void stiOSStaticDataFolderSet(std.StringValue*  p0);
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void stiOSDynamicDataFolderSet(std.StringValue*  p0);
+    /// <summary>
+    /// U1 marshals the result as a single byte to match a native bool. The default bool marshalling
+    /// reads four bytes and could pick up stray upper bytes.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [return: MarshalAs(UnmanagedType.U1)]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe bool IsStreamGood(std.ios_base*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int GetStreamState(std.ios_base* p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  SetStreamState(std.ios_base*  p0, int  p1, int  p2);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe long SeekStreamPosition(std.ios_base*  p0, long  p1);
+    /// <summary>
+    /// The two StreamWidth overloads differ only in arity, so the argument count picks which native
+    /// entry point runs.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe long StreamWidth(std.ios_base*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe long StreamWidth(std.ios_base*  p0, long  p1);
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    internal static extern unsafe int  SetCriticalSectionSpinCount(_RTL_CRITICAL_SECTION*  p0, uint  p1, uint  p2);
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    internal static extern unsafe CAtlComModule*  GetComModule(CAtlComModule*  p0);
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void RegisterComModule(CAtlComModule*  p0);
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void UnregisterComModule(CAtlComModule*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe std.OutputStream*  WriteValue(std.OutputStream*  p0, double  p1);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe std.OutputStream*  WriteValue(std.OutputStream*  p0, ulong  p1);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void FlushOutput(std.OutputStream*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void CloseStream(std.InputStream*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void ReleaseStreamBuffer(std.StreamBuffer*  p0);
+    /// <summary>
+    /// The bool parameter is marshalled as one byte for the same reason as IsStreamGood's result,
+    /// and SetStreamFlags below does the same.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe std.OutputStream*  WriteBuffer(std.OutputStream*  p0, std.StreamBuffer*  p1, [MarshalAs(UnmanagedType.U1)] bool  p2, int  p3);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe std.InputStream*  SkipWhitespace(std.InputStream*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe sbyte PeekChar(std.InputStream*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe std.StreamBuffer*  GetStreamBuffer(std.InputStream*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void SetStreamFlags(std.InputStream*  p0, int  p1, [MarshalAs(UnmanagedType.U1)] bool  p2);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe sbyte*  GetBufferBegin(std.StreamBuffer*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void SetWritePointers(std.StreamBuffer*  p0, sbyte*  p1, sbyte*  p2, sbyte*  p3);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe sbyte*  GetBufferEnd(std.StreamBuffer*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void SetBufferPointers(std.StreamBuffer*  p0, sbyte*  p1, sbyte*  p2, sbyte*  p3);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void SetBufferOffset(std.StreamBuffer*  p0, int  p1);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe sbyte*  GetBufferNext(std.StreamBuffer*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe sbyte*  GetBufferPrevious(std.StreamBuffer*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe sbyte*  GetBufferCurrent(std.StreamBuffer*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe sbyte*  GetBufferBase(std.StreamBuffer*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe std.OutputStream*  CopyOutputStream(std.OutputStream*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void ReleaseOutputStream(std.OutputStream*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe std.OutputStream*  GetStreamBufferFor(std.InputStream*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void SetWritePointers(std.StreamBuffer*  p0, sbyte*  p1, sbyte*  p2);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe std.StreamBuffer*  ResetBuffer(std.StreamBuffer*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe sbyte*  GetBufferEndPointer(std.StreamBuffer*  p0);
+    /// <summary>
+    /// p1 is a signed byte, so character values above 127 arrive negative: 0xE9 is passed as -23.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int PutChar(std.StreamBuffer*  p0, sbyte  p1);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe long WriteBufferCount(std.StreamBuffer*  p0, sbyte*  p1, long  p2);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void  free(void*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void  SysFreeString(char*  p0);
+    /// <summary>
+    /// Parses an unsigned 64-bit number from p0 in base p2 and stores the end of the parsed text in
+    /// p1. Base 0 detects the prefix, so 0x1F gives 31 and 017 gives 15. On overflow it returns the
+    /// maximum value and sets errno to ERANGE. The pointer from _errno reaches the calling thread's
+    /// own errno.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe ulong  strtoull(sbyte*  p0, sbyte**  p1, int  p2);
+    /// <summary>
+    /// Raises a structured exception with code p0, flags p1 and p2 arguments read from p3. With the
+    /// noncontinuable flag set, execution cannot resume after a handler returns.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void  RaiseException(uint  p0, uint  p1, uint  p2, uint*  p3);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int*  _errno();
+    /// <summary>
+    /// Returns a BSTR's byte length without its terminator. A string made by SysAllocStringByteLen
+    /// with length 6 reports 6 here, which is three UTF-16 characters.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe uint  SysStringByteLen(char*  p0);
+    /// <summary>
+    /// Copies p1 bytes from p0 into a new BSTR and appends a terminator; the result is released
+    /// with SysFreeString.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe char*  SysAllocStringByteLen(sbyte*  p0, uint  p1);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern uint  GetLastError();
+    /// <summary>
+    /// Sets process-wide COM security. It can succeed only once per process, after COM
+    /// initialization and before any interface is marshalled. Later calls fail with RPC_E_TOO_LATE.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  CoInitializeSecurity(void*  p0, int  p1, tagSOLE_AUTHENTICATION_SERVICE*  p2, void*  p3, uint  p4, uint  p5, void*  p6, uint  p7, void*  p8);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe char*  SysAllocString(char*  p0);
+    /// <summary>
+    /// Clears the destination before deep-copying the source, so p0 must already hold an
+    /// initialized VARIANT.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  VariantCopy(tagVARIANT*  p0, tagVARIANT*  p1);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  CoSetProxyBlanket(IUnknown*  p0, uint  p1, uint  p2, char*  p3, uint  p4, uint  p5, void*  p6, uint  p7);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void  ReportLibraryError(sbyte*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void  ReportWarning(sbyte*  p0);
+    /// <summary>
+    /// U1 again makes the one-byte native bool result read correctly.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [return: MarshalAs(UnmanagedType.U1)]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern bool  HasPendingException();
+    /// <summary>
+    /// Fails while any window of the class still exists, so those windows must be destroyed first.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  UnregisterClassA(sbyte*  p0, HINSTANCE__*  p1);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  VariantClear(tagVARIANT*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe int  __FrameUnwindFilter(_EXCEPTION_POINTERS*  p0);
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void**  __current_exception_context();
+    /// <summary>
+    /// terminate and abort end the process without returning, so no cleanup after either call runs.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern void  terminate();
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern unsafe void**  __current_exception();
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void*  _getFiberPtrId();
+    /// <summary>
+    /// Runs the C runtime's exit-time cleanup, such as atexit handlers and stream flushing, without
+    /// ending the process.
+    /// </summary>
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern void  _cexit();
+    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    internal static extern void  abort();
+    /// <summary>
+    /// Sets the stack-protection cookie. It must run before any cookie-protected function returns,
+    /// since changing the cookie under an active protected frame makes that frame's check fail.
+    /// </summary>
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    internal static extern void  __security_init_cookie();
+}

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace Melralix.Models.CallBalance
+{
+  public interface ICallBalanceService
+  {
+    Task<ICallBalanceItem> FetchBalance();
+  }
+}

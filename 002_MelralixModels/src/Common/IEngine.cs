@@ -1,0 +1,7 @@
+namespace Melralix.Models.Common
+{
+  public interface IEngine
+  {
+    void Shutdown();
+  }
+}

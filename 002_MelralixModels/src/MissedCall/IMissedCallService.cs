@@ -1,0 +1,10 @@
+using System.Threading.Tasks;
+
+namespace Melralix.Models.MissedCall
+{
+  public interface IMissedCallService
+  {
+    Task<int> FetchCount();
+    void ResetCount();
+  }
+}

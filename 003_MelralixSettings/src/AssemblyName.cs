@@ -1,0 +1,7 @@
+namespace Melralix.Settings
+{
+	public static class AssemblyName
+	{
+		public static ProductName ProductName { get; set; }
+	}
+}

@@ -1,0 +1,46 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Melralix.UI.AttachedProperties
+{
+    public static class LeftTrimAP
+    {
+        public static readonly DependencyProperty FullStringProperty;
+
+        public static void SetFullString(UIElement element, string value) => element.SetValue(FullStringProperty, value);
+        
+        public static string GetFullString(UIElement element) => element.GetValue(FullStringProperty) as string;
+
+        static LeftTrimAP()
+        {
+            FullStringProperty = DependencyProperty.RegisterAttached("FullString", typeof(string), typeof(LeftTrimAP), new PropertyMetadata("", OnFullStringChanged));
+        }
+
+        private static void OnFullStringChanged(DependencyObject obj, DependencyPropertyChangedEventArgs e)
+        {
+            if (obj is TextBlock txtBlock)
+            {
+                var tb = new TextBlock
+                {
+                    FontSize = txtBlock.FontSize,
+                    FontFamily = txtBlock.FontFamily,
+                    Text = e.NewValue as string
+                };
+                UpdateSize(tb);
+                while (tb.ActualWidth > txtBlock.ActualWidth && tb.Text != "...")
+                {
+                    var til = tb.Text.StartsWith("...") ? tb.Text.Substring(3) : tb.Text;
+                    tb.Text = "..." + til.Substring(1);
+                    UpdateSize(tb);
+                }
+                txtBlock.Text = tb.Text;
+            }
+        }
+
+        private static void UpdateSize(TextBlock block)
+        {
+            block.Measure(new Size(double.PositiveInfinity, double.PositiveInfinity));
+            block.Arrange(new Rect(block.DesiredSize));
+        }
+    }
+}

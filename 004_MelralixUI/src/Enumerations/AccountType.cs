@@ -1,0 +1,8 @@
+namespace Melralix.UI.Enumerations
+{
+    public enum AccountType
+    {
+        Registered = 0,
+        Anonymous = 1,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Melralix.UI.Enumerations
+{
+    public enum CallHistoryFilterType
+    {
+        All,
+        Missed,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Melralix.UI.Enumerations
+{
+    public enum CircularProgressBarAnimationMethods
+    {
+        Spinning,
+        Marching,
+    }
+}

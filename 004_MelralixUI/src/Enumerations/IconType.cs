@@ -1,0 +1,12 @@
+namespace Melralix.UI.Enumerations
+{
+    public enum IconType
+    {
+        None,
+        AppLogo,
+        CameraError,
+        CameraOff,
+        EvroTixFullLogo,
+        PhoneAndClock,
+    }
+}

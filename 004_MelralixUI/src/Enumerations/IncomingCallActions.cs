@@ -1,0 +1,9 @@
+namespace Melralix.UI.Enumerations
+{
+    public enum IncomingCallActions
+    {
+        Answer,
+        AnswerVideoPrivacy,
+        Decline,
+    }
+}

@@ -1,0 +1,10 @@
+namespace Melralix.UI.Enumerations
+{
+    public enum NavBarItems
+    {
+        Directory,
+        Contacts,
+        History,
+        SignMail,
+    }
+}

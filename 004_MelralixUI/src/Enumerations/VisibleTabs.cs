@@ -1,0 +1,10 @@
+namespace Melralix.UI.Enumerations
+{
+    public enum VisibleTabs
+    {
+        Dialer,
+        Contacts,
+        History,
+        Messages,
+    }
+}

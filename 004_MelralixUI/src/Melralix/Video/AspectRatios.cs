@@ -1,0 +1,11 @@
+namespace Melralix.Video
+{
+    public enum AspectRatios
+    {
+        CIF,
+        Standard,
+        SIF,
+        Wide,
+        Other
+    }
+}

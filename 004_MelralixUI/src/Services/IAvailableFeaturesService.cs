@@ -1,0 +1,8 @@
+namespace Melralix.UI.Services
+{
+    public interface IAvailableFeaturesService
+    {
+        bool RequireLogin { get; }
+        bool LoginReminder { get; }
+    }
+}

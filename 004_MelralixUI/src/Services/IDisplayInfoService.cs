@@ -1,0 +1,7 @@
+namespace Melralix.UI.Services
+{
+    public interface IDisplayInfoService
+    {
+        string Name { get; }
+    }
+}

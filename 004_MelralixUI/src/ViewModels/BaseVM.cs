@@ -1,0 +1,18 @@
+using Melralix.UI.Navigation;
+using Microsoft.Toolkit.Mvvm.ComponentModel;
+
+namespace Melralix.UI.ViewModels
+{
+    public abstract class BaseVM : ObservableRecipient
+    {
+        protected IAppNavigationService NavigationService { get; }
+        public BaseVM(IAppNavigationService navService)
+        {
+            NavigationService = navService;
+        }
+        public BaseVM()
+        {
+
+        }
+    }
+}
