@@ -103,22 +103,22 @@ internal partial class Module1 {
     /// live instance of the expected type. SetLastError makes the marshaller save the thread's last
     /// Win32 error after the call, readable through Marshal.GetLastWin32Error.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe _Cvtvec*  CreateCvtFacet(std._Locinfo*  p0, _Cvtvec*  p1);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe ushort*  GetCtypeTable(std._Locinfo*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe ushort*  GetCollateTable(std._Locinfo*  p0);
     /// <summary>
     /// Reports an invalid parameter and never returns, so nothing placed after a call to it runs.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void _invalid_parameter_noinfo_noreturn();
@@ -129,7 +129,7 @@ internal partial class Module1 {
     /// with length -1 needs 4 bytes. A return of 0 means failure, with the reason in the saved last
     /// error.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  WideCharToMultiByte(uint  p0, uint  p1, char*  p2, int  p3, sbyte*  p4, int  p5, sbyte*  p6, int*  p7);
@@ -137,7 +137,7 @@ internal partial class Module1 {
     /// Raises a C++ exception through structured exception handling. p0 is the thrown object and p1
     /// describes its type for catch matching. The call does not return normally.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void _CxxThrowException(void*  p0, _s__ThrowInfo*  p1);
@@ -147,39 +147,42 @@ internal partial class Module1 {
     /// instead of turning failure codes into exceptions.
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("MelralixNative")]
     [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     internal static extern unsafe void*  AllocateException(uint  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void __ExceptionPtrDestroy(void*  p0);
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("MelralixNative")]
     [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  delete(void*  p0, uint  p1);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void __std_exception_copy(__std_exception_data*  p0, __std_exception_data*  p1);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void  ReportFatalError(sbyte*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern void  ResetErrorState();
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void __ExceptionPtrCopy(void*  p0, void*  p1);
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("MelralixNative")]
     [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     internal static extern unsafe void*  AllocateMemory(uint  p0);
     /// <summary>
     /// Copies p2 bytes from p1 to p0 even when the two ranges overlap, and returns p0. The count is
     /// a uint, so one call cannot describe a range of 4 GB or more.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void*  memmove(void*  p0, void*  p1, uint  p2);
@@ -188,7 +191,7 @@ internal partial class Module1 {
     /// the product overflows. For example, 4 elements of 16 bytes give 64 zeroed bytes. The block
     /// is released with free.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void*  calloc(uint  p0, uint  p1);
@@ -197,41 +200,43 @@ internal partial class Module1 {
     /// between calls. The same state object must be reused across the pieces of one string and
     /// reset before starting another.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  _Mbrtowc(char*  p0, sbyte*  p1, uint  p2, _Mbstatet*  p3, _Cvtvec*  p4);
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("MelralixNative")]
     [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     internal static extern unsafe void ReleaseMemory(void* p0, uint p1);
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("MelralixNative")]
     [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  ReleaseMemory(void*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void __std_exception_destroy(__std_exception_data*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern void  ClearPendingException();
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern int  __CxxQueryExceptionSize();
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  __CxxDetectRethrow(void*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void __CxxUnregisterExceptionObject(void*  p0, int  p1);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  __CxxExceptionFilter(void*  p0, void*  p1, int  p2, void*  p3);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  __CxxRegisterExceptionObject(void*  p0, void*  p1);
@@ -240,20 +245,24 @@ internal partial class Module1 {
     /// the source and target type descriptors, and p4 selects reference semantics. With p4 zero a
     /// failed cast returns null; with p4 nonzero it throws bad_cast instead.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void*  __RTDynamicCast(void*  p0, int  p1, void*  p2, void*  p3, int  p4);
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("MelralixNative")]
     [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     internal static extern unsafe IstiAudioOutput*  GetAudioOutput();
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("MelralixNative")]
     [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     internal static extern unsafe IstiAudioInput*  GetAudioInput();
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("MelralixNative")]
     [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     internal static extern unsafe IstiVideoOutput*  GetVideoOutput();
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("MelralixNative")]
     [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     internal static extern unsafe IstiVideoInput*  GetVideoInput();
     /// <summary>
@@ -262,7 +271,7 @@ internal partial class Module1 {
     /// the same model, and RPC_E_CHANGED_MODE if it uses a different one. Every successful call,
     /// S_FALSE included, needs one CoUninitialize on the same thread.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  CoInitializeEx(void*  p0, uint p1);
@@ -272,7 +281,7 @@ internal partial class Module1 {
     /// replace its stored pointer with the return value. A null return means creation failed after
     /// the old context was already freed.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe SwsContext*  sws_getCachedContext(SwsContext*  p0, int  p1, int  p2, AVPixelFormat  p3, int  p4, int  p5, AVPixelFormat  p6, int  p7, SwsFilter*  p8, SwsFilter*  p9, double*  p10);
@@ -281,7 +290,7 @@ internal partial class Module1 {
     /// or a negative error code. For YUV420P at 640 by 480 with alignment 1, luma takes 307200
     /// bytes and each 320 by 240 chroma plane takes 76800, for 460800 in total.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern int  av_image_get_buffer_size(AVPixelFormat  p0, int  p1, int  p2, int  p3);
@@ -291,7 +300,7 @@ internal partial class Module1 {
     /// example, the planes start at offsets 0, 307200 and 384000 with strides 640, 320 and 320. p2
     /// must be at least as large as av_image_get_buffer_size reports for the same arguments.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  av_image_fill_arrays(byte**  p0, int*  p1, byte*  p2, AVPixelFormat  p3, int  p4, int  p5, int  p6);
@@ -301,7 +310,7 @@ internal partial class Module1 {
     /// point; 0, 65536 and 65536 leave the picture unchanged. It returns -1 when the context cannot
     /// apply the adjustment.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  sws_setColorspaceDetails(SwsContext*  p0, int*  p1, int  p2, int*  p3, int  p4, int  p5, int  p6, int  p7);
@@ -310,7 +319,7 @@ internal partial class Module1 {
     /// p6, and returns the number of output rows written. Slices must arrive in consecutive order.
     /// A whole frame is passed as p3 equal to 0 and p4 equal to the source height.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  sws_scale(SwsContext*  p0, byte**  p1, int*  p2, int  p3, int  p4, byte**  p5, int*  p6);
@@ -318,11 +327,11 @@ internal partial class Module1 {
     /// Returns nonzero on success and zero on failure. A handle must be closed exactly once,
     /// because after closing its value may be reused for another object.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  CloseHandle(void*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  ReleaseMutex(void*  p0);
@@ -332,7 +341,7 @@ internal partial class Module1 {
     /// releasing it, and the caller still gains ownership in that case. It returns 0xFFFFFFFF on
     /// failure.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe uint  WaitForSingleObject(void*  p0, uint  p1);
@@ -341,7 +350,7 @@ internal partial class Module1 {
     /// last error is ERROR_ALREADY_EXISTS. Ownership is recursive: a thread that waits twice must
     /// release twice, and only the owning thread may release it.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void*  CreateMutexA(_SECURITY_ATTRIBUTES*  p0, int  p1, sbyte*  p2);
@@ -349,7 +358,7 @@ internal partial class Module1 {
     /// Returns null when p0 does not match the SDK version the runtime expects, so the result must
     /// be checked before use.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe IDirect3D9*  Direct3DCreate9(uint  p0);
@@ -358,11 +367,11 @@ internal partial class Module1 {
     /// without the terminator, or 0 on failure. With the allocate-buffer flag, p4 instead receives
     /// a system-allocated buffer that the caller frees with LocalFree.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe uint  FormatMessageA(uint  p0, void*  p1, uint  p2, uint  p3, sbyte*  p4, uint  p5, sbyte**  p6);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  FreeLibrary(HINSTANCE__*  p0);
@@ -370,7 +379,7 @@ internal partial class Module1 {
     /// Loads a module and raises its reference count. Each successful load needs one FreeLibrary,
     /// and the module unloads only when the count returns to zero. A null result is failure.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe HINSTANCE__*  LoadLibraryExA(sbyte*  p0, void*  p1, uint  p2);
@@ -379,11 +388,11 @@ internal partial class Module1 {
     /// caller owns one reference and must Release it. COM must be initialized on the calling thread
     /// first, or the call fails with CO_E_NOTINITIALIZED.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  CoCreateInstance(_GUID*  p0, IUnknown*  p1, uint  p2, _GUID*  p3, void**  p4);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  MFCreateSample(IMFSample**  p0);
@@ -391,18 +400,18 @@ internal partial class Module1 {
     /// The new buffer can hold p0 bytes, but its current length starts at zero. After writing data
     /// the caller must set the current length, or consumers see an empty buffer.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  MFCreateMemoryBuffer(uint  p0, IMFMediaBuffer**  p1);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void  DeleteCriticalSection(_RTL_CRITICAL_SECTION*  p0);
     /// <summary>
     /// p1 is only an initial capacity hint; the attribute store grows as entries are added.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  MFCreateAttributes(IMFAttributes**  p0, uint  p1);
@@ -410,7 +419,7 @@ internal partial class Module1 {
     /// Shows a modal property frame for p4 objects with p6 pages and blocks until the user closes
     /// it, so the calling thread must be able to pump window messages.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  OleCreatePropertyFrame(HWND__*  p0, uint  p1, uint  p2, char*  p3, uint  p4, IUnknown**  p5, uint  p6, _GUID*  p7, uint  p8, uint  p9, void*  p10);
@@ -419,11 +428,11 @@ internal partial class Module1 {
     /// down the source too, so a source meant to outlive the reader needs the
     /// disconnect-on-shutdown attribute in p1.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  MFCreateSourceReaderFromMediaSource(IMFMediaSource*  p0, IMFAttributes*  p1, IMFSourceReader**  p2);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void  CoTaskMemFree(void*  p0);
@@ -432,19 +441,19 @@ internal partial class Module1 {
     /// only once no thread owns it or waits on it. Ownership is recursive, so each Enter needs one
     /// matching Leave on the same thread.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void InitializeCriticalSection(_RTL_CRITICAL_SECTION*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void  LeaveCriticalSection(_RTL_CRITICAL_SECTION*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void  EnterCriticalSection(_RTL_CRITICAL_SECTION*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern void  CoUninitialize();
@@ -452,11 +461,11 @@ internal partial class Module1 {
     /// Must come before Media Foundation calls such as MFCreateSample or MFCreateMemoryBuffer, and
     /// each successful call needs a matching MFShutdown. p1 selects full or lite startup.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern int  MFStartup(uint  p0, uint  p1);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern int  MFShutdown();
@@ -464,19 +473,19 @@ internal partial class Module1 {
     /// Frees the media type's format block and releases its pUnk member, but not the structure
     /// itself. MoInitMediaType is the counterpart and allocates a format block of p1 bytes.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  MoFreeMediaType(_AMMediaType*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  puts(sbyte*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  MoInitMediaType(_AMMediaType*  p0, uint  p1);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  MFCreateMediaType(IMFMediaType**  p0);
@@ -484,11 +493,11 @@ internal partial class Module1 {
     /// Frees whatever the PROPVARIANT owns, such as strings or interface references, and resets its
     /// type to empty so it can be reused.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  PropVariantClear(tagPROPVARIANT*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  CoInitialize(void*  p0);
@@ -497,57 +506,63 @@ internal partial class Module1 {
     /// types; a null type matches any. The caller releases each returned IMFActivate and frees the
     /// array with CoTaskMemFree.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  MFTEnumEx(_GUID  p0, uint  p1, MidlFlags*  p2, MidlFlags*  p3, IMFActivate***  p4, uint*  p5);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  TerminateThread(void*  p0, uint  p1);
     /// <summary>
     /// A value of 0 only gives the rest of the current time slice to another ready thread.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern void  Sleep(uint  p0);
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("MelralixNative")]
     [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     internal static extern unsafe IVideophoneEngine*  GetVideophoneEngine();
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("MelralixNative")]
     [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     internal static extern unsafe void ReleaseVideophoneEngine(IVideophoneEngine* p0);
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("MelralixNative")]
     [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     internal static extern unsafe IClientSession*  GetClientSession();
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("MelralixNative")]
     [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     internal static extern unsafe void stiRemoteLogEventSend(std.StringValue* p0);
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("MelralixNative")]
     [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     internal static extern unsafe void stiOSStaticDataFolderSet(std.StringValue*  p0);
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("MelralixNative")]
     [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     internal static extern unsafe void stiOSDynamicDataFolderSet(std.StringValue*  p0);
     /// <summary>
     /// U1 marshals the result as a single byte to match a native bool. The default bool marshalling
     /// reads four bytes and could pick up stray upper bytes.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe bool IsStreamGood(std.ios_base*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int GetStreamState(std.ios_base* p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  SetStreamState(std.ios_base*  p0, int  p1, int  p2);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe long SeekStreamPosition(std.ios_base*  p0, long  p1);
@@ -555,43 +570,47 @@ internal partial class Module1 {
     /// The two StreamWidth overloads differ only in arity, so the argument count picks which native
     /// entry point runs.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe long StreamWidth(std.ios_base*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe long StreamWidth(std.ios_base*  p0, long  p1);
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("MelralixNative")]
     [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  SetCriticalSectionSpinCount(_RTL_CRITICAL_SECTION*  p0, uint  p1, uint  p2);
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("MelralixNative")]
     [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     internal static extern unsafe CAtlComModule*  GetComModule(CAtlComModule*  p0);
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("MelralixNative")]
     [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     internal static extern unsafe void RegisterComModule(CAtlComModule*  p0);
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("MelralixNative")]
     [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     internal static extern unsafe void UnregisterComModule(CAtlComModule*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe std.OutputStream*  WriteValue(std.OutputStream*  p0, double  p1);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe std.OutputStream*  WriteValue(std.OutputStream*  p0, ulong  p1);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void FlushOutput(std.OutputStream*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void CloseStream(std.InputStream*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void ReleaseStreamBuffer(std.StreamBuffer*  p0);
@@ -599,102 +618,102 @@ internal partial class Module1 {
     /// The bool parameter is marshalled as one byte for the same reason as IsStreamGood's result,
     /// and SetStreamFlags below does the same.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe std.OutputStream*  WriteBuffer(std.OutputStream*  p0, std.StreamBuffer*  p1, [MarshalAs(UnmanagedType.U1)] bool  p2, int  p3);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe std.InputStream*  SkipWhitespace(std.InputStream*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe sbyte PeekChar(std.InputStream*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe std.StreamBuffer*  GetStreamBuffer(std.InputStream*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void SetStreamFlags(std.InputStream*  p0, int  p1, [MarshalAs(UnmanagedType.U1)] bool  p2);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe sbyte*  GetBufferBegin(std.StreamBuffer*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void SetWritePointers(std.StreamBuffer*  p0, sbyte*  p1, sbyte*  p2, sbyte*  p3);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe sbyte*  GetBufferEnd(std.StreamBuffer*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void SetBufferPointers(std.StreamBuffer*  p0, sbyte*  p1, sbyte*  p2, sbyte*  p3);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void SetBufferOffset(std.StreamBuffer*  p0, int  p1);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe sbyte*  GetBufferNext(std.StreamBuffer*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe sbyte*  GetBufferPrevious(std.StreamBuffer*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe sbyte*  GetBufferCurrent(std.StreamBuffer*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe sbyte*  GetBufferBase(std.StreamBuffer*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe std.OutputStream*  CopyOutputStream(std.OutputStream*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void ReleaseOutputStream(std.OutputStream*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe std.OutputStream*  GetStreamBufferFor(std.InputStream*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void SetWritePointers(std.StreamBuffer*  p0, sbyte*  p1, sbyte*  p2);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe std.StreamBuffer*  ResetBuffer(std.StreamBuffer*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe sbyte*  GetBufferEndPointer(std.StreamBuffer*  p0);
     /// <summary>
     /// p1 is a signed byte, so character values above 127 arrive negative: 0xE9 is passed as -23.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int PutChar(std.StreamBuffer*  p0, sbyte  p1);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe long WriteBufferCount(std.StreamBuffer*  p0, sbyte*  p1, long  p2);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void  free(void*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void  SysFreeString(char*  p0);
@@ -704,7 +723,7 @@ internal partial class Module1 {
     /// maximum value and sets errno to ERANGE. The pointer from _errno reaches the calling thread's
     /// own errno.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe ulong  strtoull(sbyte*  p0, sbyte**  p1, int  p2);
@@ -712,11 +731,11 @@ internal partial class Module1 {
     /// Raises a structured exception with code p0, flags p1 and p2 arguments read from p3. With the
     /// noncontinuable flag set, execution cannot resume after a handler returns.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void  RaiseException(uint  p0, uint  p1, uint  p2, uint*  p3);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int*  _errno();
@@ -724,7 +743,7 @@ internal partial class Module1 {
     /// Returns a BSTR's byte length without its terminator. A string made by SysAllocStringByteLen
     /// with length 6 reports 6 here, which is three UTF-16 characters.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe uint  SysStringByteLen(char*  p0);
@@ -732,11 +751,11 @@ internal partial class Module1 {
     /// Copies p1 bytes from p0 into a new BSTR and appends a terminator; the result is released
     /// with SysFreeString.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe char*  SysAllocStringByteLen(sbyte*  p0, uint  p1);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern uint  GetLastError();
@@ -744,11 +763,11 @@ internal partial class Module1 {
     /// Sets process-wide COM security. It can succeed only once per process, after COM
     /// initialization and before any interface is marshalled. Later calls fail with RPC_E_TOO_LATE.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  CoInitializeSecurity(void*  p0, int  p1, tagSOLE_AUTHENTICATION_SERVICE*  p2, void*  p3, uint  p4, uint  p5, void*  p6, uint  p7, void*  p8);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe char*  SysAllocString(char*  p0);
@@ -756,26 +775,26 @@ internal partial class Module1 {
     /// Clears the destination before deep-copying the source, so p0 must already hold an
     /// initialized VARIANT.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  VariantCopy(tagVARIANT*  p0, tagVARIANT*  p1);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  CoSetProxyBlanket(IUnknown*  p0, uint  p1, uint  p2, char*  p3, uint  p4, uint  p5, void*  p6, uint  p7);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void  ReportLibraryError(sbyte*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void  ReportWarning(sbyte*  p0);
     /// <summary>
     /// U1 again makes the one-byte native bool result read correctly.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
@@ -783,45 +802,46 @@ internal partial class Module1 {
     /// <summary>
     /// Fails while any window of the class still exists, so those windows must be destroyed first.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  UnregisterClassA(sbyte*  p0, HINSTANCE__*  p1);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  VariantClear(tagVARIANT*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int  __FrameUnwindFilter(_EXCEPTION_POINTERS*  p0);
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void**  __current_exception_context();
     /// <summary>
     /// terminate and abort end the process without returning, so no cleanup after either call runs.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern void  terminate();
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void**  __current_exception();
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("MelralixNative")]
     [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     internal static extern unsafe void*  _getFiberPtrId();
     /// <summary>
     /// Runs the C runtime's exit-time cleanup, such as atexit handlers and stream flushing, without
     /// ending the process.
     /// </summary>
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern void  _cexit();
-    [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.Unmanaged)]
     internal static extern void  abort();
@@ -830,6 +850,7 @@ internal partial class Module1 {
     /// since changing the cookie under an active protected frame makes that frame's check fail.
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
+    [DllImport("MelralixNative")]
     [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     internal static extern void  __security_init_cookie();
 }

@@ -16,6 +16,9 @@ namespace ManagedDirectX
 		///<summary><c>StateDriverInternalError</c> indicates that this device has encountered an error in an IHV driver</summary>
 		DriverInternalError, 
 		///<summary><c>StateUnknownError</c> indicates that this device has encountered an unspecified error.</summary>
-		UnknownD3DError
+		UnknownD3DError,
+		Ok = Available,
+		Lost = DeviceLost,
+		NotInitialized = Unavailable
 	}
 }

@@ -35,8 +35,8 @@ namespace Melralix
 				taskId
 			};
 			var eventQueue = this.m_engine.m_eventQueue;
-			eventQueue.PostEvent(new Action<string>(this.fetchConfigTask), args);
 			ConfigCompletionSource val = Module1.RegisterConfigurationSource(taskId, this.m_fetchConfigCompletionSources, "Melralix::ConfigurationService::FetchConfig");
+			eventQueue.PostEvent(new Action<string>(this.fetchConfigTask), args);
 			Task<IConfiguration> task = val.completionSource.Task;
 			GC.KeepAlive(this);
 			return task;

@@ -12,15 +12,15 @@ namespace Melralix
 	{
 		private Engine m_engine;
 		private ConcurrentDictionary<string, ContactListSource> m_fetchListCompletionSources;
-		private ContactListSignalConnection m_listReceivedSignal;
+		private RnSignalConnection m_listReceivedSignal;
 		private ConcurrentDictionary<string, ContactItemSource> m_fetchItemCompletionSources;
-		private ContactItemSignalConnection m_itemReceivedSignal;
+		private RoSignalConnection m_itemReceivedSignal;
 		private ConcurrentDictionary<string, ContactItemSource> m_addItemCompletionSources;
-		private ContactItemSignalConnection m_addItemReceivedSignal;
+		private RoSignalConnection m_addItemReceivedSignal;
 		private ConcurrentDictionary<string, StatusCompletionSource> m_editItemCompletionSources;
-		private StatusSignalConnection m_editItemReceivedSignal;
+		private SignalConnectionTracker m_editItemReceivedSignal;
 		private ConcurrentDictionary<string, StatusCompletionSource> m_deleteItemCompletionSources;
-		private StatusSignalConnection m_deleteItemSignal;
+		private SignalConnectionTracker m_deleteItemSignal;
 
 		public unsafe ContactsService(Engine engine)
 		{
@@ -30,11 +30,11 @@ namespace Melralix
 			this.m_addItemCompletionSources = new ConcurrentDictionary<string, ContactItemSource>();
 			this.m_editItemCompletionSources = new ConcurrentDictionary<string, StatusCompletionSource>();
 			this.m_deleteItemCompletionSources = new ConcurrentDictionary<string, StatusCompletionSource>();
-			this.m_listReceivedSignal = new ContactListSignalConnection(new ContactListCallbackHandle.Delegate(this.fetchListCompletion));
-			this.m_itemReceivedSignal = new ContactItemSignalConnection(new ContactItemCallbackHandle.Delegate(this.fetchItemCompletion));
-			this.m_addItemReceivedSignal = new ContactItemSignalConnection(new ContactItemCallbackHandle.Delegate(this.addItemCompletion));
-			this.m_editItemReceivedSignal = new StatusSignalConnection(new StatusCallbackHandle.Delegate(this.editItemCompletion));
-			this.m_deleteItemSignal = new StatusSignalConnection(new StatusCallbackHandle.Delegate(this.deleteItemCompletion));
+			this.m_listReceivedSignal = new RnSignalConnection(new RnCallbackHandle.Delegate(this.fetchListCompletion));
+			this.m_itemReceivedSignal = new RoSignalConnection(new RoCallbackHandle.Delegate(this.fetchItemCompletion));
+			this.m_addItemReceivedSignal = new RoSignalConnection(new RoCallbackHandle.Delegate(this.addItemCompletion));
+			this.m_editItemReceivedSignal = new SignalConnectionTracker(new DelegateMarshaler.Delegate(this.editItemCompletion));
+			this.m_deleteItemSignal = new SignalConnectionTracker(new DelegateMarshaler.Delegate(this.deleteItemCompletion));
 			object[] args = new object[0];
 			this.m_engine.m_eventQueue.PostEvent(new Action(this.connectSignals), args);
 			GC.KeepAlive(this);
@@ -44,8 +44,8 @@ namespace Melralix
 		{
 			string taskId = Module1.NewTaskId();
 			object[] args = new object[] { taskId };
-			this.m_engine.m_eventQueue.PostEvent(new Action<string>(this.fetchListTask), args);
 			ContactListSource source = Module1.RegisterContactListSource(taskId, this.m_fetchListCompletionSources, "Melralix::ContactsService::FetchList");
+			this.m_engine.m_eventQueue.PostEvent(new Action<string>(this.fetchListTask), args);
 			Task<IEnumerable<IContactItem>> task = source.completionSource.Task;
 			GC.KeepAlive(this);
 			return task;
@@ -56,8 +56,8 @@ namespace Melralix
 			string taskId = Module1.NewTaskId();
 			GuidTaskParam<int> param = new GuidTaskParam<int>(contactID, taskId);
 			object[] args = new object[] { param };
-			this.m_engine.m_eventQueue.PostEvent(new Action<GuidTaskParam<int>>(this.fetchItemTask), args);
 			ContactItemSource source = Module1.RegisterContactItemSource(taskId, this.m_fetchItemCompletionSources, "Melralix::ContactsService::FetchItem");
+			this.m_engine.m_eventQueue.PostEvent(new Action<GuidTaskParam<int>>(this.fetchItemTask), args);
 			Task<IContactItem> task = source.completionSource.Task;
 			GC.KeepAlive(this);
 			return task;
@@ -68,8 +68,8 @@ namespace Melralix
 			string taskId = Module1.NewTaskId();
 			GuidTaskParam<IContactItem> param = new GuidTaskParam<IContactItem>(contact, taskId);
 			object[] args = new object[] { param };
-			this.m_engine.m_eventQueue.PostEvent(new Action<GuidTaskParam<IContactItem>>(this.addItemTask), args);
 			ContactItemSource source = Module1.RegisterContactItemSource(taskId, this.m_addItemCompletionSources, "Melralix::ContactsService::AddItem");
+			this.m_engine.m_eventQueue.PostEvent(new Action<GuidTaskParam<IContactItem>>(this.addItemTask), args);
 			Task<IContactItem> task = source.completionSource.Task;
 			GC.KeepAlive(this);
 			return task;
@@ -80,8 +80,8 @@ namespace Melralix
 			string taskId = Module1.NewTaskId();
 			GuidTaskParam<int> param = new GuidTaskParam<int>(contactID, taskId);
 			object[] args = new object[] { param };
-			this.m_engine.m_eventQueue.PostEvent(new Action<GuidTaskParam<int>>(this.deleteItemTask), args);
 			StatusCompletionSource source = Module1.RegisterStatusSource(taskId, this.m_deleteItemCompletionSources, "Melralix::ContactsService::DeleteItem");
+			this.m_engine.m_eventQueue.PostEvent(new Action<GuidTaskParam<int>>(this.deleteItemTask), args);
 			Task<HttpStatusCode> task = source.completionSource.Task;
 			GC.KeepAlive(this);
 			return task;
@@ -92,8 +92,8 @@ namespace Melralix
 			string taskId = Module1.NewTaskId();
 			GuidTaskParam<IContactItem> param = new GuidTaskParam<IContactItem>(contact, taskId);
 			object[] args = new object[] { param };
-			this.m_engine.m_eventQueue.PostEvent(new Action<GuidTaskParam<IContactItem>>(this.editItemTask), args);
 			StatusCompletionSource source = Module1.RegisterStatusSource(taskId, this.m_editItemCompletionSources, "Melralix::ContactsService::EditItem");
+			this.m_engine.m_eventQueue.PostEvent(new Action<GuidTaskParam<IContactItem>>(this.editItemTask), args);
 			Task<HttpStatusCode> task = source.completionSource.Task;
 			GC.KeepAlive(this);
 			return task;

@@ -27,14 +27,14 @@ namespace Melralix
         //
         public virtual Task<int> FetchCount()
         {
-            String resultID = NewGUIDString();
+            String resultID = Module1.NewTaskId();
 
+            FetchCountCompletion fetchCountCompletion = Module1.CreatePendingTaskRequest(resultID, m_fetchCountCompletionSources, "Melralix::MissedCallService::FetchCount");
             m_engine.m_eventQueue.PostEvent(
                 new Action<string>(this.fetchCountTask),
                 resultID);
 
 
-            FetchCountCompletion fetchCountCompletion = NewCallbackCompletionSource(resultID, m_fetchCountCompletionSources, "Melralix::MissedCallService::FetchCount");
             return fetchCountCompletion.completionSource.Task;
         }
 

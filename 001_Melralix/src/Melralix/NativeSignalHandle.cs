@@ -10,6 +10,7 @@ namespace Melralix
         unsafe public NativeSignalHandle(Delegate del)
             : base(del)
         {
+            m_delegate = del;
         }
 
         private unsafe CstiSignalConnection* m_signalConnection;

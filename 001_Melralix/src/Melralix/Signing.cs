@@ -49,31 +49,35 @@ namespace Melralix
 
         public virtual Task<IEnumerable<Models.Directory.IBusinessCategory>> FetchCategories()
         {
-            string guid = ServiceHelpers.CreateRequestId();
+            string guid = Module1.NewTaskId();
+            CategoryFetchSource source = Module1.CreateBusinessCategorySource(guid, m_fetchCategorySources, "Melralix::DirectoryService::FetchCategories");
             m_engine.m_eventQueue.PostEvent(new Action<string>(fetchCategoriesTask), new object[] { guid });
-            return ServiceHelpers.CreateBusinessCategorySource(guid, m_fetchCategorySources, "Melralix::DirectoryService::FetchCategories").completionSource.Task;
+            return source.completionSource.Task;
         }
 
         public virtual Task<IEnumerable<Models.Directory.IDirectoryItem>> FetchList()
         {
-            string guid = ServiceHelpers.CreateRequestId();
+            string guid = Module1.NewTaskId();
+            ItemFetchSource source = Module1.CreateDirectoryItemSource(guid, m_fetchListSources, "Melralix::DirectoryService::FetchList");
             m_engine.m_eventQueue.PostEvent(new Action<string>(fetchListTask), new object[] { guid });
-            return ServiceHelpers.CreateDirectoryItemSource(guid, m_fetchListSources, "Melralix::DirectoryService::FetchList").completionSource.Task;
+            return source.completionSource.Task;
         }
 
         public virtual Task<IEnumerable<Models.Directory.IDirectoryItem>> Search(string param1, string param2)
         {
-            string guid = ServiceHelpers.CreateRequestId();
+            string guid = Module1.NewTaskId();
             SearchTaskParams searchParams = new SearchTaskParams(guid, param1, param2);
+            ItemFetchSource source = Module1.CreateDirectoryItemSource(guid, m_searchSources, "Melralix::DirectoryService::Search");
             m_engine.m_eventQueue.PostEvent(new Action<SearchTaskParams>(searchTask), new object[] { searchParams });
-            return ServiceHelpers.CreateDirectoryItemSource(guid, m_searchSources, "Melralix::DirectoryService::Search").completionSource.Task;
+            return source.completionSource.Task;
         }
 
         public virtual Task<IEnumerable<Models.Directory.IBusinessType>> FetchTypes()
         {
-            string guid = ServiceHelpers.CreateRequestId();
+            string guid = Module1.NewTaskId();
+            TypeFetchSource source = Module1.CreateBusinessTypeSource(guid, m_fetchTypeSources, "Melralix::DirectoryService::FetchTypes");
             m_engine.m_eventQueue.PostEvent(new Action<string>(fetchTypesTask), new object[] { guid });
-            return ServiceHelpers.CreateBusinessTypeSource(guid, m_fetchTypeSources, "Melralix::DirectoryService::FetchTypes").completionSource.Task;
+            return source.completionSource.Task;
         }
     }
 
@@ -405,8 +409,8 @@ namespace Melralix
 
         public virtual Task<Models.CallBalance.ICallBalanceItem> FetchBalance()
         {
-            string guid = ServiceHelpers.CreateRequestId();
-            BalanceFetchSource source = ServiceHelpers.CreateCallBalanceSource(guid, m_fetchCompletionSources, "Melralix::CallBalanceService::FetchBalance");
+            string guid = Module1.NewTaskId();
+            BalanceFetchSource source = Module1.CreateCallBalanceSource(guid, m_fetchCompletionSources, "Melralix::CallBalanceService::FetchBalance");
             m_engine.m_eventQueue.PostEvent(new Action<string>(fetchBalanceTask), new object[] { guid });
             return source.completionSource.Task;
         }
@@ -505,9 +509,10 @@ namespace Melralix
 
         public virtual Task<IEnumerable<Models.Message.IMessageItem>> FetchItems()
         {
-            string guid = ServiceHelpers.CreateRequestId();
+            string guid = Module1.NewTaskId();
+            ItemsFetchSource source = Module1.CreatePendingRequest(guid, m_fetchItemsCompletionSources, "Melralix::MessagesService::FetchItems");
             m_engine.m_eventQueue.PostEvent(new Action<string>(fetchItemsTask), new object[] { guid });
-            return ServiceHelpers.CreateMessageItemsSource(guid, m_fetchItemsCompletionSources, "Melralix::MessagesService::FetchItems").completionSource.Task;
+            return source.completionSource.Task;
         }
 
         public virtual void DeleteMessage(int[] messageIDs)

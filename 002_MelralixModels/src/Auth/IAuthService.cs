@@ -7,5 +7,6 @@ namespace Melralix.Models.Auth
     void ClearRegistration();
     void ClearCredentials();
     void SetDefaultURL(string url);
+    void AutoRejectSet(bool enabled);
   }
 }

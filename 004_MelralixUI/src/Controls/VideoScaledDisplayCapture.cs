@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Media;
 using Melralix.Devices;
 using Melralix.Video;
-using Melralix.Video.FrameData;
+using static Melralix.Video.FrameData;
 using Melralix.Settings;
 using Melralix.UI.Enumerations;
 using Melralix.UI.Localization;

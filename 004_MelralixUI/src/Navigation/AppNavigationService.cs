@@ -8,8 +8,7 @@ using Melralix.UI.Services;
 using Melralix.UI.ViewModels;
 using Melralix.UI.ViewModels.Settings;
 using Melralix.UI.Views;
-using Microsoft.Toolkit.Mvvm.DependencyInjection;
-using Settings = Melralix.Settings.Settings;
+using CommunityToolkit.Mvvm.DependencyInjection;
 
 namespace Melralix.UI.Navigation
 {

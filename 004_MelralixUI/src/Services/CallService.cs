@@ -136,7 +136,7 @@ namespace Melralix.UI.Services
         {
             callHistory.LoadCallHistoryItems();
             ActiveCall = null;
-            Video.VideoCaptureManager.Instance.ResetVideoResolution();
+            Melralix.Video.VideoCaptureManager.Instance.ResetVideoResolution();
         }
 
         public void PlaySignMail(string phoneNumber, int id)

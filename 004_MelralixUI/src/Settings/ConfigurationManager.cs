@@ -16,7 +16,7 @@ using Melralix.UI.Enumerations;
 using Melralix.UI.Localization;
 using Melralix.UI.Navigation;
 using Melralix.UI.Services;
-using Microsoft.Toolkit.Mvvm.DependencyInjection;
+using CommunityToolkit.Mvvm.DependencyInjection;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;

@@ -4,7 +4,7 @@
  * change to the dial string runs a callback that sets CanCall to whether the string is non-empty.
  * Placing the call is left to an externally supplied CallCommand.
  */
-using Microsoft.Toolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Input;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,5 +1,5 @@
 using Melralix.UI.Navigation;
-using Microsoft.Toolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.ComponentModel;
 
 namespace Melralix.UI.ViewModels
 {

@@ -2,8 +2,8 @@ using System;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
 
-using Microsoft.Toolkit.Mvvm.ComponentModel;
-using Microsoft.Toolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
 
 using Melralix.Models.CallHistory;
 using Melralix.UI.Enumerations;

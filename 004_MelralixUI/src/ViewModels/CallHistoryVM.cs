@@ -10,8 +10,8 @@ using Melralix.UI.Settings;
 using Melralix.UI.Services;
 using Melralix.UI.Localization;
 using System.Linq;
-using Microsoft.Toolkit.Mvvm.ComponentModel;
-using Microsoft.Toolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
 
 namespace Melralix.UI.ViewModels
 {

@@ -1,12 +1,11 @@
 using Melralix.Audio;
 using Melralix.Calling;
-using Melralix.Controls.UserControls;
 using Melralix.UI.Localization;
 using Melralix.UI.Navigation;
 using Melralix.UI.Services;
 using Melralix.UI.Settings;
 using Melralix.Video;
-using Microsoft.Toolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Input;
 using System;
 using System.Threading.Tasks;
 using System.Timers;

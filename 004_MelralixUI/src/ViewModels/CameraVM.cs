@@ -4,7 +4,7 @@
  * VideoCaptureManager instance, so updates start as soon as the view model exists.
  */
 using Melralix.Video;
-using Melralix.Video.FrameData;
+using static Melralix.Video.FrameData;
 using Melralix.UI.Localization;
 
 namespace Melralix.UI.ViewModels;

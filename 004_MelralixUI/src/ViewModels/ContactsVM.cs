@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 
-using Microsoft.Toolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Input;
 
 using Melralix.UI.Navigation;
 using Melralix.UI.Settings;
@@ -137,7 +137,7 @@ namespace Melralix.UI.ViewModels
             var contact = new ContactItem()
             {
                 Name = { First = item.Name },
-                PhoneNumber = new PhoneNumber(PhoneNumberType.Main, item.PhoneNumber)
+                PhoneNumber = new PhoneNumber(PhoneNumberType.Sip, item.PhoneNumber)
             };
 
             var contactVM = new ContactItemVM(contact, this, appNav, contactsNav, contactsService);
@@ -150,7 +150,7 @@ namespace Melralix.UI.ViewModels
             var contact = new ContactItem()
             {
                 Name = { First = item.DisplayName },
-                PhoneNumber = new PhoneNumber(PhoneNumberType.Main, item.RemoteAddress)
+                PhoneNumber = new PhoneNumber(PhoneNumberType.Sip, item.RemoteAddress)
             };
 
             var contactVM = new ContactItemVM(contact, this, appNav, contactsNav, contactsService);

@@ -1,8 +1,8 @@
 using Melralix.Models.Directory;
 using Melralix.UI.Enumerations;
 using Melralix.UI.Views.Directory;
-using Microsoft.Toolkit.Mvvm.ComponentModel;
-using Microsoft.Toolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.ComponentModel;
+using CommunityToolkit.Mvvm.Input;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -3,7 +3,7 @@ using Melralix.UI.Navigation;
 using Melralix.UI.Services;
 using Melralix.UI.Views;
 
-using Microsoft.Toolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Input;
 
 using System;
 using System.Collections.Generic;
@@ -25,7 +25,7 @@ namespace Melralix.UI.ViewModels
         public readonly IDirectoryService directoryService;
 
         public readonly IAppNavigationService appNav;
-        public readonly Settings.IConfigManager configManager;
+        public readonly UI.Settings.IConfigManager configManager;
 
         public ObservableCollection<DirectoryListVM> Directories
         {
@@ -151,7 +151,7 @@ namespace Melralix.UI.ViewModels
         public DirectoryVM( IAppNavigationService appNav, 
                             IDirectoryNavigationService directoryNav, 
                             IDirectoryService directoryService,
-                            Settings.IConfigManager configManager) : base(appNav)
+                            UI.Settings.IConfigManager configManager) : base(appNav)
         {
             this.appNav = appNav;
             appNav.Directory = this;

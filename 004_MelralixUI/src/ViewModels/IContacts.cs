@@ -1,7 +1,6 @@
 using System.Runtime.CompilerServices;
 using System.Windows;
 using Melralix.Models.CallHistory;
-using Melralix.Models.Contacts;
 using Melralix.Models.Directory;
 
 namespace Melralix.UI.ViewModels

@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using Melralix.Models.Directory;
-using Melralix.UI.Annotations;
 using Melralix.UI.Localization;
 
 namespace Melralix.UI.ViewModels

@@ -2,7 +2,6 @@ using System.Collections.ObjectModel;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using Melralix.Settings;
-using Melralix.UI.Annotations;
 using Melralix.UI.Enumerations;
 using Melralix.UI.Localization;
 using Melralix.UI.ViewComponents;

@@ -1,6 +1,5 @@
 using System.Runtime.CompilerServices;
 using System.Windows;
-using Melralix.Models.SignMail;
 
 namespace Melralix.UI.ViewModels
 {

@@ -1,6 +1,6 @@
 using Melralix.Calling;
 
-using Microsoft.Toolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Input;
 using Microsoft.Toolkit.Uwp.Notifications;
 
 using Melralix.UI.Enumerations;

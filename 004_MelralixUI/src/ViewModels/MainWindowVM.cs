@@ -6,7 +6,7 @@ using Melralix.UI.Navigation;
 using Melralix.UI.Settings;
 using Melralix.UI.Views;
 
-using Microsoft.Toolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Input;
 
 using System;
 using System.Windows;

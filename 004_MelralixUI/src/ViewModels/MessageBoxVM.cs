@@ -2,7 +2,7 @@ using Melralix.UI.Localization;
 using Melralix.UI.Navigation;
 using Melralix.UI.Views;
 
-using Microsoft.Toolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Input;
 
 using System.Threading.Tasks;
 using System.Windows;

@@ -4,8 +4,8 @@ using Melralix.UI.Localization;
 using Melralix.UI.Navigation;
 using Melralix.Video;
 
-using Microsoft.Toolkit.Mvvm.DependencyInjection;
-using Microsoft.Toolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.DependencyInjection;
+using CommunityToolkit.Mvvm.Input;
 
 using System;
 using System.Collections.ObjectModel;
@@ -18,7 +18,7 @@ namespace Melralix.UI.ViewModels
     public class NavigationBarVM : BaseVM, INavBar
     {
         IAppNavigationService appNav;
-        Settings.IConfigManager configManager;
+        UI.Settings.IConfigManager configManager;
         IDirectory directory;
 
         public ICommand DialPadToggle { get; private set; }
@@ -118,7 +118,7 @@ namespace Melralix.UI.ViewModels
         }
 
         public NavigationBarVM(IAppNavigationService appNav, 
-                                Settings.IConfigManager configManager, 
+                                UI.Settings.IConfigManager configManager, 
                                 CallHistoryVM callHistory, 
                                 SignMailVM signMail ) : base(appNav)
         {

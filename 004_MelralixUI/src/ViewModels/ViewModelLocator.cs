@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using Melralix.Audio;
-using Melralix.Engine;
 using Melralix.Models.Auth;
 using Melralix.Models.Blacklist;
 using Melralix.Models.CallBalance;
@@ -19,8 +18,8 @@ using Melralix.UI.Services;
 using Melralix.UI.Settings;
 using Melralix.UI.ViewModels.Settings;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Toolkit.Mvvm.DependencyInjection;
-using Microsoft.Toolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.DependencyInjection;
+using CommunityToolkit.Mvvm.Input;
 using Microsoft.Toolkit.Uwp.Notifications;
 
 namespace Melralix.UI.ViewModels
@@ -41,7 +40,7 @@ namespace Melralix.UI.ViewModels
 
                     // MODELS
                     GuardAddSingleton(() => _serviceCollection.AddSingleton<IEventQueue>(new EventQueue("Engine Event Queue")), "Event Queue");
-                    GuardAddSingleton(() => _serviceCollection.AddSingleton<Engine.Engine>(), "Engine");
+                    GuardAddSingleton(() => _serviceCollection.AddSingleton<Engine>(), "Engine");
                     GuardAddSingleton(() => _serviceCollection.AddSingleton<IDirectoryService, DirectoryService>(), "Directory Service");
                     GuardAddSingleton(() => _serviceCollection.AddSingleton<ICallHistoryService, CallHistoryService>(), "Call History Service");
                     GuardAddSingleton(() => _serviceCollection.AddSingleton<IContactsService, ContactsService>(), "Contacts Service");
@@ -225,7 +224,7 @@ namespace Melralix.UI.ViewModels
                 }
                 catch (TypeLoadException ex)
                 {
-                    Engine.Engine.RemoteLogEventSend($"Startup crash on Windows 10 API call for toasts: {ex.Message}");
+                    Engine.RemoteLogEventSend($"Startup crash on Windows 10 API call for toasts: {ex.Message}");
                 }
             }
         }
@@ -238,7 +237,7 @@ namespace Melralix.UI.ViewModels
             }
             catch (Exception ex)
             {
-                Engine.Engine.RemoteLogEventSend($"Startup crash. {message}: {ex.Message}");
+                Engine.RemoteLogEventSend($"Startup crash. {message}: {ex.Message}");
             }
 
         }
@@ -246,7 +245,7 @@ namespace Melralix.UI.ViewModels
         private void OnApplicationExit(object sender, ExitEventArgs e)
         {
             CallService.HangUp();
-            Ioc.Default.GetService<Engine.Engine>().Shutdown();
+            Ioc.Default.GetService<Engine>().Shutdown();
         }
 
         #endregion

@@ -1,7 +1,7 @@
 using Melralix.UI.ViewModels;
 using Melralix.UI.Services;
 using BravoTor.Services;
-using Toolkit = Microsoft.Toolkit.Mvvm.DependencyInjection;
+using Toolkit = CommunityToolkit.Mvvm.DependencyInjection;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace BravoTor.ViewModels

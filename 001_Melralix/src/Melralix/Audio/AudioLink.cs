@@ -148,6 +148,35 @@ namespace Melralix.Audio
 			}
 		}
 
+		public unsafe static void Initialize()
+		{
+			AudioStateChangeDelegate startRecordingAudio = StartRecordingAudio;
+			StartRecordingAudioHandle = GCHandle.Alloc(startRecordingAudio);
+			PInvoke.AudioLink_SetStartRecordingAudioCallback(Marshal.GetFunctionPointerForDelegate(startRecordingAudio).ToPointer());
+			AudioStateChangeDelegate stopRecordingAudio = StopRecordingAudio;
+			StopRecordingAudioHandle = GCHandle.Alloc(stopRecordingAudio);
+			PInvoke.AudioLink_SetStopRecordingAudioCallback(Marshal.GetFunctionPointerForDelegate(stopRecordingAudio).ToPointer());
+			AudioStateChangeDelegate startPlaybackAudio = StartPlaybackAudio;
+			StartPlaybackAudioHandle = GCHandle.Alloc(startPlaybackAudio);
+			PInvoke.AudioLink_SetStartPlaybackAudioCallback(Marshal.GetFunctionPointerForDelegate(startPlaybackAudio).ToPointer());
+			AudioStateChangeDelegate stopPlaybackAudio = StopPlaybackAudio;
+			StopPlaybackAudioHandle = GCHandle.Alloc(stopPlaybackAudio);
+			PInvoke.AudioLink_SetStopPlaybackAudioCallback(Marshal.GetFunctionPointerForDelegate(stopPlaybackAudio).ToPointer());
+			ReceiveAudioPacketDelegate receiveAudioPacket = ReceiveAudioPacket;
+			ReceiveAudioPacketHandle = GCHandle.Alloc(receiveAudioPacket);
+			PInvoke.AudioLink_SetReceiveAudioPacketCallback(Marshal.GetFunctionPointerForDelegate(receiveAudioPacket).ToPointer());
+		}
+
+		public static void SendAudioPacket(IntPtr packet, int length)
+		{
+			PInvoke.AudioLink_SendAudioPacket(packet, length);
+		}
+
+		public static void SetAudioPrivacy([MarshalAs(UnmanagedType.U1)] bool privacyEnabled)
+		{
+			PInvoke.AudioLink_SetAudioPrivacy(privacyEnabled);
+		}
+
 		public unsafe static void TearDown()
 		{
 			PInvoke.AudioLink_SetStartRecordingAudioCallback(null);

@@ -535,12 +535,14 @@ namespace Melralix.Calling
 
         internal void OnLocalRingCountChanged(int localRingCount)
         {
+            _ringCount = localRingCount;
             if (LocalRingCountChanged != null)
                 LocalRingCountChanged(localRingCount);
         }
 
         internal void OnRemoteRingCountChanged(int remoteRingCount)
         {
+            _ringCount = remoteRingCount;
             if (RemoteRingCountChanged != null)
                 RemoteRingCountChanged(remoteRingCount);
         }
@@ -573,6 +575,7 @@ namespace Melralix.Calling
         /// </summary>
         public Task<bool> HangUp()
         {
+            tcs = new TaskCompletionSource<bool>();
             _disconnectedAction = new Action(_disconnectedHandler);
             Disconnected += _disconnectedAction;
 
@@ -597,6 +600,7 @@ namespace Melralix.Calling
 
         public Task<bool> Reject()
         {
+            tcs = new TaskCompletionSource<bool>();
             _disconnectedAction = new Action(_disconnectedHandler);
             Disconnected += _disconnectedAction;
 

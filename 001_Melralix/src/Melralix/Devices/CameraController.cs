@@ -76,6 +76,16 @@ namespace Melralix.Devices
 			}
 		}
 
+		private void Cleanup()
+		{
+			CameraControlProperties.Clear();
+			VideoControlProperties.Clear();
+			MediaFoundation.Release(ControlProperties);
+			ControlProperties = null;
+			MediaFoundation.Release(VideoQualityProperties);
+			VideoQualityProperties = null;
+		}
+
 		public CameraProperty Find(VideoQualityType propertyId)
 		{
 			foreach (CameraVideoProperty cameraVideoProperty in VideoControlProperties)

@@ -102,6 +102,24 @@ namespace Melralix.Devices
 			return result;
 		}
 
+		/// <summary>
+		/// Copies one frame into the output buffer, growing it when the frame is larger.
+		/// </summary>
+		internal void SetData(byte* data, uint length)
+		{
+			if (length > m_nMaxLength)
+			{
+				if (m_pOutData != null)
+				{
+					Marshal.FreeHGlobal((IntPtr) m_pOutData);
+				}
+				m_pOutData = (byte*) Marshal.AllocHGlobal((int) length);
+				m_nMaxLength = length;
+			}
+			Buffer.MemoryCopy(data, m_pOutData, m_nMaxLength, length);
+			m_nOutLength = length;
+		}
+
 		public int GetLength()
 		{
 			return (int) m_nOutLength;

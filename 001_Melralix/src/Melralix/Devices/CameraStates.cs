@@ -5,6 +5,10 @@ namespace Melralix.Devices
 	{
 		InUse = 0,
 		Stopped,
-		Started
+		Started,
+		Available = Stopped,
+		Busy = InUse,
+		Ready = Started,
+		Filming = Started
 	};
 };

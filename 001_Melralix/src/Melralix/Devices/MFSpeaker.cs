@@ -13,6 +13,15 @@ namespace Melralix.Devices
         int m_speakerDeviceIndex;
         unsafe private char* m_speakerDeviceID;
 
+        public unsafe MFSpeaker(string deviceId, int index)
+        {
+            SpeakerProcessingLock = new object();
+            m_speakerDeviceIndex = index;
+            DeviceID = deviceId;
+            m_speakerDeviceID = (char*)Marshal.StringToCoTaskMemUni(deviceId);
+            m_audioRenderer = PInvoke.WinAudioRenderer_Create(m_speakerDeviceID);
+        }
+
         ~MFSpeaker()
         {
             Dispose(false);
@@ -54,6 +63,13 @@ namespace Melralix.Devices
 			{
 				m_audioRenderer->Stop();
 			}
+        }
+
+        public override unsafe void ReceiveAudioPacket(IntPtr packet)
+        {
+            using var scopeLock = new ScopeLock(SpeakerProcessingLock);
+
+            PInvoke.WinAudioRenderer_ReceiveAudioPacket(m_audioRenderer, packet);
         }
 
         public int GetSpeakerIndex()

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using NAudio.CoreAudioApi;
 
 namespace Melralix.Devices
 {
@@ -14,6 +15,16 @@ namespace Melralix.Devices
         public MFSpeakerManager()
         {
             Refresh();
+        }
+
+        public override void Refresh()
+        {
+            List<Speaker> speakers = new List<Speaker>();
+            foreach (MMDevice device in new MMDeviceEnumerator().EnumerateAudioEndPoints(DataFlow.Render, NAudio.CoreAudioApi.DeviceState.Active))
+            {
+                speakers.Add(new MFSpeaker(device.ID, speakers.Count));
+            }
+            Speakers = speakers;
         }
     }
 }

@@ -61,6 +61,17 @@ namespace Melralix.Devices
 		VideoFormat_WMV3,
 		VideoFormat_WVC1,
         VideoFormat_420O,
-		VideoFormat_Unknown
+		VideoFormat_Unknown,
+		NV21,
+		I420 = VideoFormat_I420,
+		NV12 = VideoFormat_NV12,
+		YUY2 = VideoFormat_YUY2,
+		YV12 = VideoFormat_YV12,
+		UYVY = VideoFormat_UYVY,
+		H264 = VideoFormat_H264,
+		MEDIASUBTYPE_MJPG = VideoFormat_MJPG,
+		MEDIASUBTYPE_YUYV = VideoFormat_YUY2,
+		CLSID_VideoInputDeviceCategory = VideoFormat_I420,
+		CLSID_VideoEffect1of2 = VideoFormat_Unknown
 	}
 }

@@ -11,6 +11,23 @@ namespace Melralix.Video
 
 		private unsafe std_shared_ptr_UIVideoFrameBuffer* m_framePointer;
 
+		private ColorSpace _colorSpace;
+
+		/// <summary>
+		/// Takes ownership of the shared pointer the engine allocated for this frame; Dispose
+		/// releases it.
+		/// </summary>
+		public unsafe UIVideoFrame(std_shared_ptr_UIVideoFrameBuffer* framePointer)
+		{
+			m_framePointer = framePointer;
+			int width;
+			int height;
+			int colorSpace;
+			byte* buffer = PInvoke.GetMelralixVideoFrame(*(void**)framePointer, &width, &height, &colorSpace);
+			_frame = new FrameInfo((IntPtr)buffer, width, height);
+			_colorSpace = (ColorSpace)colorSpace;
+		}
+
 		public FrameInfo Frame
 		{
 			get
@@ -18,6 +35,10 @@ namespace Melralix.Video
 				return _frame;
 			}
 		}
+
+		public FrameInfo data => _frame;
+
+		public ColorSpace VideoColorSpace => _colorSpace;
 
 		private unsafe void Cleanup()
 		{

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
+using Melralix.Settings;
 
 namespace Melralix.Video
 {
@@ -190,6 +191,57 @@ namespace Melralix.Video
 			}
 		}
 
+		public unsafe static void Initialize()
+		{
+			CalculateCaptureSizeDelegate calculateCaptureSize = CalculateCaptureSize;
+			CalculateCaptureSizeCallbackHandle = GCHandle.Alloc(calculateCaptureSize);
+			PInvoke.VideoLink_SetCalculateCaptureSizeCallback(Marshal.GetFunctionPointerForDelegate(calculateCaptureSize).ToPointer());
+			RemoteVideoPrivacyDelegate remoteVideoPrivacy = RemoteVideoPrivacy;
+			RemoteVideoPrivacyCallbackHandle = GCHandle.Alloc(remoteVideoPrivacy);
+			PInvoke.VideoLink_SetRemoteVideoPrivacyCallback(Marshal.GetFunctionPointerForDelegate(remoteVideoPrivacy).ToPointer());
+			DisplayFrameDelegate displayFrame = DisplayFrame;
+			DisplayFrameCallbackHandle = GCHandle.Alloc(displayFrame);
+			PInvoke.VideoLink_SetDisplayFrameCallback(Marshal.GetFunctionPointerForDelegate(displayFrame).ToPointer());
+			CaptureSizeDelegate captureSize = CaptureSize;
+			CaptureSizeCallbackHandle = GCHandle.Alloc(captureSize);
+			PInvoke.VideoLink_SetCaptureSizeCallback(Marshal.GetFunctionPointerForDelegate(captureSize).ToPointer());
+			EncoderConfigurationDelegate encoderConfiguration = EncoderConfiguration;
+			EncoderConfigurationHandle = GCHandle.Alloc(encoderConfiguration);
+			PInvoke.VideoLink_SetEncoderConfigurationCallback(Marshal.GetFunctionPointerForDelegate(encoderConfiguration).ToPointer());
+			KeyframeRequest keyFrameRequestInput = KeyFrameRequestInput;
+			KeyFrameRequestInputHandle = GCHandle.Alloc(keyFrameRequestInput);
+			PInvoke.VideoLink_SetKeyFrameRequestCallback(Marshal.GetFunctionPointerForDelegate(keyFrameRequestInput).ToPointer());
+			PlaybackStatsDelegate playbackStats = PlaybackStats;
+			PlaybackStatsHandle = GCHandle.Alloc(playbackStats);
+			PInvoke.VideoLink_SetPlaybackStatsCallback(Marshal.GetFunctionPointerForDelegate(playbackStats).ToPointer());
+		}
+
+		public static void ReturnFrame(UIVideoFrame frame)
+		{
+			frame.Dispose();
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public static bool IsRecording()
+		{
+			return PInvoke.VideoLink_IsRecording();
+		}
+
+		public static void SendFrame(IntPtr frame, int width, int height, ColorSpace colorSpace)
+		{
+			PInvoke.VideoLink_SendFrame(frame, width, height, (int)colorSpace);
+		}
+
+		public static void SetVideoPrivacy([MarshalAs(UnmanagedType.U1)] bool privacyEnabled)
+		{
+			PInvoke.VideoLink_SetVideoPrivacy(privacyEnabled);
+		}
+
+		public static void CaptureCapabilitiesChanged()
+		{
+			PInvoke.VideoLink_CaptureCapabilitiesChanged();
+		}
+
 		public unsafe static void TearDown()
 		{
 			PInvoke.VideoLink_SetCalculateCaptureSizeCallback(null);
@@ -234,6 +286,30 @@ namespace Melralix.Video
 				encoderConfigurationEvent(nCurrentBitRate, punWidth, punHeight, punFrameRate, eCodec, eProfile, nLevel);
 			}
 		}
+
+        private unsafe static void DisplayFrame(std_shared_ptr_UIVideoFrameBuffer* A_0)
+        {
+            raise_DisplayFrameEvent(new UIVideoFrame(A_0));
+        }
+
+        private unsafe static void CalculateCaptureSize(uint unMaxFS, uint unMaxMBps, int nCurrentDataRate, EstiVideoCodec eCodec, uint* punVideoSizeCols, uint* punVideoSizeRows, uint* punFrameRate)
+        {
+            bool wideScreen = LocalSettings.Settings.CaptureWidescreen;
+            CaptureSizeBand[] bands = ((VideoCodec)(int)eCodec == VideoCodec.H265)
+                ? (wideScreen ? CaptureSizeBand.H265_16x9Bands : CaptureSizeBand.H265_4x3Bands)
+                : (wideScreen ? CaptureSizeBand.H264_16x9Bands : CaptureSizeBand.H264_4x3Bands);
+            CaptureSizeBand band = bands[0];
+            foreach (CaptureSizeBand current in bands)
+            {
+                if (current.CanFlowUpTo(unMaxFS, nCurrentDataRate, Engine.CurrentCaptureDevice))
+                {
+                    band = current;
+                }
+            }
+            *punVideoSizeCols = (uint)band.Width;
+            *punVideoSizeRows = (uint)band.Height;
+            *punFrameRate = (uint)band.FrameRate;
+        }
 
         private static void RemoteVideoPrivacy([MarshalAs(UnmanagedType.U1)] bool A_0)
         {

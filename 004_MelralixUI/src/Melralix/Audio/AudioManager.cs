@@ -122,6 +122,35 @@ namespace Melralix.Audio
             SelectDevice(newSelectedMicrophone, newSelectedSpeaker);
         }
 
+        public static void SelectDevice(Microphone microphone, Speaker speaker)
+        {
+            lock (AudioLock)
+            {
+                if (AudioInput != microphone)
+                {
+                    if (AudioInput != null)
+                    {
+                        AudioInput.DeliverAudioPacket -= AudioInput_DeliverAudioPacket;
+                        AudioInput.Stop();
+                    }
+                    AudioInput = microphone;
+                    if (AudioInput != null)
+                    {
+                        AudioInput.DeliverAudioPacket += AudioInput_DeliverAudioPacket;
+                    }
+                }
+                if (AudioOutput != speaker)
+                {
+                    if (AudioOutput != null)
+                    {
+                        AudioOutput.Stop();
+                    }
+                    AudioOutput = speaker;
+                }
+                Start();
+            }
+        }
+
         static void AudioInput_DeliverAudioPacket(IntPtr arg1, int arg2)
         {
             AudioLink.SendAudioPacket(arg1, arg2);

@@ -60,7 +60,7 @@ namespace Melralix.Video
             switch (state)
             {
                 case CameraStates.Busy:
-                    var type = (CaptureDevice.CurrentState == CameraStates.Busy) ? FrameData.FrameType.CameraDead : FrameData.FrameType.Default;
+                    var type = (CaptureDevice.CurrentState == CameraStates.Busy) ? FrameData.FrameType.CameraInUse : FrameData.FrameType.Default;
 
                     resetTaskCancelationToken = new CancellationTokenSource();
                     var token = resetTaskCancelationToken.Token;
@@ -158,7 +158,7 @@ namespace Melralix.Video
                 if (LocalSettings.Settings.CameraDeviceID.Equals(DeviceID()))
                 {
                     var cameraInfo = new CameraInformation(CaptureDevice);
-                    var capability = cameraInfo.GetBestCapability((LocalSettings.Settings.CaptureWidescreen ? AspectRatios.HighDefinition : AspectRatios.Narrow), false);
+                    var capability = cameraInfo.GetBestCapability((LocalSettings.Settings.CaptureWidescreen ? AspectRatios.Wide : AspectRatios.Standard), false);
 
                     if(ShouldCaptureStart && CaptureDevice.CurrentState != CameraStates.Ready)
                     {
@@ -301,7 +301,7 @@ namespace Melralix.Video
                 {
                     var cameraInfo      = new CameraInformation(CaptureDevice);
                     var wantWidescreen  = LocalSettings.Settings.CaptureWidescreen;
-                    var aspectRatioType = wantWidescreen ? AspectRatios.HighDefinition : AspectRatios.Narrow;
+                    var aspectRatioType = wantWidescreen ? AspectRatios.Wide : AspectRatios.Standard;
                     var capability      = cameraInfo.GetBestCapability(aspectRatioType, false);
                     if (capability != null)
                     {
@@ -509,7 +509,7 @@ namespace Melralix.Video
 
             if(supportedFormats.Count() == 0)
             {
-                supportedFormats = CaptureDevice.Attributes.Where((x) => CameraInformation.IsAttributeSupported(x, allRaw: true));
+                supportedFormats = CaptureDevice.Attributes.Where((x) => CameraInformation.IsAttributeSupported(x, includeAllValues: true));
             }
 
             // Order by video format so that the camera is always using the same video format when possible. Prevents a bug where it picks a different format when not consistent.

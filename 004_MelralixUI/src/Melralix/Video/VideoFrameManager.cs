@@ -10,6 +10,7 @@
  */
 using System;
 using System.Windows;
+using Melralix.UI;
 using Melralix.UI.Controls;
 
 namespace Melralix.Video

@@ -2,7 +2,7 @@
  * Feeds remote video from VideoLink into the shared frame-to-image pipeline, as a single lazily
  * created instance that attaches DisplayFrame and the privacy signal only while an image exists.
  */
-using Microsoft.Toolkit.Mvvm.Messaging;
+using CommunityToolkit.Mvvm.Messaging;
 using System.Linq.Expressions;
 using System.Security.Cryptography;
 

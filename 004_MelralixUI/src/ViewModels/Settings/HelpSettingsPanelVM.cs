@@ -1,7 +1,7 @@
 using Melralix.Calling;
 using Melralix.UI.Navigation;
 using Melralix.UI.Services;
-using Microsoft.Toolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Input;
 using System;
 using System.Diagnostics;
 using System.Reflection;

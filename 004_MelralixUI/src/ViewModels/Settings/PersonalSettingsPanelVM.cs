@@ -19,7 +19,6 @@ using Melralix.UI.Navigation;
 using Melralix.UI.Services;
 using Melralix.UI.Settings;
 using Melralix.UI.Threads;
-using Melralix.UI.Utilities;
 using Melralix.UI.ViewComponents.Settings;
 
 namespace Melralix.UI.ViewModels.Settings
@@ -100,16 +99,16 @@ namespace Melralix.UI.ViewModels.Settings
 
         #region public construction/destruction
 
-        public PersonalSettingsPanelVM(IAppNavigationService appNav, IWebLinksService webLinksService, IAuthService authService, IConfigManager configManager) : base(appNav: appNav)
+        public PersonalSettingsPanelVM(IAppNavigationService appNav, IWebLinksService webLinksService, IAuthService authService, IConfigManager configManager) : base(navService: appNav)
         {
             this.appNav = appNav;
             WebLinksService = webLinksService;
             this.authService = authService;
             ConfigManager = configManager;
 
-            RegisterCommand = new Microsoft.Toolkit.Mvvm.Input.RelayCommand(this.Register);
-            ForgotCommand = new Microsoft.Toolkit.Mvvm.Input.RelayCommand(this.Forgot);
-            LogInCommand = new Microsoft.Toolkit.Mvvm.Input.RelayCommand(this.OnLogIn);
+            RegisterCommand = new CommunityToolkit.Mvvm.Input.RelayCommand(this.Register);
+            ForgotCommand = new CommunityToolkit.Mvvm.Input.RelayCommand(this.Forgot);
+            LogInCommand = new CommunityToolkit.Mvvm.Input.RelayCommand(this.OnLogIn);
 
             UserName = configManager.LoginCredentials.UserName;
             // Stay-logged-in is on each time this model is built, so a successful sign-in saves

@@ -10,7 +10,7 @@ using System.Windows.Input;
 using Melralix.UI.Navigation;
 using Melralix.UI.Threads;
 using Melralix.UI.ViewComponents.Settings;
-using Microsoft.Toolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Input;
 
 namespace Melralix.UI.ViewModels.Settings
 {

@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace Melralix.Models.Blacklist
+{
+  public interface IBlacklist : IList<string>
+  {
+  }
+}

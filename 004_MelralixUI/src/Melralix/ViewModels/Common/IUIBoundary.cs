@@ -1,0 +1,6 @@
+namespace Melralix.ViewModels.Common
+{
+    public interface IUIBoundary
+    {
+    }
+}
