@@ -5,8 +5,18 @@ using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using Melralix.Models.Configuration;
 using Melralix.Models.Contact;
-using NativeModels;
+using BusinessCategory = vpe.BusinessCategory;
+using BusinessDirectoryItem = vpe.BusinessDirectoryItem;
+using BusinessLocation = vpe.BusinessLocation;
+using BusinessType = vpe.BusinessType;
+using Contact = vpe.Contact;
+using Data = vpe.Data;
+using MessageItem = vpe.MessageItem;
+using Name = vpe.Name;
+using PhoneNumber = vpe.PhoneNumber;
+using PhysicalAddress = vpe.PhysicalAddress;
 using std;
+using HandleRef = std.HandleRef;
 
 internal partial class Module1
 {

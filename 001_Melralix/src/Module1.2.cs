@@ -1558,9 +1558,9 @@ internal partial class Module1
 	/// Status replies are registered the same way, with a completion source that yields an HTTP
 	/// status code; a duplicate guid is logged and not stored.
 	/// </summary>
-	internal static StatusRequest RegisterStatusSource(string guid, System.Collections.Concurrent.ConcurrentDictionary<string, StatusRequest> sources, string function)
+	internal static StatusCompletionSource RegisterStatusSource(string guid, System.Collections.Concurrent.ConcurrentDictionary<string, StatusCompletionSource> sources, string function)
 	{
-		StatusRequest request = new StatusRequest();
+		StatusCompletionSource request = new StatusCompletionSource();
 		request.completionSource = new System.Threading.Tasks.TaskCompletionSource<System.Net.HttpStatusCode>();
 		if (!sources.TryAdd(guid, request))
 		{

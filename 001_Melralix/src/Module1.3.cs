@@ -33,9 +33,9 @@ internal unsafe partial class Module1
       if (ppbBuffer == null && pcbLength == null)
         return -2147467261;
       if (ppbBuffer != null)
-        *ppbBuffer = c->f10;
+        *ppbBuffer = (byte*) c->f10;
       if (pcbLength != null)
-        *pcbLength = c->f14;
+        *pcbLength = (uint) c->f14;
       ReleaseMutex(c->f18);
     }
     return 0;

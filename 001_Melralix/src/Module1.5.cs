@@ -1,3 +1,6 @@
+using ATL;
+using std;
+
 internal partial class Module1
 {
   /// <summary>
@@ -308,6 +311,8 @@ internal partial class Module1
       System.Console.WriteLine("Guid for " + function + " was already in use");
     return source;
   }
+
+  internal static string NewTaskId() => System.Guid.NewGuid().ToString();
 
   internal static unsafe NativeBlock* GetHeadNode(std.ajp* self) => (NativeBlock*) *(int*) self;
 
@@ -828,7 +833,7 @@ internal partial class Module1
     uint buffer = (uint) *(int*) self;
     if (buffer != 0U)
     {
-      free(buffer);
+      free((void*) buffer);
       *(int*) self = 0;
     }
     *(int*) ((System.IntPtr) self + 4) = 0;

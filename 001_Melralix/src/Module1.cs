@@ -105,22 +105,22 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe _Cvtvec*  CreateCvtFacet(std._Locinfo*  p0, _Cvtvec*  p1);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe ushort*  GetCtypeTable(std._Locinfo*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe ushort*  GetCollateTable(std._Locinfo*  p0);
     /// <summary>
     /// Reports an invalid parameter and never returns, so nothing placed after a call to it runs.
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void _invalid_parameter_noinfo_noreturn();
     /// <summary>
     /// Converts UTF-16 text to a multibyte code page. Passing -1 as the source length treats the
@@ -131,7 +131,7 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  WideCharToMultiByte(uint  p0, uint  p1, char*  p2, int  p3, sbyte*  p4, int  p5, sbyte*  p6, int*  p7);
     /// <summary>
     /// Raises a C++ exception through structured exception handling. p0 is the thrown object and p1
@@ -139,44 +139,44 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void _CxxThrowException(void*  p0, _s__ThrowInfo*  p1);
     /// <summary>
-    /// Declared without DllImport, these externs bind through the Unmanaged implementation flag
-    /// rather than a library lookup. PreserveSig passes the native return value back unchanged
+    /// These externs carry no calling convention of their own and bind through the same library
+    /// lookup as the others. PreserveSig passes the native return value back unchanged
     /// instead of turning failure codes into exceptions.
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
     [DllImport("MelralixNative")]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void*  AllocateException(uint  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void __ExceptionPtrDestroy(void*  p0);
     [SuppressUnmanagedCodeSecurity]
     [DllImport("MelralixNative")]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  delete(void*  p0, uint  p1);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void __std_exception_copy(__std_exception_data*  p0, __std_exception_data*  p1);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  ReportFatalError(sbyte*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern void  ResetErrorState();
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void __ExceptionPtrCopy(void*  p0, void*  p1);
     [SuppressUnmanagedCodeSecurity]
     [DllImport("MelralixNative")]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void*  AllocateMemory(uint  p0);
     /// <summary>
     /// Copies p2 bytes from p1 to p0 even when the two ranges overlap, and returns p0. The count is
@@ -184,7 +184,7 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void*  memmove(void*  p0, void*  p1, uint  p2);
     /// <summary>
     /// Allocates p0 elements of p1 bytes each, all zeroed, and returns null when memory is short or
@@ -193,7 +193,7 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void*  calloc(uint  p0, uint  p1);
     /// <summary>
     /// Converts one multibyte sequence to a wide character and carries partial-sequence state in p3
@@ -202,43 +202,43 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  _Mbrtowc(char*  p0, sbyte*  p1, uint  p2, _Mbstatet*  p3, _Cvtvec*  p4);
     [SuppressUnmanagedCodeSecurity]
     [DllImport("MelralixNative")]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void ReleaseMemory(void* p0, uint p1);
     [SuppressUnmanagedCodeSecurity]
     [DllImport("MelralixNative")]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  ReleaseMemory(void*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void __std_exception_destroy(__std_exception_data*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern void  ClearPendingException();
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern int  __CxxQueryExceptionSize();
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  __CxxDetectRethrow(void*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void __CxxUnregisterExceptionObject(void*  p0, int  p1);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  __CxxExceptionFilter(void*  p0, void*  p1, int  p2, void*  p3);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  __CxxRegisterExceptionObject(void*  p0, void*  p1);
     /// <summary>
     /// Implements dynamic_cast. p0 is the object, p1 the offset to its vtable pointer, p2 and p3
@@ -247,23 +247,23 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void*  __RTDynamicCast(void*  p0, int  p1, void*  p2, void*  p3, int  p4);
     [SuppressUnmanagedCodeSecurity]
     [DllImport("MelralixNative")]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe IstiAudioOutput*  GetAudioOutput();
     [SuppressUnmanagedCodeSecurity]
     [DllImport("MelralixNative")]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe IstiAudioInput*  GetAudioInput();
     [SuppressUnmanagedCodeSecurity]
     [DllImport("MelralixNative")]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe IstiVideoOutput*  GetVideoOutput();
     [SuppressUnmanagedCodeSecurity]
     [DllImport("MelralixNative")]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe IstiVideoInput*  GetVideoInput();
     /// <summary>
     /// Initializes COM on the calling thread. p0 is reserved and must be null, and p1 selects the
@@ -273,7 +273,7 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  CoInitializeEx(void*  p0, uint p1);
     /// <summary>
     /// Returns p0 unchanged when source size and format, destination size and format, flags and
@@ -283,7 +283,7 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe SwsContext*  sws_getCachedContext(SwsContext*  p0, int  p1, int  p2, AVPixelFormat  p3, int  p4, int  p5, AVPixelFormat  p6, int  p7, SwsFilter*  p8, SwsFilter*  p9, double*  p10);
     /// <summary>
     /// Returns the bytes one image needs for format p0, width p1, height p2 and line alignment p3,
@@ -292,7 +292,7 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern int  av_image_get_buffer_size(AVPixelFormat  p0, int  p1, int  p2, int  p3);
     /// <summary>
     /// Points the four plane pointers in p0 and the stride entries in p1 into the single buffer p2
@@ -302,7 +302,7 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  av_image_fill_arrays(byte**  p0, int*  p1, byte*  p2, AVPixelFormat  p3, int  p4, int  p5, int  p6);
     /// <summary>
     /// Sets the source and destination colour matrices p1 and p3 and their ranges p2 and p4, where
@@ -312,7 +312,7 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  sws_setColorspaceDetails(SwsContext*  p0, int*  p1, int  p2, int*  p3, int  p4, int  p5, int  p6, int  p7);
     /// <summary>
     /// Scales p4 source rows, starting at row p3 of planes p1 with strides p2, into p5 with strides
@@ -321,7 +321,7 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  sws_scale(SwsContext*  p0, byte**  p1, int*  p2, int  p3, int  p4, byte**  p5, int*  p6);
     /// <summary>
     /// Returns nonzero on success and zero on failure. A handle must be closed exactly once,
@@ -329,11 +329,11 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  CloseHandle(void*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  ReleaseMutex(void*  p0);
     /// <summary>
     /// Waits on the handle for p1 milliseconds, where 0xFFFFFFFF means no limit. It returns 0 when
@@ -343,7 +343,7 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe uint  WaitForSingleObject(void*  p0, uint  p1);
     /// <summary>
     /// When p2 names a mutex that already exists, that mutex is opened, p1 is ignored and the saved
@@ -352,7 +352,7 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void*  CreateMutexA(_SECURITY_ATTRIBUTES*  p0, int  p1, sbyte*  p2);
     /// <summary>
     /// Returns null when p0 does not match the SDK version the runtime expects, so the result must
@@ -360,7 +360,7 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe IDirect3D9*  Direct3DCreate9(uint  p0);
     /// <summary>
     /// Writes a formatted system or message-table string into p4 and returns the characters written
@@ -369,11 +369,11 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe uint  FormatMessageA(uint  p0, void*  p1, uint  p2, uint  p3, sbyte*  p4, uint  p5, sbyte**  p6);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  FreeLibrary(HINSTANCE__*  p0);
     /// <summary>
     /// Loads a module and raises its reference count. Each successful load needs one FreeLibrary,
@@ -381,7 +381,7 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe HINSTANCE__*  LoadLibraryExA(sbyte*  p0, void*  p1, uint  p2);
     /// <summary>
     /// Creates an object of class p0 and returns interface p3 through p4 already AddRef'd, so the
@@ -390,11 +390,11 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  CoCreateInstance(_GUID*  p0, IUnknown*  p1, uint  p2, _GUID*  p3, void**  p4);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  MFCreateSample(IMFSample**  p0);
     /// <summary>
     /// The new buffer can hold p0 bytes, but its current length starts at zero. After writing data
@@ -402,18 +402,18 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  MFCreateMemoryBuffer(uint  p0, IMFMediaBuffer**  p1);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  DeleteCriticalSection(_RTL_CRITICAL_SECTION*  p0);
     /// <summary>
     /// p1 is only an initial capacity hint; the attribute store grows as entries are added.
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  MFCreateAttributes(IMFAttributes**  p0, uint  p1);
     /// <summary>
     /// Shows a modal property frame for p4 objects with p6 pages and blocks until the user closes
@@ -421,7 +421,7 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  OleCreatePropertyFrame(HWND__*  p0, uint  p1, uint  p2, char*  p3, uint  p4, IUnknown**  p5, uint  p6, _GUID*  p7, uint  p8, uint  p9, void*  p10);
     /// <summary>
     /// The reader takes its own reference on the source. By default, shutting down the reader shuts
@@ -430,11 +430,11 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  MFCreateSourceReaderFromMediaSource(IMFMediaSource*  p0, IMFAttributes*  p1, IMFSourceReader**  p2);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  CoTaskMemFree(void*  p0);
     /// <summary>
     /// A critical section must be initialized before the first EnterCriticalSection and deleted
@@ -443,19 +443,19 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void InitializeCriticalSection(_RTL_CRITICAL_SECTION*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  LeaveCriticalSection(_RTL_CRITICAL_SECTION*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  EnterCriticalSection(_RTL_CRITICAL_SECTION*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern void  CoUninitialize();
     /// <summary>
     /// Must come before Media Foundation calls such as MFCreateSample or MFCreateMemoryBuffer, and
@@ -463,11 +463,11 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern int  MFStartup(uint  p0, uint  p1);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern int  MFShutdown();
     /// <summary>
     /// Frees the media type's format block and releases its pUnk member, but not the structure
@@ -475,19 +475,19 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  MoFreeMediaType(_AMMediaType*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  puts(sbyte*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  MoInitMediaType(_AMMediaType*  p0, uint  p1);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  MFCreateMediaType(IMFMediaType**  p0);
     /// <summary>
     /// Frees whatever the PROPVARIANT owns, such as strings or interface references, and resets its
@@ -495,11 +495,11 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  PropVariantClear(tagPROPVARIANT*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  CoInitialize(void*  p0);
     /// <summary>
     /// Enumerates transforms in category p0 that match p1's flags and the optional input and output
@@ -508,42 +508,42 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  MFTEnumEx(_GUID  p0, uint  p1, MidlFlags*  p2, MidlFlags*  p3, IMFActivate***  p4, uint*  p5);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  TerminateThread(void*  p0, uint  p1);
     /// <summary>
     /// A value of 0 only gives the rest of the current time slice to another ready thread.
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern void  Sleep(uint  p0);
     [SuppressUnmanagedCodeSecurity]
     [DllImport("MelralixNative")]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe IVideophoneEngine*  GetVideophoneEngine();
     [SuppressUnmanagedCodeSecurity]
     [DllImport("MelralixNative")]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void ReleaseVideophoneEngine(IVideophoneEngine* p0);
     [SuppressUnmanagedCodeSecurity]
     [DllImport("MelralixNative")]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe IClientSession*  GetClientSession();
     [SuppressUnmanagedCodeSecurity]
     [DllImport("MelralixNative")]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void stiRemoteLogEventSend(std.StringValue* p0);
     [SuppressUnmanagedCodeSecurity]
     [DllImport("MelralixNative")]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void stiOSStaticDataFolderSet(std.StringValue*  p0);
     [SuppressUnmanagedCodeSecurity]
     [DllImport("MelralixNative")]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void stiOSDynamicDataFolderSet(std.StringValue*  p0);
     /// <summary>
     /// U1 marshals the result as a single byte to match a native bool. The default bool marshalling
@@ -552,19 +552,19 @@ internal partial class Module1 {
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe bool IsStreamGood(std.ios_base*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int GetStreamState(std.ios_base* p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  SetStreamState(std.ios_base*  p0, int  p1, int  p2);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe long SeekStreamPosition(std.ios_base*  p0, long  p1);
     /// <summary>
     /// The two StreamWidth overloads differ only in arity, so the argument count picks which native
@@ -572,47 +572,47 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe long StreamWidth(std.ios_base*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe long StreamWidth(std.ios_base*  p0, long  p1);
     [SuppressUnmanagedCodeSecurity]
     [DllImport("MelralixNative")]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  SetCriticalSectionSpinCount(_RTL_CRITICAL_SECTION*  p0, uint  p1, uint  p2);
     [SuppressUnmanagedCodeSecurity]
     [DllImport("MelralixNative")]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe CAtlComModule*  GetComModule(CAtlComModule*  p0);
     [SuppressUnmanagedCodeSecurity]
     [DllImport("MelralixNative")]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void RegisterComModule(CAtlComModule*  p0);
     [SuppressUnmanagedCodeSecurity]
     [DllImport("MelralixNative")]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void UnregisterComModule(CAtlComModule*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe std.OutputStream*  WriteValue(std.OutputStream*  p0, double  p1);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe std.OutputStream*  WriteValue(std.OutputStream*  p0, ulong  p1);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void FlushOutput(std.OutputStream*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void CloseStream(std.InputStream*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void ReleaseStreamBuffer(std.StreamBuffer*  p0);
     /// <summary>
     /// The bool parameter is marshalled as one byte for the same reason as IsStreamGood's result,
@@ -620,102 +620,102 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe std.OutputStream*  WriteBuffer(std.OutputStream*  p0, std.StreamBuffer*  p1, [MarshalAs(UnmanagedType.U1)] bool  p2, int  p3);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe std.InputStream*  SkipWhitespace(std.InputStream*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe sbyte PeekChar(std.InputStream*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe std.StreamBuffer*  GetStreamBuffer(std.InputStream*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void SetStreamFlags(std.InputStream*  p0, int  p1, [MarshalAs(UnmanagedType.U1)] bool  p2);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe sbyte*  GetBufferBegin(std.StreamBuffer*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void SetWritePointers(std.StreamBuffer*  p0, sbyte*  p1, sbyte*  p2, sbyte*  p3);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe sbyte*  GetBufferEnd(std.StreamBuffer*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void SetBufferPointers(std.StreamBuffer*  p0, sbyte*  p1, sbyte*  p2, sbyte*  p3);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void SetBufferOffset(std.StreamBuffer*  p0, int  p1);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe sbyte*  GetBufferNext(std.StreamBuffer*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe sbyte*  GetBufferPrevious(std.StreamBuffer*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe sbyte*  GetBufferCurrent(std.StreamBuffer*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe sbyte*  GetBufferBase(std.StreamBuffer*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe std.OutputStream*  CopyOutputStream(std.OutputStream*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void ReleaseOutputStream(std.OutputStream*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe std.OutputStream*  GetStreamBufferFor(std.InputStream*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void SetWritePointers(std.StreamBuffer*  p0, sbyte*  p1, sbyte*  p2);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe std.StreamBuffer*  ResetBuffer(std.StreamBuffer*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe sbyte*  GetBufferEndPointer(std.StreamBuffer*  p0);
     /// <summary>
     /// p1 is a signed byte, so character values above 127 arrive negative: 0xE9 is passed as -23.
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int PutChar(std.StreamBuffer*  p0, sbyte  p1);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe long WriteBufferCount(std.StreamBuffer*  p0, sbyte*  p1, long  p2);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  free(void*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  SysFreeString(char*  p0);
     /// <summary>
     /// Parses an unsigned 64-bit number from p0 in base p2 and stores the end of the parsed text in
@@ -725,7 +725,7 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe ulong  strtoull(sbyte*  p0, sbyte**  p1, int  p2);
     /// <summary>
     /// Raises a structured exception with code p0, flags p1 and p2 arguments read from p3. With the
@@ -733,11 +733,11 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  RaiseException(uint  p0, uint  p1, uint  p2, uint*  p3);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int*  _errno();
     /// <summary>
     /// Returns a BSTR's byte length without its terminator. A string made by SysAllocStringByteLen
@@ -745,7 +745,7 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe uint  SysStringByteLen(char*  p0);
     /// <summary>
     /// Copies p1 bytes from p0 into a new BSTR and appends a terminator; the result is released
@@ -753,11 +753,11 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe char*  SysAllocStringByteLen(sbyte*  p0, uint  p1);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern uint  GetLastError();
     /// <summary>
     /// Sets process-wide COM security. It can succeed only once per process, after COM
@@ -765,11 +765,11 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  CoInitializeSecurity(void*  p0, int  p1, tagSOLE_AUTHENTICATION_SERVICE*  p2, void*  p3, uint  p4, uint  p5, void*  p6, uint  p7, void*  p8);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe char*  SysAllocString(char*  p0);
     /// <summary>
     /// Clears the destination before deep-copying the source, so p0 must already hold an
@@ -777,19 +777,19 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  VariantCopy(tagVARIANT*  p0, tagVARIANT*  p1);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  CoSetProxyBlanket(IUnknown*  p0, uint  p1, uint  p2, char*  p3, uint  p4, uint  p5, void*  p6, uint  p7);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  ReportLibraryError(sbyte*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  ReportWarning(sbyte*  p0);
     /// <summary>
     /// U1 again makes the one-byte native bool result read correctly.
@@ -797,41 +797,41 @@ internal partial class Module1 {
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern bool  HasPendingException();
     /// <summary>
     /// Fails while any window of the class still exists, so those windows must be destroyed first.
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  UnregisterClassA(sbyte*  p0, HINSTANCE__*  p1);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  VariantClear(tagVARIANT*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  __FrameUnwindFilter(_EXCEPTION_POINTERS*  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void**  __current_exception_context();
     /// <summary>
     /// terminate and abort end the process without returning, so no cleanup after either call runs.
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern void  terminate();
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void**  __current_exception();
     [SuppressUnmanagedCodeSecurity]
     [DllImport("MelralixNative")]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void*  _getFiberPtrId();
     /// <summary>
     /// Runs the C runtime's exit-time cleanup, such as atexit handlers and stream flushing, without
@@ -839,11 +839,11 @@ internal partial class Module1 {
     /// </summary>
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern void  _cexit();
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern void  abort();
     /// <summary>
     /// Sets the stack-protection cookie. It must run before any cookie-protected function returns,
@@ -851,6 +851,338 @@ internal partial class Module1 {
     /// </summary>
     [SuppressUnmanagedCodeSecurity]
     [DllImport("MelralixNative")]
-    [MethodImplAttribute(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern void  __security_init_cookie();
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe int*  AllocateElements(std.ElementAllocator*  p0, uint  p1);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  AppendFill(std.StringValue*  p0, uint  p1, sbyte  p2);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  AssignString(std.StringValue*  p0, std.StringValue*  p1);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  _atexit_m(delegate*<void>  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern void  DecrementRefCount(uint  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  EmplaceStringSlot(std.HandleVector*  p0, std.StringValue*  p1);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern void  FreeBuffer(uint  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  GrowAndInsertHandle(std.SharedHandleVector*  p0, uint  p1, std.SharedHandle*  p2);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  GrowAndInsertString(std.HandleVector*  p0, uint  p1, std.StringValue*  p2);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  InsertStringRange(std.HandleVector*  p0, std.StringValue*  p1, std.StringValue*  p2, std.forward_iterator_tag  p3);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  ReleaseString(std.StringValue*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  TidyCallbackA(CallbackA*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  TidyCallbackB(CallbackB*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  TidyCallbackC(CallbackC*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  TidyHandleVector(std.SharedHandleVector*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  TidyString(std.StringValue*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern void  bxj();
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern void  byx(uint  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe std.StringValue*  byz(std.StringValue*  p0, sbyte*  p1, uint  p2);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void*  cbp(uint  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  ccm(std.he*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern void  cda(uint  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  cda(void*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  cdj(std.he*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  cds(std.HandleVector*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern void  cds(uint  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  cdv(std.np*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  cel(std.HandleVector*  p0, uint  p1, std.StringValue**  p2, std.StringValue**  p3);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  ceu(std.he*  p0, std.he*  p1);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern void  cev();
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  chi(std.VectorBase*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern void  chi(uint  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  chl(std.pc*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  chm(std.pd*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  cif(std.VectorBase*  p0, int*  p1);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern void  cjo();
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe std.StringValue*  daz(std.StringValue*  p0, sbyte*  p1, uint  p2);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  dbs(vpe.Contact*  p0, vpe.Contact*  p1);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  dbv(vpe.Data*  p0, vpe.Data*  p1);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  dcb(vpe.Data*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  dcc(vpe.PhysicalAddress*  p0, vpe.PhysicalAddress*  p1);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  dcd(vpe.PhysicalAddress*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  dce(vpe.Name*  p0, vpe.Name*  p1);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  dcf(vpe.Name*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  dcg(vpe.PhoneNumber*  p0, vpe.PhoneNumber*  p1);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern void  den(uint  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  dju(std.HandleVector*  p0, std.StringValue*  p1, std.StringValue*  p2, std.forward_iterator_tag  p3);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe std.StringValue*  djv(std.HandleVector*  p0, std.StringValue*  p1);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe std.StringValue*  djw(std.HandleVector*  p0, uint  p1, std.StringValue*  p2);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe std.SharedHandle*  dka(std.SharedHandleVector*  p0, uint  p1, std.SharedHandle*  p2);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern void  dky();
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  dlc(std.SharedHandleVector*  p0, uint  p1);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe std.SharedHandle*  dlu(std.SharedHandle*  p0, std.SharedHandle*  p1, std.SharedHandle*  p2, std.Allocator*  p3);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  dmf(std.SharedHandle*  p0, std.SharedHandle*  p1);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  dmx(std.SharedHandleVector*  p0, uint  p1, std.SharedHandle**  p2, std.SharedHandle**  p3);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  dnp(CameraMediaBuffer*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  dok(VectorStorage*  p0, DeviceInformation*  p1);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  dra(VectorStorage*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe uint  dsc(WinAudioRenderer*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  dsq(DequeBase*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  dsv(DequeBase*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  dsx(DequeBase*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe SharedPointer2*  dtp(DequeIteratorBase*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  due(DequeBase*  p0, SharedPointer2*  p1);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  dxm(std.aez*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  dxn(std.afa*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  dxo(std.afb*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  dyy(std.aet*  p0, std._Exact_args_t  p1, std.StringValue*  p2, std.StringValue*  p3);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  eco(std.agn*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  ecq(std.ago*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  edp(std.agr*  p0, std.ags*  p1);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  efk(std.ags*  p0, std.ahf*  p1);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  ege(std.aib*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  ehy(std.aiw*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  eiv(std.VectorBase*  p0, uint  p1);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  eke(std.ajs*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern void  eme(int  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern void  eoq();
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  epv(std.alo*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  erk(std.alm*  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void  etf(std.alm*  p0, IWbemClassObject**  p1);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern void  exm(int  p0);
+    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [SuppressUnmanagedCodeSecurity]
+    [MethodImplAttribute(MethodImplOptions.PreserveSig)]
+    internal static extern unsafe void*  @new(uint  p0);
 }

@@ -5,6 +5,12 @@ namespace Melralix
     public enum CallState 
     {
         Unknown = 0,              ///< Unknown state, probably indicating a software bug.
+        None = Unknown,
+        Ended = Disconnected,
+        Failure = CriticalError,
+        Hold = HoldBoth,
+        LocalHold = HoldLocal,
+        RemoteHold = HoldRemote,
         Idle = 1,                 ///< Call is idle, nothing happening
         Connecting = 2,           ///< Call is ringing
         Connected = 4,            ///< Call is connected

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.InteropServices;
 using Melralix.Audio;
 using Melralix.Calling;
 using Melralix.Devices;
 using Melralix.Models.Common;
+using Melralix.Video;
 
 namespace Melralix
 {
@@ -17,6 +17,7 @@ namespace Melralix
 		internal IEventQueue m_eventQueue;
 		internal IEngineBackend m_backend;
 		private List<IDisposable> m_callSignals = new List<IDisposable>();
+		private bool m_mediaLinked;
 
 		internal static IEngineBackend Backend { get; private set; }
 
@@ -30,6 +31,16 @@ namespace Melralix
 			m_backend = backend;
 			Backend = backend;
 			AudioLink.ReceiveAudioPacketEvent += OnReceiveAudioPacket;
+			try
+			{
+				AudioLink.Initialize();
+				VideoLink.Initialize();
+				m_mediaLinked = true;
+			}
+			catch (DllNotFoundException)
+			{
+				// Without the engine's native media half, calls run with no audio or video.
+			}
 			m_eventQueue.Start();
 			m_eventQueue.PostEvent(new Action(connectSignals));
 		}
@@ -47,13 +58,18 @@ namespace Melralix
 			}
 			m_callSignals.Clear();
 			AudioLink.ReceiveAudioPacketEvent -= OnReceiveAudioPacket;
+			if (m_mediaLinked)
+			{
+				AudioLink.TearDown();
+				VideoLink.TearDown();
+			}
 			m_backend.Shutdown();
 			m_eventQueue.Shutdown();
 		}
 
 		internal unsafe CstiSignalConnection* SignalConnect(EngineSignal signal, System.Delegate callback)
 		{
-			return m_backend.SignalConnect(signal, Marshal.GetFunctionPointerForDelegate(callback));
+			return m_backend.SignalConnect(signal, callback);
 		}
 
 		internal static unsafe void SignalDisconnect(void* connection)

@@ -7,13 +7,14 @@ using Melralix.Models.Contact;
 namespace Melralix
 {
 	/// <summary>
-	/// The videophone engine as the managed wrapper sees it. Requests that take a request id are
-	/// answered through the signal of the same name, raised with that id; call handles are the
-	/// engine's own and are only handed back to it.
+	/// The videophone engine as the managed wrapper sees it. A signal calls each callback connected
+	/// to it with a pointer to the signal's data; requests that take a request id are answered
+	/// through their signal with that id. Call handles are the engine's own and are only handed back
+	/// to it.
 	/// </summary>
 	public unsafe interface IEngineBackend
 	{
-		CstiSignalConnection* SignalConnect(EngineSignal signal, IntPtr callback);
+		CstiSignalConnection* SignalConnect(EngineSignal signal, Delegate callback);
 		void SignalDisconnect(CstiSignalConnection* connection);
 
 		void ConfigurationGet(string requestId);

@@ -366,6 +366,7 @@ public class ContactItemVM : ObservableRecipient
 	{
 		// ASCII text comes through unchanged because both encodings give its characters the same
 		// single bytes; for example, "555 123" stays "555 123".
+		Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
 		byte[] tempStrByte = Encoding.GetEncoding("ISO-8859-8").GetBytes(field);
 		return Encoding.UTF8.GetString(tempStrByte);
 	}

@@ -158,8 +158,8 @@ namespace Melralix.UI.ViewModels
             this.directoryNav = directoryNav;
             this.directoryService = directoryService;
             this.configManager = configManager;
-            configManager.RequestRefresh += LoadDirectories;
             configManager.RequestRefresh += ClearUserData;
+            configManager.RequestRefresh += LoadDirectories;
         }
 
         void ClearUserData()

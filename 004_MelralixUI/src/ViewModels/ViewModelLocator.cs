@@ -12,6 +12,7 @@ using Melralix.Models.Contact;
 using Melralix.Models.Directory;
 using Melralix.Models.Message;
 using Melralix.Settings;
+using Melralix.Stubs;
 using Melralix.UI.Localization;
 using Melralix.UI.Navigation;
 using Melralix.UI.Services;
@@ -41,6 +42,7 @@ namespace Melralix.UI.ViewModels
                     // MODELS
                     GuardAddSingleton(() => _serviceCollection.AddSingleton<IEventQueue>(new EventQueue("Engine Event Queue")), "Event Queue");
                     GuardAddSingleton(() => _serviceCollection.AddSingleton<Engine>(), "Engine");
+                    GuardAddSingleton(() => _serviceCollection.AddSingleton<IEngineBackend, StandInEngine>(), "Engine Backend");
                     GuardAddSingleton(() => _serviceCollection.AddSingleton<IDirectoryService, DirectoryService>(), "Directory Service");
                     GuardAddSingleton(() => _serviceCollection.AddSingleton<ICallHistoryService, CallHistoryService>(), "Call History Service");
                     GuardAddSingleton(() => _serviceCollection.AddSingleton<IContactsService, ContactsService>(), "Contacts Service");

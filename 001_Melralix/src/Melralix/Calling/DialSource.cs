@@ -10,6 +10,9 @@ namespace Melralix.Calling
         Contact,
         CallHistory,
         SignMail,
+        History = CallHistory,
+        SafetyNetDirectory = Directory,
+        CallButton = UIButton,
         /// <summary>
         /// A numeric call recieved from the MC-TRIG-DTMF-DIAL-PAD notification.
         /// </summary>

@@ -83,7 +83,7 @@ namespace Melralix.UI.ViewModels.Settings
 
                 if (value != null)
                 {
-                    audioCaptureDeviceID = value.DeviceID;
+                    audioCaptureDeviceID = Melralix.Settings.LocalSettings.Settings.MicrophoneDeviceID = value.DeviceID;
                     AudioManager.SelectDevice(SelectedSoundRecorder, SelectedSoundEmitter);
                     Melralix.Settings.LocalSettings.SaveSettings();
                 }
@@ -100,7 +100,7 @@ namespace Melralix.UI.ViewModels.Settings
 
                 if (value != null)
                 {
-                    audioPlaybackDeviceID = value.DeviceID;
+                    audioPlaybackDeviceID = Melralix.Settings.LocalSettings.Settings.SpeakerDeviceID = value.DeviceID;
                     AudioManager.SelectDevice(SelectedSoundRecorder, SelectedSoundEmitter);
                     Melralix.Settings.LocalSettings.SaveSettings();
                 }

@@ -39,11 +39,11 @@ namespace Melralix.UI.ViewModels.Settings
 
         private void Help()
         {
-            Process.Start(webLinksService.HelpLink);
+            Process.Start(new ProcessStartInfo(webLinksService.HelpLink) { UseShellExecute = true });
         }
         private void PrivacyPolicy()
         {
-            Process.Start(webLinksService.PrivacyPolicyLink);
+            Process.Start(new ProcessStartInfo(webLinksService.PrivacyPolicyLink) { UseShellExecute = true });
         }
         private void CallCustomerService()
         {

@@ -155,13 +155,13 @@ namespace Melralix.UI.ViewModels.Settings
         private void Register()
         {
             // open Control Center: Register page on MyAccount site 
-            Process.Start(WebLinksService.RegisterLink);
+            Process.Start(new ProcessStartInfo(WebLinksService.RegisterLink) { UseShellExecute = true });
         }
 
         private void Forgot()
         {
             // open Control Center: Forgot Password page on MyAccount site
-            Process.Start(WebLinksService.ForgotPasswordLink);
+            Process.Start(new ProcessStartInfo(WebLinksService.ForgotPasswordLink) { UseShellExecute = true });
         }
 
         /// <summary>

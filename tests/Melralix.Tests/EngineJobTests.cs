@@ -1,0 +1,280 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using Melralix.Calling;
+using Melralix.Models.Blacklist;
+using Melralix.Models.CallHistory;
+using Melralix.Models.Common;
+using Melralix.Models.Configuration;
+using Melralix.Models.Contact;
+using Melralix.Models.Directory;
+using Melralix.Models.Message;
+using Melralix.Stubs;
+using Xunit;
+
+namespace Melralix.Tests
+{
+	/// <summary>
+	/// Runs each posted delegate at once, in place of the WPF dispatcher queue.
+	/// </summary>
+	public class InlineEventQueue : IEventQueue
+	{
+		public void Start() { }
+		public void Shutdown() { }
+		public void PostEvent(Delegate func, params object[] args) => func.DynamicInvoke(args);
+	}
+
+	[CollectionDefinition("Engine", DisableParallelization = true)]
+	public class EngineCollection
+	{
+	}
+
+	/// <summary>
+	/// The engine, its services and the stand-in as the locator joins them, on a fresh store with
+	/// one account signed in.
+	/// </summary>
+	public class EngineRig : IDisposable
+	{
+		public readonly string StorePath = Path.Combine(Path.GetTempPath(), "engine-" + Guid.NewGuid().ToString("N"), "store.json");
+		public readonly StandInEngine Stand;
+		public readonly Engine Engine;
+		public readonly AuthService Auth;
+		public readonly CallManager Calls;
+		public readonly StandInEngine.Account Account = new StandInEngine.Account { UserName = "anna", Password = "secret" };
+
+		public EngineRig()
+		{
+			Stand = new StandInEngine(StorePath);
+			Account.Configuration.ProviderDomain = "relay.example";
+			Account.Configuration.MWI = "signmail@relay.example";
+			Stand.Data.Accounts.Add(Account);
+			Engine = new Engine(new InlineEventQueue(), Stand);
+			Auth = new AuthService(Engine);
+			Calls = new CallManager(Engine);
+			Auth.SetCredentials("anna", "secret");
+		}
+
+		public void Dispose()
+		{
+			Engine.Shutdown();
+			Directory.Delete(Path.GetDirectoryName(StorePath), true);
+		}
+	}
+
+	[Collection("Engine")]
+	public class EngineJobTests : IDisposable
+	{
+		private readonly EngineRig rig = new EngineRig();
+
+		public void Dispose() => rig.Dispose();
+
+		[Fact]
+		public void ContactsAreAddedFetchedEditedAndDeleted()
+		{
+			var contacts = new ContactsService(rig.Engine);
+
+			IContactItem added = contacts.AddItem(new ContactItem(0, new Name { First = "Bo" }, new PhoneNumber(PhoneNumberType.Sip, "5551234"), "", false)).Result;
+			Assert.Equal(1, added.ID);
+			Assert.Equal("5551234", contacts.FetchList().Result.Single().PhoneNumber.Number);
+
+			added.Name.First = "Bob";
+			Assert.Equal(HttpStatusCode.OK, contacts.EditItem(added).Result);
+			Assert.Equal(("Bob", 2), (contacts.FetchItem(1).Result.Name.First, contacts.FetchItem(1).Result.Version));
+
+			Assert.Equal(HttpStatusCode.OK, contacts.DeleteItem(1).Result);
+			Assert.Empty(contacts.FetchList().Result);
+			Assert.Equal(HttpStatusCode.NotFound, contacts.DeleteItem(1).Result);
+			Assert.Equal(HttpStatusCode.NotFound, contacts.EditItem(added).Result);
+		}
+
+		[Fact]
+		public void DirectoryListsTypesCategoriesAndSearches()
+		{
+			rig.Stand.Data.BusinessTypes.Add(new BusinessType(1, "Relay"));
+			rig.Stand.Data.BusinessCategories.Add(new BusinessCategory(2, "Health"));
+			rig.Stand.Data.Directory.Add(new DirectoryItem { ID = 7, Name = "Deaf Clinic", City = "Leeds" });
+			rig.Stand.Data.Directory.Add(new DirectoryItem { ID = 8, Name = "Town Hall", City = "York" });
+			var directory = new DirectoryService(rig.Engine);
+
+			Assert.Equal("Relay", directory.FetchTypes().Result.Single().Name);
+			Assert.Equal("Health", directory.FetchCategories().Result.Single().Name);
+			Assert.Equal(2, directory.FetchList().Result.Count());
+			Assert.Equal(7, directory.Search("clinic", "").Result.Single().ID);
+			Assert.Equal(8, directory.Search("", "york").Result.Single().ID);
+			Assert.Empty(directory.Search("clinic", "York").Result);
+		}
+
+		[Fact]
+		public void FinishedCallsAreListedAndDeleted()
+		{
+			var history = new CallHistoryService(rig.Engine);
+			foreach (string number in new[] { "111", "222", "333" })
+				Assert.True(rig.Calls.DialCall("sip:" + number + "@relay.example", number, "Caller " + number, DialSource.UIButton).HangUp().Result);
+
+			List<ICallHistoryItem> items = history.FetchItems().Result.ToList();
+			Assert.Equal(new[] { "111", "222", "333" }, items.Select(i => i.RemoteAddress));
+			Assert.All(items, i => Assert.True(i.Outgoing));
+
+			Assert.Equal(HttpStatusCode.OK, history.DeleteItems(new[] { items[0].ID }).Result);
+			Assert.Equal(HttpStatusCode.OK, history.DeleteItems(new[] { items[1].ID, items[2].ID }).Result);
+			Assert.Empty(history.FetchItems().Result);
+			Assert.Equal(HttpStatusCode.NotFound, history.DeleteItems(new[] { items[0].ID }).Result);
+		}
+
+		[Fact]
+		public void SignMailIsFetchedMarkedReadAndDeleted()
+		{
+			rig.Account.Messages.Add(new MessageItem(1, "Bo", "sip:bo@relay.example", "Bo", DateTime.Today, true, true, ""));
+			rig.Account.Messages.Add(new MessageItem(2, "Cy", "sip:cy@relay.example", "Cy", DateTime.Today, true, true, ""));
+			var messages = new MessagesService(rig.Engine);
+
+			messages.MarkRead(2);
+			Assert.Equal(new[] { true, false }, messages.FetchItems().Result.Select(m => m.Unread));
+			messages.DeleteMessage(new[] { 1 });
+			Assert.Equal(2, messages.FetchItems().Result.Single().ID);
+			messages.MessageBoxStatusSet(true, "Leave a message");
+			Assert.True(rig.Account.MessageBoxEnabled);
+			Assert.Equal("Leave a message", rig.Account.WelcomeMessage);
+		}
+
+		[Fact]
+		public void SignInChecksTheCredentials()
+		{
+			var configuration = new ConfigurationService(rig.Engine);
+			IConfiguration config = configuration.FetchConfig().Result;
+			Assert.Equal((HttpStatusCode.OK, "relay.example"), (config.ResponseCode, config.ProviderDomain));
+
+			rig.Auth.SetCredentials("anna", "wrong");
+			Assert.Equal(HttpStatusCode.Unauthorized, configuration.FetchConfig().Result.ResponseCode);
+
+			rig.Auth.ClearCredentials();
+			config = configuration.FetchConfig().Result;
+			Assert.Equal((HttpStatusCode.OK, true), (config.ResponseCode, config.AnonymousUser));
+		}
+
+		[Fact]
+		public void CallBalanceIsFetched()
+		{
+			rig.Account.CallBalance = 42;
+			Assert.Equal(42, new CallBalanceService(rig.Engine).FetchBalance().Result.CurrentCallBalance);
+		}
+
+		[Fact]
+		public void MissedCallsAreCountedAndReset()
+		{
+			var missed = new MissedCallService(rig.Engine);
+			Call incoming = null;
+			Action<Call> ringing = call => incoming = call;
+			Call.CallIncoming += ringing;
+			try
+			{
+				Assert.True(rig.Stand.Ring("444", "Di"));
+				Assert.True(incoming.Reject().Result);
+			}
+			finally
+			{
+				Call.CallIncoming -= ringing;
+			}
+			Assert.Equal(1, missed.FetchCount().Result);
+			missed.ResetCount();
+			Assert.Equal(0, missed.FetchCount().Result);
+		}
+
+		[Fact]
+		public void BlacklistedCallersCannotRing()
+		{
+			var blacklist = new BlacklistService(rig.Engine);
+			blacklist.AddItems(new Blacklist { "555", "666" });
+			Assert.Equal(new[] { "555", "666" }, blacklist.FetchList().Result);
+			Assert.False(rig.Stand.Ring("555", "Ed"));
+
+			blacklist.RemoveItems(new Blacklist { "555" });
+			Assert.Equal(new[] { "666" }, blacklist.FetchList().Result);
+		}
+
+		[Fact]
+		public void AutoRejectEndsIncomingCallsAsMissed()
+		{
+			rig.Auth.AutoRejectSet(true);
+			Assert.False(rig.Stand.Ring("777", "Fay"));
+			Assert.Equal(1, new MissedCallService(rig.Engine).FetchCount().Result);
+		}
+	}
+
+	[Collection("Engine")]
+	public class CallJobTests : IDisposable
+	{
+		private readonly EngineRig rig = new EngineRig();
+		private readonly List<Call> incoming = new List<Call>();
+
+		public CallJobTests() => Call.CallIncoming += incoming.Add;
+
+		public void Dispose()
+		{
+			Call.CallIncoming -= incoming.Add;
+			rig.Dispose();
+		}
+
+		[Fact]
+		public void DialedCallConnectsAndHangsUp()
+		{
+			Call call = rig.Calls.DialCall("sip:888@relay.example", "888", "Gus", DialSource.UIButton);
+			Assert.Equal((CallState.Connected, CallDirection.Outgoing, "Gus"), (call.State, call.Direction, call.RemoteName));
+
+			Assert.True(call.HangUp().Result);
+			Assert.Equal(CallState.Disconnected, call.State);
+			Assert.False(call.HangUp().Result);
+		}
+
+		[Fact]
+		public void IncomingCallIsAnswered()
+		{
+			rig.Stand.Ring("999", "Hal");
+			Call call = incoming.Single();
+			Assert.Equal(("999", 1, CallState.Connecting), (call.DialString, call.RingCount, call.State));
+
+			call.Answer();
+			Assert.Equal(CallState.Connected, call.State);
+		}
+
+		[Fact]
+		public void IncomingCallIsRejected()
+		{
+			rig.Stand.Ring("999", "Hal");
+			Assert.True(incoming.Single().Reject().Result);
+			Assert.Equal(CallState.Disconnected, incoming.Single().State);
+		}
+
+		[Fact]
+		public void OnlyDtmfDigitsAreSent()
+		{
+			Call call = rig.Calls.DialCall("sip:123@relay.example", "123", "Ivy", DialSource.UIButton);
+			call.SendDtmfOnly("1a2 #*x9");
+			Assert.Equal("12#*9", rig.Stand.RemoteReceived(call.InstanceId).Dtmf);
+		}
+
+		[Fact]
+		public void SharedTextGoesBothWays()
+		{
+			Call call = rig.Calls.DialCall("sip:123@relay.example", "123", "Ivy", DialSource.UIButton);
+			string received = null;
+			call.SharedTextReceived += text => received = text;
+
+			call.SendSharedText("hello", SharedTextSource.Keyboard);
+			rig.Stand.RemoteTextSend(call.InstanceId, "hi back");
+
+			Assert.Equal(("hello", "hi back"), (rig.Stand.RemoteReceived(call.InstanceId).Text, received));
+		}
+
+		[Fact]
+		public void SignMailPlaysWithoutAHistoryEntry()
+		{
+			Call call = rig.Calls.VideoMessageCall("sip:signmail@relay.example", "555", 3);
+			Assert.Equal(CallState.Connected, call.State);
+			call.HangUp().Wait();
+			Assert.Empty(new CallHistoryService(rig.Engine).FetchItems().Result);
+		}
+	}
+}
