@@ -1,4 +1,4 @@
-public enum DTMFDigit
+public enum EstiDTMFDigit
 {
 	DTMF_DIGIT_0 = 0,
 	DTMF_DIGIT_1,
@@ -11,5 +11,7 @@ public enum DTMFDigit
 	DTMF_DIGIT_8,
 	DTMF_DIGIT_9,
 	DTMF_DIGIT_S,
-	DTMF_DIGIT_P
+	DTMF_DIGIT_P,
+	DTMF_DIGIT_ASTERISK = DTMF_DIGIT_S,
+	DTMF_DIGIT_POUND = DTMF_DIGIT_P
 } ;

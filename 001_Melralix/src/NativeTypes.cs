@@ -177,20 +177,6 @@ internal enum AVPixelFormat { }
 }
 [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct DeviceInformation { }
 [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct DirectoryItemRef { }
-public enum EstiDTMFDigit {
-    DTMF_DIGIT_0,
-    DTMF_DIGIT_1,
-    DTMF_DIGIT_2,
-    DTMF_DIGIT_3,
-    DTMF_DIGIT_4,
-    DTMF_DIGIT_5,
-    DTMF_DIGIT_6,
-    DTMF_DIGIT_7,
-    DTMF_DIGIT_8,
-    DTMF_DIGIT_9,
-    DTMF_DIGIT_ASTERISK,
-    DTMF_DIGIT_POUND
-}
 public enum EstiVideoCodec { }
 [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct f {
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct __clr_placement_new_t { }

@@ -26,6 +26,24 @@ namespace Melralix.Tests
 		public void PostEvent(Delegate func, params object[] args) => func.DynamicInvoke(args);
 	}
 
+	/// <summary>
+	/// Holds posted delegates until the test runs them, newest first.
+	/// </summary>
+	public class HeldEventQueue : IEventQueue
+	{
+		private readonly List<Action> held = new List<Action>();
+		public void Start() { }
+		public void Shutdown() { }
+		public void PostEvent(Delegate func, params object[] args) => held.Add(() => func.DynamicInvoke(args));
+
+		public void RunNewestFirst()
+		{
+			for (int i = held.Count - 1; i >= 0; i--)
+				held[i]();
+			held.Clear();
+		}
+	}
+
 	[CollectionDefinition("Engine", DisableParallelization = true)]
 	public class EngineCollection
 	{
@@ -87,6 +105,23 @@ namespace Melralix.Tests
 			Assert.Empty(contacts.FetchList().Result);
 			Assert.Equal(HttpStatusCode.NotFound, contacts.DeleteItem(1).Result);
 			Assert.Equal(HttpStatusCode.NotFound, contacts.EditItem(added).Result);
+		}
+
+		[Fact]
+		public void EachAnswerCompletesTheRequestWithItsId()
+		{
+			var queue = new HeldEventQueue();
+			var contacts = new ContactsService(new Engine(queue, rig.Stand));
+			queue.RunNewestFirst();
+			rig.Account.Contacts.Add(new ContactItem(1, new Name { First = "Ann" }, new PhoneNumber(), "", false));
+			rig.Account.Contacts.Add(new ContactItem(2, new Name { First = "Bea" }, new PhoneNumber(), "", false));
+
+			var first = contacts.FetchItem(1);
+			var second = contacts.FetchItem(2);
+			Assert.False(first.IsCompleted);
+			queue.RunNewestFirst();
+
+			Assert.Equal(("Ann", "Bea"), (first.Result.Name.First, second.Result.Name.First));
 		}
 
 		[Fact]
@@ -275,6 +310,19 @@ namespace Melralix.Tests
 			Assert.Equal(CallState.Connected, call.State);
 			call.HangUp().Wait();
 			Assert.Empty(new CallHistoryService(rig.Engine).FetchItems().Result);
+		}
+	}
+
+	public class EngineRuleTests
+	{
+		[Fact]
+		public void CaptureBandFlowsUpOnlyAboveItsRateAndWithinTheMacroblocks()
+		{
+			var band = new CaptureSizeBand(640, 480);
+			Assert.Equal((1200u, 512000), (band.Macroblocks, band.BitRate));
+			Assert.True(band.CanFlowUpTo(1200, 640001));
+			Assert.False(band.CanFlowUpTo(1200, 640000));
+			Assert.False(band.CanFlowUpTo(1199, 1000000));
 		}
 	}
 }
