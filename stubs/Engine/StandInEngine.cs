@@ -14,6 +14,7 @@ using System.Net;
 using System.Runtime.InteropServices;
 using System.Text.Json;
 using System.Text.Json.Serialization;
+using System.Threading.Tasks;
 using Melralix.Calling;
 using Melralix.Models.Blacklist;
 using Melralix.Models.CallBalance;
@@ -110,6 +111,11 @@ namespace Melralix.Stubs
 		}
 
 		public Store Data { get; }
+
+		/// <summary>
+		/// How long the remote end of a dialed call rings before it answers.
+		/// </summary>
+		public TimeSpan RingTime { get; set; } = TimeSpan.FromSeconds(2);
 
 		public void Save()
 		{
@@ -402,7 +408,7 @@ namespace Melralix.Stubs
 			IstiCall* call = NewCall(new EngineCallInfo { DialString = dialString, RemoteName = name, Direction = CallDirection.Outgoing });
 			CallSignal(call, EngineSignal.CallDialing, 0);
 			CallSignal(call, EngineSignal.CallRemoteRingCount, 1);
-			Connect(call);
+			RemoteAnswer(call);
 			return call;
 		}
 
@@ -411,7 +417,7 @@ namespace Melralix.Stubs
 			IstiCall* call = NewCall(new EngineCallInfo { DialString = phoneNumber, RemoteName = uri, Direction = CallDirection.Outgoing });
 			m_calls[(IntPtr)call].KeepsHistory = false;
 			CallSignal(call, EngineSignal.CallDialing, 0);
-			Connect(call);
+			RemoteAnswer(call);
 			return call;
 		}
 
@@ -529,12 +535,25 @@ namespace Melralix.Stubs
 			return (IstiCall*)call;
 		}
 
+		/// <summary>
+		/// The remote end answers once it has rung, unless the call has ended by then.
+		/// </summary>
+		private void RemoteAnswer(IstiCall* call)
+		{
+			IntPtr handle = (IntPtr)call;
+			Task.Delay(RingTime).ContinueWith(_ => Connect((IstiCall*)handle));
+		}
+
 		private void Connect(IstiCall* call)
 		{
 			lock (m_lock)
 			{
-				m_calls[(IntPtr)call].Connected = DateTime.Now;
+				CallRecord record = m_calls[(IntPtr)call];
+				if (record.Ended || record.Connected != null)
+					return;
+				record.Connected = DateTime.Now;
 			}
+			CallSignal(call, EngineSignal.CallEstablishing, 0);
 			CallSignal(call, EngineSignal.CallConferencing, 0);
 		}
 

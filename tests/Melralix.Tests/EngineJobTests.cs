@@ -64,7 +64,7 @@ namespace Melralix.Tests
 
 		public EngineRig()
 		{
-			Stand = new StandInEngine(StorePath);
+			Stand = new StandInEngine(StorePath) { RingTime = TimeSpan.Zero };
 			Account.Configuration.ProviderDomain = "relay.example";
 			Account.Configuration.MWI = "signmail@relay.example";
 			Stand.Data.Accounts.Add(Account);
@@ -72,6 +72,15 @@ namespace Melralix.Tests
 			Auth = new AuthService(Engine);
 			Calls = new CallManager(Engine);
 			Auth.SetCredentials("anna", "secret");
+		}
+
+		/// <summary>
+		/// Waits for the remote end of a dialed call to answer.
+		/// </summary>
+		public static Call Answered(Call call)
+		{
+			Assert.True(System.Threading.SpinWait.SpinUntil(() => call.State == CallState.Connected, 5000));
+			return call;
 		}
 
 		public void Dispose()
@@ -255,7 +264,7 @@ namespace Melralix.Tests
 		[Fact]
 		public void DialedCallConnectsAndHangsUp()
 		{
-			Call call = rig.Calls.DialCall("sip:888@relay.example", "888", "Gus", DialSource.UIButton);
+			Call call = EngineRig.Answered(rig.Calls.DialCall("sip:888@relay.example", "888", "Gus", DialSource.UIButton));
 			Assert.Equal((CallState.Connected, CallDirection.Outgoing, "Gus"), (call.State, call.Direction, call.RemoteName));
 
 			Assert.True(call.HangUp().Result);
@@ -306,9 +315,7 @@ namespace Melralix.Tests
 		[Fact]
 		public void SignMailPlaysWithoutAHistoryEntry()
 		{
-			Call call = rig.Calls.VideoMessageCall("sip:signmail@relay.example", "555", 3);
-			Assert.Equal(CallState.Connected, call.State);
-			call.HangUp().Wait();
+			EngineRig.Answered(rig.Calls.VideoMessageCall("sip:signmail@relay.example", "555", 3)).HangUp().Wait();
 			Assert.Empty(new CallHistoryService(rig.Engine).FetchItems().Result);
 		}
 	}

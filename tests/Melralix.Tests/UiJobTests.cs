@@ -95,6 +95,7 @@ namespace Melralix.Tests
 			{
 				Assert.Equal("sip:5551234@relay.example", callService.GetSipUri("555 1234"));
 				Assert.True(callService.StartCall("555 1234", "Bo", DialSource.CallButton));
+				Assert.True(System.Threading.SpinWait.SpinUntil(() => created != null, 5000));
 			}
 			finally
 			{

@@ -87,7 +87,7 @@ namespace Melralix
 
 		private unsafe void connectSignals()
 		{
-			EngineSignal[] callSignals = { EngineSignal.CallIncoming, EngineSignal.CallDialing, EngineSignal.CallConferencing, EngineSignal.CallDisconnected, EngineSignal.CallLocalRingCount, EngineSignal.CallRemoteRingCount, EngineSignal.CallInterpreterInfoChanged };
+			EngineSignal[] callSignals = { EngineSignal.CallIncoming, EngineSignal.CallDialing, EngineSignal.CallEstablishing, EngineSignal.CallConferencing, EngineSignal.CallDisconnected, EngineSignal.CallLocalRingCount, EngineSignal.CallRemoteRingCount, EngineSignal.CallInterpreterInfoChanged };
 			foreach (EngineSignal signal in callSignals)
 			{
 				SignalConnectionGuard connection = new SignalConnectionGuard(new DelegatePinner.Delegate(callEvent));
@@ -111,6 +111,9 @@ namespace Melralix
 				case EngineSignal.CallDialing:
 					call.State = CallState.Connecting;
 					call.eventOutgoing();
+					break;
+				case EngineSignal.CallEstablishing:
+					call.eventEstablishing();
 					break;
 				case EngineSignal.CallConferencing:
 					call.State = CallState.Connected;

@@ -80,6 +80,7 @@ namespace Melralix
 		BlacklistReceived,
 		CallIncoming,
 		CallDialing,
+		CallEstablishing,
 		CallConferencing,
 		CallDisconnected,
 		CallLocalRingCount,
