@@ -17,7 +17,6 @@ namespace Melralix
 		internal IEventQueue m_eventQueue;
 		internal IEngineBackend m_backend;
 		private List<IDisposable> m_callSignals = new List<IDisposable>();
-		private bool m_mediaLinked;
 
 		internal static IEngineBackend Backend { get; private set; }
 
@@ -35,7 +34,6 @@ namespace Melralix
 			{
 				AudioLink.Initialize();
 				VideoLink.Initialize();
-				m_mediaLinked = true;
 			}
 			catch (DllNotFoundException)
 			{
@@ -58,11 +56,10 @@ namespace Melralix
 			}
 			m_callSignals.Clear();
 			AudioLink.ReceiveAudioPacketEvent -= OnReceiveAudioPacket;
-			if (m_mediaLinked)
-			{
+			if (AudioLink.Linked)
 				AudioLink.TearDown();
+			if (VideoLink.Linked)
 				VideoLink.TearDown();
-			}
 			m_backend.Shutdown();
 			m_eventQueue.Shutdown();
 		}

@@ -165,20 +165,30 @@ namespace Melralix.Audio
 			ReceiveAudioPacketDelegate receiveAudioPacket = ReceiveAudioPacket;
 			ReceiveAudioPacketHandle = GCHandle.Alloc(receiveAudioPacket);
 			PInvoke.AudioLink_SetReceiveAudioPacketCallback(Marshal.GetFunctionPointerForDelegate(receiveAudioPacket).ToPointer());
+			Linked = true;
 		}
+
+		/// <summary>
+		/// Whether the engine's native media half took the callbacks; without it (the stand-in
+		/// engine has no media) packets and privacy changes go nowhere.
+		/// </summary>
+		public static bool Linked { get; private set; }
 
 		public static void SendAudioPacket(IntPtr packet, int length)
 		{
-			PInvoke.AudioLink_SendAudioPacket(packet, length);
+			if (Linked)
+				PInvoke.AudioLink_SendAudioPacket(packet, length);
 		}
 
 		public static void SetAudioPrivacy([MarshalAs(UnmanagedType.U1)] bool privacyEnabled)
 		{
-			PInvoke.AudioLink_SetAudioPrivacy(privacyEnabled);
+			if (Linked)
+				PInvoke.AudioLink_SetAudioPrivacy(privacyEnabled);
 		}
 
 		public unsafe static void TearDown()
 		{
+			Linked = false;
 			PInvoke.AudioLink_SetStartRecordingAudioCallback(null);
 			StartRecordingAudioHandle.Free();
 			PInvoke.AudioLink_SetStopRecordingAudioCallback(null);

@@ -214,7 +214,14 @@ namespace Melralix.Video
 			PlaybackStatsDelegate playbackStats = PlaybackStats;
 			PlaybackStatsHandle = GCHandle.Alloc(playbackStats);
 			PInvoke.VideoLink_SetPlaybackStatsCallback(Marshal.GetFunctionPointerForDelegate(playbackStats).ToPointer());
+			Linked = true;
 		}
+
+		/// <summary>
+		/// Whether the engine's native media half took the callbacks; without it (the stand-in
+		/// engine has no media) nothing is recorded and frames go nowhere.
+		/// </summary>
+		public static bool Linked { get; private set; }
 
 		public static void ReturnFrame(UIVideoFrame frame)
 		{
@@ -224,26 +231,30 @@ namespace Melralix.Video
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool IsRecording()
 		{
-			return PInvoke.VideoLink_IsRecording();
+			return Linked && PInvoke.VideoLink_IsRecording();
 		}
 
 		public static void SendFrame(IntPtr frame, int width, int height, ColorSpace colorSpace)
 		{
-			PInvoke.VideoLink_SendFrame(frame, width, height, (int)colorSpace);
+			if (Linked)
+				PInvoke.VideoLink_SendFrame(frame, width, height, (int)colorSpace);
 		}
 
 		public static void SetVideoPrivacy([MarshalAs(UnmanagedType.U1)] bool privacyEnabled)
 		{
-			PInvoke.VideoLink_SetVideoPrivacy(privacyEnabled);
+			if (Linked)
+				PInvoke.VideoLink_SetVideoPrivacy(privacyEnabled);
 		}
 
 		public static void CaptureCapabilitiesChanged()
 		{
-			PInvoke.VideoLink_CaptureCapabilitiesChanged();
+			if (Linked)
+				PInvoke.VideoLink_CaptureCapabilitiesChanged();
 		}
 
 		public unsafe static void TearDown()
 		{
+			Linked = false;
 			PInvoke.VideoLink_SetCalculateCaptureSizeCallback(null);
 			PInvoke.VideoLink_SetRemoteVideoPrivacyCallback(null);
 			PInvoke.VideoLink_SetDisplayFrameCallback(null);
