@@ -90,6 +90,7 @@ namespace Melralix.Stubs
 		private string m_userName;
 		private string m_password;
 		private bool m_autoReject;
+		private string m_sipUserName;
 
 		public StandInEngine()
 			: this(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "SLi", "StandInEngine.json"))
@@ -388,12 +389,17 @@ namespace Melralix.Stubs
 
 		public void SipCredentialsSet(string userName, string password, string providerDomain)
 		{
+			m_sipUserName = userName;
 		}
 
 		public void RegistrationClear()
 		{
+			m_sipUserName = null;
 		}
 
+		/// <summary>
+		/// The stand-in answers every request itself, so there is no server address to change.
+		/// </summary>
 		public void DefaultUrlSet(string url)
 		{
 		}
@@ -422,12 +428,13 @@ namespace Melralix.Stubs
 		}
 
 		/// <summary>
-		/// Rings an incoming call from the given address; a blacklisted caller is not put through, and
-		/// while auto-reject is on the call ends at once as a missed call.
+		/// Rings an incoming call from the given address. Only a phone registered with its SIP
+		/// credentials can be reached, a blacklisted caller is not put through, and while auto-reject
+		/// is on the call ends at once as a missed call.
 		/// </summary>
 		public bool Ring(string dialString, string remoteName)
 		{
-			if (Read(a => a.Blacklist).Contains(dialString))
+			if (m_sipUserName == null || Read(a => a.Blacklist).Contains(dialString))
 				return false;
 			IstiCall* call = NewCall(new EngineCallInfo { DialString = dialString, RemoteName = remoteName, Direction = CallDirection.Incoming });
 			if (m_autoReject)

@@ -72,6 +72,7 @@ namespace Melralix.Tests
 			Auth = new AuthService(Engine);
 			Calls = new CallManager(Engine);
 			Auth.SetCredentials("anna", "secret");
+			Auth.SetSipCredentials("5550000", "secret", "relay.example");
 		}
 
 		/// <summary>
@@ -236,6 +237,15 @@ namespace Melralix.Tests
 
 			blacklist.RemoveItems(new Blacklist { "555" });
 			Assert.Equal(new[] { "666" }, blacklist.FetchList().Result);
+		}
+
+		[Fact]
+		public void OnlyARegisteredPhoneIsRung()
+		{
+			rig.Auth.ClearRegistration();
+			Assert.False(rig.Stand.Ring("777", "Fay"));
+			rig.Auth.SetSipCredentials("5550000", "secret", "relay.example");
+			Assert.True(rig.Stand.Ring("777", "Fay"));
 		}
 
 		[Fact]
