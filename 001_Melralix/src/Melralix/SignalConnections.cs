@@ -1,9 +1,7 @@
-using System.Runtime.InteropServices;
-
 /*
- * The connect side of the signal connections: each keeps the delegate it was made with, hands the
- * engine that delegate's function pointer, and gives the connection back to the engine when it is
- * disposed.
+ * The connect side of the signal connections: each keeps the delegate it was made with, hands it
+ * to the engine as the callback of a signal, and gives the connection back to the engine when it
+ * is disposed.
  */
 namespace Melralix
 {
@@ -31,17 +29,9 @@ namespace Melralix
 
 	internal unsafe partial class FpSignalConnection
 	{
-		private readonly System.Delegate m_delegate;
-
 		public FpSignalConnection(System.Delegate del)
 			: base(del)
 		{
-			m_delegate = del;
-		}
-
-		internal void Connect(Engine engine, EngineSignal signal)
-		{
-			m_signalConnection = engine.SignalConnect(signal, m_delegate);
 		}
 
 		private void Disconnect()
@@ -97,17 +87,9 @@ namespace Melralix
 
 	internal unsafe partial class VoidSignalConnection
 	{
-		private readonly System.Delegate m_delegate;
-
 		public VoidSignalConnection(System.Delegate del)
 			: base(del)
 		{
-			m_delegate = del;
-		}
-
-		internal void Connect(Engine engine, EngineSignal signal)
-		{
-			m_signalConnection = engine.SignalConnect(signal, m_delegate);
 		}
 
 		private void Disconnect()
