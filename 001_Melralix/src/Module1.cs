@@ -118,7 +118,7 @@ internal partial class Module1 {
     /// <summary>
     /// Reports an invalid parameter and never returns, so nothing placed after a call to it runs.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("ucrtbase.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void _invalid_parameter_noinfo_noreturn();
@@ -129,7 +129,7 @@ internal partial class Module1 {
     /// with length -1 needs 4 bytes. A return of 0 means failure, with the reason in the saved last
     /// error.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("KERNEL32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  WideCharToMultiByte(uint  p0, uint  p1, char*  p2, int  p3, sbyte*  p4, int  p5, sbyte*  p6, int*  p7);
@@ -137,7 +137,7 @@ internal partial class Module1 {
     /// Raises a C++ exception through structured exception handling. p0 is the thrown object and p1
     /// describes its type for catch matching. The call does not return normally.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("vcruntime140.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void _CxxThrowException(void*  p0, _s__ThrowInfo*  p1);
@@ -150,7 +150,7 @@ internal partial class Module1 {
     [DllImport("MelralixNative")]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void*  AllocateException(uint  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("msvcp140.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void __ExceptionPtrDestroy(void*  p0);
@@ -158,7 +158,7 @@ internal partial class Module1 {
     [DllImport("MelralixNative")]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  delete(void*  p0, uint  p1);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("vcruntime140.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void __std_exception_copy(__std_exception_data*  p0, __std_exception_data*  p1);
@@ -170,7 +170,7 @@ internal partial class Module1 {
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern void  ResetErrorState();
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("msvcp140.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void __ExceptionPtrCopy(void*  p0, void*  p1);
@@ -182,7 +182,7 @@ internal partial class Module1 {
     /// Copies p2 bytes from p1 to p0 even when the two ranges overlap, and returns p0. The count is
     /// a uint, so one call cannot describe a range of 4 GB or more.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("ucrtbase.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void*  memmove(void*  p0, void*  p1, uint  p2);
@@ -191,7 +191,7 @@ internal partial class Module1 {
     /// the product overflows. For example, 4 elements of 16 bytes give 64 zeroed bytes. The block
     /// is released with free.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("ucrtbase.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void*  calloc(uint  p0, uint  p1);
@@ -200,7 +200,7 @@ internal partial class Module1 {
     /// between calls. The same state object must be reused across the pieces of one string and
     /// reset before starting another.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("msvcp140.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  _Mbrtowc(char*  p0, sbyte*  p1, uint  p2, _Mbstatet*  p3, _Cvtvec*  p4);
@@ -212,7 +212,7 @@ internal partial class Module1 {
     [DllImport("MelralixNative")]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  ReleaseMemory(void*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("vcruntime140.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void __std_exception_destroy(__std_exception_data*  p0);
@@ -220,23 +220,23 @@ internal partial class Module1 {
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern void  ClearPendingException();
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("vcruntime140.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern int  __CxxQueryExceptionSize();
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("vcruntime140.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  __CxxDetectRethrow(void*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("vcruntime140.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void __CxxUnregisterExceptionObject(void*  p0, int  p1);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("vcruntime140.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  __CxxExceptionFilter(void*  p0, void*  p1, int  p2, void*  p3);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("vcruntime140.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  __CxxRegisterExceptionObject(void*  p0, void*  p1);
@@ -245,7 +245,7 @@ internal partial class Module1 {
     /// the source and target type descriptors, and p4 selects reference semantics. With p4 zero a
     /// failed cast returns null; with p4 nonzero it throws bad_cast instead.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("vcruntime140.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void*  __RTDynamicCast(void*  p0, int  p1, void*  p2, void*  p3, int  p4);
@@ -271,7 +271,7 @@ internal partial class Module1 {
     /// the same model, and RPC_E_CHANGED_MODE if it uses a different one. Every successful call,
     /// S_FALSE included, needs one CoUninitialize on the same thread.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("ole32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  CoInitializeEx(void*  p0, uint p1);
@@ -327,11 +327,11 @@ internal partial class Module1 {
     /// Returns nonzero on success and zero on failure. A handle must be closed exactly once,
     /// because after closing its value may be reused for another object.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("KERNEL32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  CloseHandle(void*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("KERNEL32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  ReleaseMutex(void*  p0);
@@ -341,7 +341,7 @@ internal partial class Module1 {
     /// releasing it, and the caller still gains ownership in that case. It returns 0xFFFFFFFF on
     /// failure.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("KERNEL32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe uint  WaitForSingleObject(void*  p0, uint  p1);
@@ -350,7 +350,7 @@ internal partial class Module1 {
     /// last error is ERROR_ALREADY_EXISTS. Ownership is recursive: a thread that waits twice must
     /// release twice, and only the owning thread may release it.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("KERNEL32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void*  CreateMutexA(_SECURITY_ATTRIBUTES*  p0, int  p1, sbyte*  p2);
@@ -358,7 +358,7 @@ internal partial class Module1 {
     /// Returns null when p0 does not match the SDK version the runtime expects, so the result must
     /// be checked before use.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("d3d9.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe IDirect3D9*  Direct3DCreate9(uint  p0);
@@ -367,11 +367,11 @@ internal partial class Module1 {
     /// without the terminator, or 0 on failure. With the allocate-buffer flag, p4 instead receives
     /// a system-allocated buffer that the caller frees with LocalFree.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("KERNEL32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe uint  FormatMessageA(uint  p0, void*  p1, uint  p2, uint  p3, sbyte*  p4, uint  p5, sbyte**  p6);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("KERNEL32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  FreeLibrary(HINSTANCE__*  p0);
@@ -379,7 +379,7 @@ internal partial class Module1 {
     /// Loads a module and raises its reference count. Each successful load needs one FreeLibrary,
     /// and the module unloads only when the count returns to zero. A null result is failure.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("KERNEL32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe HINSTANCE__*  LoadLibraryExA(sbyte*  p0, void*  p1, uint  p2);
@@ -388,11 +388,11 @@ internal partial class Module1 {
     /// caller owns one reference and must Release it. COM must be initialized on the calling thread
     /// first, or the call fails with CO_E_NOTINITIALIZED.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("ole32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  CoCreateInstance(_GUID*  p0, IUnknown*  p1, uint  p2, _GUID*  p3, void**  p4);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("mfplat.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  MFCreateSample(IMFSample**  p0);
@@ -400,18 +400,18 @@ internal partial class Module1 {
     /// The new buffer can hold p0 bytes, but its current length starts at zero. After writing data
     /// the caller must set the current length, or consumers see an empty buffer.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("mfplat.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  MFCreateMemoryBuffer(uint  p0, IMFMediaBuffer**  p1);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("KERNEL32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  DeleteCriticalSection(_RTL_CRITICAL_SECTION*  p0);
     /// <summary>
     /// p1 is only an initial capacity hint; the attribute store grows as entries are added.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("mfplat.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  MFCreateAttributes(IMFAttributes**  p0, uint  p1);
@@ -419,7 +419,7 @@ internal partial class Module1 {
     /// Shows a modal property frame for p4 objects with p6 pages and blocks until the user closes
     /// it, so the calling thread must be able to pump window messages.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("oleaut32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  OleCreatePropertyFrame(HWND__*  p0, uint  p1, uint  p2, char*  p3, uint  p4, IUnknown**  p5, uint  p6, _GUID*  p7, uint  p8, uint  p9, void*  p10);
@@ -428,11 +428,11 @@ internal partial class Module1 {
     /// down the source too, so a source meant to outlive the reader needs the
     /// disconnect-on-shutdown attribute in p1.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("mfreadwrite.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  MFCreateSourceReaderFromMediaSource(IMFMediaSource*  p0, IMFAttributes*  p1, IMFSourceReader**  p2);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("ole32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  CoTaskMemFree(void*  p0);
@@ -441,19 +441,19 @@ internal partial class Module1 {
     /// only once no thread owns it or waits on it. Ownership is recursive, so each Enter needs one
     /// matching Leave on the same thread.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("KERNEL32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void InitializeCriticalSection(_RTL_CRITICAL_SECTION*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("KERNEL32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  LeaveCriticalSection(_RTL_CRITICAL_SECTION*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("KERNEL32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  EnterCriticalSection(_RTL_CRITICAL_SECTION*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("ole32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern void  CoUninitialize();
@@ -461,11 +461,11 @@ internal partial class Module1 {
     /// Must come before Media Foundation calls such as MFCreateSample or MFCreateMemoryBuffer, and
     /// each successful call needs a matching MFShutdown. p1 selects full or lite startup.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("mfplat.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern int  MFStartup(uint  p0, uint  p1);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("mfplat.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern int  MFShutdown();
@@ -473,19 +473,19 @@ internal partial class Module1 {
     /// Frees the media type's format block and releases its pUnk member, but not the structure
     /// itself. MoInitMediaType is the counterpart and allocates a format block of p1 bytes.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("msdmo.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  MoFreeMediaType(_AMMediaType*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("ucrtbase.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  puts(sbyte*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("msdmo.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  MoInitMediaType(_AMMediaType*  p0, uint  p1);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("mfplat.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  MFCreateMediaType(IMFMediaType**  p0);
@@ -493,11 +493,11 @@ internal partial class Module1 {
     /// Frees whatever the PROPVARIANT owns, such as strings or interface references, and resets its
     /// type to empty so it can be reused.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("ole32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  PropVariantClear(tagPROPVARIANT*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("ole32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  CoInitialize(void*  p0);
@@ -506,18 +506,18 @@ internal partial class Module1 {
     /// types; a null type matches any. The caller releases each returned IMFActivate and frees the
     /// array with CoTaskMemFree.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("mfplat.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  MFTEnumEx(_GUID  p0, uint  p1, MidlFlags*  p2, MidlFlags*  p3, IMFActivate***  p4, uint*  p5);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("KERNEL32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  TerminateThread(void*  p0, uint  p1);
     /// <summary>
     /// A value of 0 only gives the rest of the current time slice to another ready thread.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("KERNEL32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern void  Sleep(uint  p0);
@@ -579,7 +579,7 @@ internal partial class Module1 {
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe long StreamWidth(std.ios_base*  p0, long  p1);
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("MelralixNative")]
+    [DllImport("KERNEL32.dll")]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  SetCriticalSectionSpinCount(_RTL_CRITICAL_SECTION*  p0, uint  p1, uint  p2);
     [SuppressUnmanagedCodeSecurity]
@@ -709,11 +709,11 @@ internal partial class Module1 {
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe long WriteBufferCount(std.StreamBuffer*  p0, sbyte*  p1, long  p2);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("ucrtbase.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  free(void*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("oleaut32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  SysFreeString(char*  p0);
@@ -723,7 +723,7 @@ internal partial class Module1 {
     /// maximum value and sets errno to ERANGE. The pointer from _errno reaches the calling thread's
     /// own errno.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("ucrtbase.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe ulong  strtoull(sbyte*  p0, sbyte**  p1, int  p2);
@@ -731,11 +731,11 @@ internal partial class Module1 {
     /// Raises a structured exception with code p0, flags p1 and p2 arguments read from p3. With the
     /// noncontinuable flag set, execution cannot resume after a handler returns.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("KERNEL32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  RaiseException(uint  p0, uint  p1, uint  p2, uint*  p3);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("ucrtbase.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int*  _errno();
@@ -743,7 +743,7 @@ internal partial class Module1 {
     /// Returns a BSTR's byte length without its terminator. A string made by SysAllocStringByteLen
     /// with length 6 reports 6 here, which is three UTF-16 characters.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("oleaut32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe uint  SysStringByteLen(char*  p0);
@@ -751,11 +751,11 @@ internal partial class Module1 {
     /// Copies p1 bytes from p0 into a new BSTR and appends a terminator; the result is released
     /// with SysFreeString.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("oleaut32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe char*  SysAllocStringByteLen(sbyte*  p0, uint  p1);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("KERNEL32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern uint  GetLastError();
@@ -763,11 +763,11 @@ internal partial class Module1 {
     /// Sets process-wide COM security. It can succeed only once per process, after COM
     /// initialization and before any interface is marshalled. Later calls fail with RPC_E_TOO_LATE.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("ole32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  CoInitializeSecurity(void*  p0, int  p1, tagSOLE_AUTHENTICATION_SERVICE*  p2, void*  p3, uint  p4, uint  p5, void*  p6, uint  p7, void*  p8);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("oleaut32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe char*  SysAllocString(char*  p0);
@@ -775,11 +775,11 @@ internal partial class Module1 {
     /// Clears the destination before deep-copying the source, so p0 must already hold an
     /// initialized VARIANT.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("oleaut32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  VariantCopy(tagVARIANT*  p0, tagVARIANT*  p1);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("ole32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  CoSetProxyBlanket(IUnknown*  p0, uint  p1, uint  p2, char*  p3, uint  p4, uint  p5, void*  p6, uint  p7);
@@ -802,30 +802,30 @@ internal partial class Module1 {
     /// <summary>
     /// Fails while any window of the class still exists, so those windows must be destroyed first.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("user32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  UnregisterClassA(sbyte*  p0, HINSTANCE__*  p1);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
+    [DllImport("oleaut32.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  VariantClear(tagVARIANT*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("vcruntime140.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  __FrameUnwindFilter(_EXCEPTION_POINTERS*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("vcruntime140.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void**  __current_exception_context();
     /// <summary>
     /// terminate and abort end the process without returning, so no cleanup after either call runs.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("ucrtbase.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern void  terminate();
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("vcruntime140.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void**  __current_exception();
@@ -837,11 +837,11 @@ internal partial class Module1 {
     /// Runs the C runtime's exit-time cleanup, such as atexit handlers and stream flushing, without
     /// ending the process.
     /// </summary>
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("ucrtbase.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern void  _cexit();
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("ucrtbase.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern void  abort();

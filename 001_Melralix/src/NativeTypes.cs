@@ -345,37 +345,6 @@ public enum EstiVideoCodec { }
     [FieldOffset(0x4)] internal DeviceInformation* f4;
     [FieldOffset(0x8)] internal DeviceInformation* f8;
 }
-[StructLayout(LayoutKind.Explicit)] [NativeCppClass] internal unsafe struct WinAudioRenderer {
-    [FieldOffset(0x3C)] internal byte f3C;
-
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl)]
-    [return: MarshalAs(UnmanagedType.U1)]
-    private static extern bool  WinAudioRenderer_IsStarted(WinAudioRenderer*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl)]
-    private static extern void  WinAudioRenderer_Start(WinAudioRenderer*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl)]
-    private static extern void  WinAudioRenderer_Stop(WinAudioRenderer*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl)]
-    private static extern void  WinAudioRenderer_GetAudioConfiguration(WinAudioRenderer*  p0, int*  p1, int*  p2, int*  p3, int*  p4);
-
-    internal bool IsStarted() { fixed (WinAudioRenderer* p = &this) return WinAudioRenderer_IsStarted(p); }
-
-    internal void Start() { fixed (WinAudioRenderer* p = &this) WinAudioRenderer_Start(p); }
-
-    internal void Stop() { fixed (WinAudioRenderer* p = &this) WinAudioRenderer_Stop(p); }
-
-    internal AudioConfiguration GetAudioConfiguration()
-    {
-        AudioConfiguration configuration = new AudioConfiguration();
-        int channels, sampleRate, sampleFormat, alignment;
-        fixed (WinAudioRenderer* p = &this) WinAudioRenderer_GetAudioConfiguration(p, &channels, &sampleRate, &sampleFormat, &alignment);
-        configuration.channels = channels;
-        configuration.sampleRate = sampleRate;
-        configuration.sampleFormat = sampleFormat;
-        configuration.alignment = alignment;
-        return configuration;
-    }
-}
 
 namespace ATL {
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct _ATL_WIN_MODULE70 { }

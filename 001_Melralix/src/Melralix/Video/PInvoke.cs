@@ -3,11 +3,11 @@ using System.Runtime.InteropServices;
 using System.Security;
 
 /// <summary>
-/// Flat entry points of the engine's native half used by the audio and video links, the frames
-/// they hand over and the audio renderer. Callback setters take a function pointer made from a
-/// delegate that the caller keeps alive; null unregisters it.
+/// Flat entry points of the engine's native half used by the audio and video links and the frames
+/// they hand over. Callback setters take a function pointer made from a delegate that the caller
+/// keeps alive; null unregisters it. The audio renderer's entry points stand in stubs/.
 /// </summary>
-internal class PInvoke {
+internal partial class PInvoke {
     [DllImport("MelralixNative", EntryPoint="AudioLink_SetStartRecordingAudioCallback", CallingConvention=CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void  AudioLink_SetStartRecordingAudioCallback(void*  p0);
@@ -83,16 +83,4 @@ internal class PInvoke {
     [DllImport("MelralixNative", EntryPoint="delete", CallingConvention=CallingConvention.Cdecl)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void  delete(void*  p0, uint  p1);
-    /// <summary>
-    /// Creates the renderer for the audio endpoint whose id is p0; the renderer copies the id.
-    /// </summary>
-    [DllImport("MelralixNative", EntryPoint="WinAudioRenderer_Create", CallingConvention=CallingConvention.Cdecl)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe WinAudioRenderer*  WinAudioRenderer_Create(char*  p0);
-    /// <summary>
-    /// Queues the engine's audio packet p1 for playback on renderer p0.
-    /// </summary>
-    [DllImport("MelralixNative", EntryPoint="WinAudioRenderer_ReceiveAudioPacket", CallingConvention=CallingConvention.Cdecl)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void  WinAudioRenderer_ReceiveAudioPacket(WinAudioRenderer*  p0, IntPtr  p1);
 }
