@@ -1,10 +1,12 @@
 /*
  * Stand-in for the videophone engine and the provider's servers behind it, neither of which can
  * be had here. As an engine it only moves calls through their states (dialing, connected,
- * disconnected) and lets an incoming call be rung; there is no media and no network. As the
- * servers it keeps accounts, contacts, call history, SignMail messages, the business directory,
- * blacklists and balances in one JSON store in the user's data folder, created empty on first use,
- * and computes every answer from that store and the request.
+ * disconnected), signaling them through the engine's event queue after the request that caused
+ * them has returned, and rings the incoming calls written into its store; there is no media and
+ * no network. As the servers it keeps accounts, contacts, call history, SignMail messages, the
+ * business directory, blacklists and balances in one JSON store in the user's data folder,
+ * created on first use with only the signed-out profile, and computes every answer from that
+ * store and the request.
  */
 using System;
 using System.Collections.Generic;
@@ -14,11 +16,13 @@ using System.Net;
 using System.Runtime.InteropServices;
 using System.Text.Json;
 using System.Text.Json.Serialization;
+using System.Threading;
 using System.Threading.Tasks;
 using Melralix.Calling;
 using Melralix.Models.Blacklist;
 using Melralix.Models.CallBalance;
 using Melralix.Models.CallHistory;
+using Melralix.Models.Common;
 using Melralix.Models.Configuration;
 using Melralix.Models.Contact;
 using Melralix.Models.Directory;
@@ -44,12 +48,22 @@ namespace Melralix.Stubs
 			public string WelcomeMessage { get; set; } = "";
 		}
 
+		public class Caller
+		{
+			public string DialString { get; set; } = "";
+			public string RemoteName { get; set; } = "";
+		}
+
 		public class Store
 		{
 			public List<Account> Accounts { get; set; } = new List<Account>();
 			public List<DirectoryItem> Directory { get; set; } = new List<DirectoryItem>();
 			public List<BusinessType> BusinessTypes { get; set; } = new List<BusinessType>();
 			public List<BusinessCategory> BusinessCategories { get; set; } = new List<BusinessCategory>();
+			/// <summary>
+			/// Calls to ring: written into the file while the engine runs, each is rung and removed.
+			/// </summary>
+			public List<Caller> IncomingCalls { get; set; } = new List<Caller>();
 		}
 
 		private class CallRecord
@@ -85,6 +99,8 @@ namespace Melralix.Stubs
 		private static int s_lastCallId;
 		private readonly object m_lock = new object();
 		private readonly string m_storePath;
+		private readonly IEventQueue m_queue;
+		private readonly Timer m_incomingCalls;
 		private readonly Dictionary<IntPtr, (EngineSignal Signal, Delegate Callback)> m_connections = new Dictionary<IntPtr, (EngineSignal, Delegate)>();
 		private readonly Dictionary<IntPtr, CallRecord> m_calls = new Dictionary<IntPtr, CallRecord>();
 		private string m_userName;
@@ -92,23 +108,29 @@ namespace Melralix.Stubs
 		private bool m_autoReject;
 		private string m_sipUserName;
 
-		public StandInEngine()
-			: this(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "SLi", "StandInEngine.json"))
+		public StandInEngine(IEventQueue queue)
+			: this(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "SLi", "StandInEngine.json"), queue)
 		{
 		}
 
-		public StandInEngine(string storePath)
+		/// <summary>
+		/// Opens the store, or creates it, and gives it the signed-out profile (the empty-named
+		/// account) if it has none: the provider's domain, the phone's own address and the tabs a
+		/// signed-out user gets.
+		/// </summary>
+		public StandInEngine(string storePath, IEventQueue queue)
 		{
 			m_storePath = storePath;
-			if (File.Exists(storePath))
+			m_queue = queue;
+			Data = File.Exists(storePath) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(storePath), s_json) : new Store();
+			if (Data.Accounts.All(a => a.UserName != ""))
 			{
-				Data = JsonSerializer.Deserialize<Store>(File.ReadAllText(storePath), s_json);
-			}
-			else
-			{
-				Data = new Store();
+				Configuration signedOut = new Configuration { AnonymousUser = true, UserProfile = 10, ProviderDomain = "relay-portal.example", MWI = "sip:anonymous@relay-portal.example" };
+				signedOut.VisibleTabs.AddRange(new[] { "dialer", "history" });
+				Data.Accounts.Add(new Account { Configuration = signedOut });
 				Save();
 			}
+			m_incomingCalls = new Timer(_ => RingIncomingCalls(), null, TimeSpan.FromSeconds(1), TimeSpan.FromSeconds(1));
 		}
 
 		public Store Data { get; }
@@ -136,15 +158,7 @@ namespace Melralix.Stubs
 			get
 			{
 				if (string.IsNullOrEmpty(m_userName))
-				{
-					Account anonymous = Data.Accounts.FirstOrDefault(a => a.UserName == "");
-					if (anonymous == null)
-					{
-						anonymous = new Account { Configuration = new Configuration { AnonymousUser = true, UserProfile = 10 } };
-						Data.Accounts.Add(anonymous);
-					}
-					return anonymous;
-				}
+					return Data.Accounts.First(a => a.UserName == "");
 				return Data.Accounts.FirstOrDefault(a => a.UserName == m_userName && a.Password == m_password);
 			}
 		}
@@ -412,9 +426,7 @@ namespace Melralix.Stubs
 		public IstiCall* CallDial(string sipUri, string dialString, string name, DialSource dialSource)
 		{
 			IstiCall* call = NewCall(new EngineCallInfo { DialString = dialString, RemoteName = name, Direction = CallDirection.Outgoing });
-			CallSignal(call, EngineSignal.CallDialing, 0);
-			CallSignal(call, EngineSignal.CallRemoteRingCount, 1);
-			RemoteAnswer(call);
+			Dial(call, true);
 			return call;
 		}
 
@@ -422,8 +434,7 @@ namespace Melralix.Stubs
 		{
 			IstiCall* call = NewCall(new EngineCallInfo { DialString = phoneNumber, RemoteName = uri, Direction = CallDirection.Outgoing });
 			m_calls[(IntPtr)call].KeepsHistory = false;
-			CallSignal(call, EngineSignal.CallDialing, 0);
-			RemoteAnswer(call);
+			Dial(call, false);
 			return call;
 		}
 
@@ -503,7 +514,7 @@ namespace Melralix.Stubs
 		{
 			lock (m_lock)
 			{
-				m_calls[(IntPtr)call].TextReceived = text;
+				m_calls[(IntPtr)call].TextReceived += text;
 			}
 		}
 
@@ -522,6 +533,7 @@ namespace Melralix.Stubs
 
 		public void Shutdown()
 		{
+			m_incomingCalls.Dispose();
 			foreach (IntPtr call in m_calls.Keys.ToList())
 			{
 				Disconnect((IstiCall*)call);
@@ -540,6 +552,51 @@ namespace Melralix.Stubs
 				m_calls.Add(call, new CallRecord { Info = info });
 			}
 			return (IstiCall*)call;
+		}
+
+		/// <summary>
+		/// Dials as an engine does once the request has returned: the caller, on its own context
+		/// (the program's window) where it has one, first takes the call it is handed. Then the call
+		/// is dialing, a phone at the remote end rings, and it answers once it has rung.
+		/// </summary>
+		private void Dial(IstiCall* call, bool rings)
+		{
+			IntPtr handle = (IntPtr)call;
+			(SynchronizationContext.Current ?? new SynchronizationContext()).Post(_ =>
+			{
+				CallSignal((IstiCall*)handle, EngineSignal.CallDialing, 0);
+				if (rings)
+					CallSignal((IstiCall*)handle, EngineSignal.CallRemoteRingCount, 1);
+				RemoteAnswer((IstiCall*)handle);
+			}, null);
+		}
+
+		/// <summary>
+		/// Rings the calls written into the store's file since the last look, and removes them
+		/// there; a file being written, or gone, is read at the next look.
+		/// </summary>
+		private void RingIncomingCalls()
+		{
+			List<Caller> callers;
+			lock (m_lock)
+			{
+				try
+				{
+					callers = JsonSerializer.Deserialize<Store>(File.ReadAllText(m_storePath), s_json).IncomingCalls;
+				}
+				catch (Exception e) when (e is IOException || e is JsonException)
+				{
+					return;
+				}
+				if (callers.Count == 0)
+					return;
+				Data.IncomingCalls.Clear();
+				Save();
+			}
+			foreach (Caller caller in callers)
+			{
+				Ring(caller.DialString, caller.RemoteName);
+			}
 		}
 
 		/// <summary>
@@ -595,10 +652,23 @@ namespace Melralix.Stubs
 			return true;
 		}
 
+		/// <summary>
+		/// Signals a call's change through the engine's event queue; once a call has ended, only
+		/// its disconnection is signaled.
+		/// </summary>
 		private void CallSignal(IstiCall* call, EngineSignal signal, int value)
 		{
-			std.PinnedCallbackData data = new std.PinnedCallbackData { Call = call, Signal = signal, Value = value };
-			Raise(signal, &data);
+			IntPtr handle = (IntPtr)call;
+			m_queue.PostEvent(new Action(() =>
+			{
+				lock (m_lock)
+				{
+					if (m_calls[handle].Ended && signal != EngineSignal.CallDisconnected)
+						return;
+				}
+				std.PinnedCallbackData data = new std.PinnedCallbackData { Call = (IstiCall*)handle, Signal = signal, Value = value };
+				Raise(signal, &data);
+			}));
 		}
 	}
 }

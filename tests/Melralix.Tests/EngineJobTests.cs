@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
+using System.Text.Json;
+using System.Threading;
 using Melralix.Calling;
 using Melralix.Models.Blacklist;
 using Melralix.Models.CallHistory;
@@ -12,6 +15,10 @@ using Melralix.Models.Contact;
 using Melralix.Models.Directory;
 using Melralix.Models.Message;
 using Melralix.Stubs;
+using Melralix.UI.Enumerations;
+using Melralix.UI.Navigation;
+using Melralix.UI.Services;
+using Melralix.UI.Settings;
 using Xunit;
 
 namespace Melralix.Tests
@@ -44,6 +51,22 @@ namespace Melralix.Tests
 		}
 	}
 
+	/// <summary>
+	/// The program's window as a context: what is posted to it runs once the handler in hand has
+	/// returned, when the test lets it.
+	/// </summary>
+	public class WindowContext : SynchronizationContext
+	{
+		private readonly List<Action> posted = new List<Action>();
+		public override void Post(SendOrPostCallback d, object state) => posted.Add(() => d(state));
+
+		public void RunPosted()
+		{
+			posted.ForEach(p => p());
+			posted.Clear();
+		}
+	}
+
 	[CollectionDefinition("Engine", DisableParallelization = true)]
 	public class EngineCollection
 	{
@@ -64,11 +87,12 @@ namespace Melralix.Tests
 
 		public EngineRig()
 		{
-			Stand = new StandInEngine(StorePath) { RingTime = TimeSpan.Zero };
+			var queue = new InlineEventQueue();
+			Stand = new StandInEngine(StorePath, queue) { RingTime = TimeSpan.Zero };
 			Account.Configuration.ProviderDomain = "relay.example";
 			Account.Configuration.MWI = "signmail@relay.example";
 			Stand.Data.Accounts.Add(Account);
-			Engine = new Engine(new InlineEventQueue(), Stand);
+			Engine = new Engine(queue, Stand);
 			Auth = new AuthService(Engine);
 			Calls = new CallManager(Engine);
 			Auth.SetCredentials("anna", "secret");
@@ -316,10 +340,23 @@ namespace Melralix.Tests
 			string received = null;
 			call.SharedTextReceived += text => received = text;
 
-			call.SendSharedText("hello", SharedTextSource.Keyboard);
+			call.SendSharedText("hel", SharedTextSource.Keyboard);
+			call.SendSharedText("lo", SharedTextSource.Keyboard);
 			rig.Stand.RemoteTextSend(call.InstanceId, "hi back");
 
 			Assert.Equal(("hello", "hi back"), (rig.Stand.RemoteReceived(call.InstanceId).Text, received));
+		}
+
+		[Fact]
+		public void CallWrittenIntoTheStoreRingsAndIsRemoved()
+		{
+			var store = new StandInEngine.Store();
+			store.IncomingCalls.Add(new StandInEngine.Caller { DialString = "999", RemoteName = "Hal" });
+			File.WriteAllText(rig.StorePath, JsonSerializer.Serialize(store));
+
+			Assert.True(SpinWait.SpinUntil(() => incoming.Count == 1, 5000));
+			Assert.Equal(("999", "Hal"), (incoming[0].DialString, incoming[0].RemoteName));
+			Assert.DoesNotContain("Hal", File.ReadAllText(rig.StorePath));
 		}
 
 		[Fact]
@@ -327,6 +364,74 @@ namespace Melralix.Tests
 		{
 			EngineRig.Answered(rig.Calls.VideoMessageCall("sip:signmail@relay.example", "555", 3)).HangUp().Wait();
 			Assert.Empty(new CallHistoryService(rig.Engine).FetchItems().Result);
+		}
+	}
+
+	/// <summary>
+	/// The call service and configuration manager as the locator joins them, on an engine rig; at
+	/// the end the service lets go of the calls' events, which outlive it.
+	/// </summary>
+	public class CallServiceRig : IDisposable
+	{
+		public readonly EngineRig Rig;
+		public readonly ConfigurationManager Config;
+		public readonly CallService Calls;
+
+		public CallServiceRig()
+		{
+			Rig = new EngineRig();
+			IAppNavigationService nav = DispatchProxy.Create<IAppNavigationService, NavigationRecorder>();
+			Config = new ConfigurationManager(nav, new ConfigurationService(Rig.Engine), Rig.Auth, new CallBalanceService(Rig.Engine), new MessagesService(Rig.Engine));
+			Calls = new CallService(nav, Config, Rig.Calls, null);
+			Calls.ActiveCallCreated += call => { };
+		}
+
+		public void Dispose()
+		{
+			Call.CallConnecting -= (Action<Call>)Delegate.CreateDelegate(typeof(Action<Call>), Calls, "OnCallConnecting");
+			Call.CallIncoming -= (Action<Call>)Delegate.CreateDelegate(typeof(Action<Call>), Calls, "OnIncomingCall");
+			Call.CallDisconnected -= (Action<Call>)Delegate.CreateDelegate(typeof(Action<Call>), Calls, "OnCallDisconnected");
+			Rig.Dispose();
+		}
+	}
+
+	[Collection("Engine")]
+	public class CallServiceJobTests
+	{
+		[Fact]
+		public void SignedOutUserCallsADirectoryBusinessFromTheHomeScreen()
+		{
+			using var service = new CallServiceRig();
+			service.Rig.Auth.ClearCredentials();
+			Assert.True(service.Config.LoadConfig().Result);
+
+			Assert.True(service.Config.IsVisibleTab(VisibleTabs.Dialer));
+			Assert.True(service.Calls.StartCall("5550200", "Town Hall", DialSource.SafetyNetDirectory));
+			Assert.Equal("5550200", EngineRig.Answered(service.Calls.ActiveCall).DialString);
+		}
+
+		[Fact]
+		public void CallDialogSeesTheDialedCallRing()
+		{
+			using var service = new CallServiceRig();
+			service.Config.LoadConfig().Wait();
+			var states = new List<CallState>();
+			service.Calls.ActiveCallUpdated += call => call.CallStatusChanged += states.Add;
+			var window = new WindowContext();
+			SynchronizationContext before = SynchronizationContext.Current;
+			SynchronizationContext.SetSynchronizationContext(window);
+			try
+			{
+				Assert.True(service.Calls.StartCall("5551234", "Bo", DialSource.CallButton));
+			}
+			finally
+			{
+				SynchronizationContext.SetSynchronizationContext(before);
+			}
+			window.RunPosted();
+
+			EngineRig.Answered(service.Calls.ActiveCall);
+			Assert.Equal(new[] { CallState.Connecting, CallState.Connected }, states);
 		}
 	}
 
