@@ -26,6 +26,7 @@ namespace Melralix.UI.ViewModels
         public ICommand CallBusinessCommand { get; set; }
         public ICommand ViewDetailsCommand { get; set; }
         public ICommand BackCommand { get; set; }
+        public ICommand SaveContactCommand { get; set; }
         public Uri ImageUri
         {
             get
@@ -48,6 +49,7 @@ namespace Melralix.UI.ViewModels
             CallBusinessCommand = new RelayCommand(CallDirectoryItem);
             ViewDetailsCommand = new RelayCommand(ViewDetails);
             BackCommand = new RelayCommand(NavigateBack);
+            SaveContactCommand = new RelayCommand(() => appNav.SaveDirectoryItem(model));
         }
 
         private void NavigateBack()
