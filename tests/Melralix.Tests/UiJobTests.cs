@@ -140,6 +140,19 @@ namespace Melralix.Tests
 			Assert.False(cancel.Result);
 		}
 
+		[Fact]
+		public void SharedTextChangesAreSentOnceAndClearSendsABackspacePerCharacter()
+		{
+			Call call = rig.Calls.DialCall("sip:123@relay.example", "123", "Ivy", DialSource.UIButton);
+			var sharedText = new SharedTextService { ActiveCall = call, LocalSharedText = "hi" };
+
+			sharedText.SharedTextChanges = "i";
+			Assert.Equal(("i", ""), (rig.Stand.RemoteReceived(call.InstanceId).Text, sharedText.SharedTextChanges));
+
+			sharedText.ClearLocalSharedText();
+			Assert.Equal(("\b\b", ""), (rig.Stand.RemoteReceived(call.InstanceId).Text, sharedText.LocalSharedText));
+		}
+
 		[Theory]
 		[InlineData(0, "Today")]
 		[InlineData(1, "Yesterday")]

@@ -1,6 +1,8 @@
 /*
  * Turns key presses in the call dialog into dial-pad input for its view model, ignoring keys while
- * there is no CallModalVM or the dial pad is crossed out.
+ * there is no CallModalVM or the dial pad is crossed out; takes focus when the dial pad is shown, so
+ * those key presses reach it. Edits in the shared text box are sent as what changed: a backspace
+ * for each character back to the first difference, then the new text from there.
  */
 using System.Windows;
 using System.Windows.Controls;
@@ -96,6 +98,33 @@ namespace Melralix.UI.Views
             {
                 holdingShift = false;
             }
+        }
+
+        private void OnDialPadVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+            if ((bool)e.NewValue)
+            {
+                Focus();
+            }
+        }
+
+        /// <summary>
+        /// Example: with "help" sent, the box reading "hello" sends "\blo" and "hello" becomes
+        /// LocalSharedText. The text is set on the service, not the view model, so the box that
+        /// already shows it is not rewritten under the caret.
+        /// </summary>
+        private void OnSharedTextChanged(object sender, TextChangedEventArgs e)
+        {
+            CallModalVM model = (CallModalVM)this.DataContext;
+            string text = ((TextBox)sender).Text;
+            string sent = model.SharedText.LocalSharedText;
+            int same = 0;
+            while (same < text.Length && same < sent.Length && text[same] == sent[same])
+            {
+                same++;
+            }
+            model.LocalSharedTextChanges = new string('\b', sent.Length - same) + text.Substring(same);
+            model.SharedText.LocalSharedText = text;
         }
     }
 }
