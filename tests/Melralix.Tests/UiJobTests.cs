@@ -150,7 +150,7 @@ namespace Melralix.Tests
 			Assert.Equal(("i", ""), (rig.Stand.RemoteReceived(call.InstanceId).Text, sharedText.SharedTextChanges));
 
 			sharedText.ClearLocalSharedText();
-			Assert.Equal(("\b\b", ""), (rig.Stand.RemoteReceived(call.InstanceId).Text, sharedText.LocalSharedText));
+			Assert.Equal(("i\b\b", ""), (rig.Stand.RemoteReceived(call.InstanceId).Text, sharedText.LocalSharedText));
 		}
 
 		[Theory]
