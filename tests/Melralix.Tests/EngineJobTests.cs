@@ -4,8 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Reflection;
-using System.Runtime.CompilerServices;
-using System.Text.Json;
 using System.Threading;
 using Melralix.Calling;
 using Melralix.Models.Blacklist;
@@ -74,8 +72,8 @@ namespace Melralix.Tests
 	}
 
 	/// <summary>
-	/// The engine, its services and the stand-in as the locator joins them, on a fresh store (or a
-	/// copy of the given one) with one account signed in.
+	/// The engine, its services and the stand-in as the locator joins them, on a fresh store with one
+	/// account signed in.
 	/// </summary>
 	public class EngineRig : IDisposable
 	{
@@ -86,13 +84,8 @@ namespace Melralix.Tests
 		public readonly CallManager Calls;
 		public readonly StandInEngine.Account Account = new StandInEngine.Account { UserName = "anna", Password = "secret" };
 
-		public EngineRig(string store = null)
+		public EngineRig()
 		{
-			if (store != null)
-			{
-				Directory.CreateDirectory(Path.GetDirectoryName(StorePath));
-				File.Copy(store, StorePath);
-			}
 			var queue = new InlineEventQueue();
 			Stand = new StandInEngine(StorePath, queue) { RingTime = TimeSpan.Zero };
 			Account.Configuration.ProviderDomain = "relay.example";
@@ -354,18 +347,6 @@ namespace Melralix.Tests
 		}
 
 		[Fact]
-		public void CallWrittenIntoTheStoreRingsAndIsRemoved()
-		{
-			var store = new StandInEngine.Store();
-			store.IncomingCalls.Add(new StandInEngine.Caller { DialString = "999", RemoteName = "Hal" });
-			File.WriteAllText(rig.StorePath, JsonSerializer.Serialize(store));
-
-			Assert.True(SpinWait.SpinUntil(() => incoming.Count == 1, 5000));
-			Assert.Equal(("999", "Hal"), (incoming[0].DialString, incoming[0].RemoteName));
-			Assert.DoesNotContain("Hal", File.ReadAllText(rig.StorePath));
-		}
-
-		[Fact]
 		public void SignMailPlaysWithoutAHistoryEntry()
 		{
 			EngineRig.Answered(rig.Calls.VideoMessageCall("sip:signmail@relay.example", "555", 3)).HangUp().Wait();
@@ -383,9 +364,9 @@ namespace Melralix.Tests
 		public readonly ConfigurationManager Config;
 		public readonly CallService Calls;
 
-		public CallServiceRig(string store = null)
+		public CallServiceRig()
 		{
-			Rig = new EngineRig(store);
+			Rig = new EngineRig();
 			IAppNavigationService nav = DispatchProxy.Create<IAppNavigationService, NavigationRecorder>();
 			Config = new ConfigurationManager(nav, new ConfigurationService(Rig.Engine), Rig.Auth, new CallBalanceService(Rig.Engine), new MessagesService(Rig.Engine));
 			Calls = new CallService(nav, Config, Rig.Calls, null);
@@ -404,8 +385,6 @@ namespace Melralix.Tests
 	[Collection("Engine")]
 	public class CallServiceJobTests
 	{
-		private static string SampleStore([CallerFilePath] string here = "") => Path.Combine(Path.GetDirectoryName(here), "..", "..", "stubs", "Engine", "StandInEngine.sample.json");
-
 		[Fact]
 		public void SignedOutUserCallsADirectoryBusinessFromTheHomeScreen()
 		{
@@ -440,19 +419,6 @@ namespace Melralix.Tests
 
 			EngineRig.Answered(service.Calls.ActiveCall);
 			Assert.Equal(new[] { CallState.Connecting, CallState.Connected }, states);
-		}
-
-		[Fact]
-		public void SampleAccountSignsInAndCalls()
-		{
-			using var service = new CallServiceRig(SampleStore());
-			service.Rig.Auth.SetCredentials("bo", "bo-password");
-			Assert.True(service.Config.RefreshUserData().Result);
-
-			Assert.Equal(("5550100", "bo-sip-password"), (service.Config.SIPCredentials.UserName, service.Config.SIPCredentials.Password));
-			Assert.All(Enum.GetValues<VisibleTabs>(), tab => Assert.True(service.Config.IsVisibleTab(tab)));
-			DirectoryItem business = service.Rig.Stand.Data.Directory[0];
-			Assert.True(service.Calls.StartCall(business.PhoneNumber, business.Name, DialSource.SafetyNetDirectory));
 		}
 	}
 

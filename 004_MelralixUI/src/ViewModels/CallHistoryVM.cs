@@ -182,6 +182,7 @@ namespace Melralix.UI.ViewModels
 
             // The filtered history wouldn't know that the item list had changed
             OnPropertyChanged("FilteredHistory");
+            OnPropertyChanged("DeleteAllEnabled");
 
             CallHistoryUpdated?.Invoke();
         }
