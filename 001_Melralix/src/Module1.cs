@@ -579,7 +579,7 @@ internal partial class Module1 {
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe long StreamWidth(std.ios_base*  p0, long  p1);
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("KERNEL32.dll")]
+    [DllImport("MelralixNative")]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe int  SetCriticalSectionSpinCount(_RTL_CRITICAL_SECTION*  p0, uint  p1, uint  p2);
     [SuppressUnmanagedCodeSecurity]

@@ -16,7 +16,9 @@ namespace Melralix.Tests
 			string folder = AppContext.BaseDirectory;
 			while (!File.Exists(Path.Combine(folder, "Melralix.sln")))
 				folder = Path.GetDirectoryName(folder);
-			return XDocument.Load(Path.Combine(folder, "005_BravoTor", "src", "Themes", theme)).Root.Elements().Select(e => (string)e.Attribute(Xaml + "Key")).Where(k => k != null).ToArray();
+			XElement root = XDocument.Load(Path.Combine(folder, "005_BravoTor", "src", "Themes", theme)).Root;
+			string[] merged = root.Descendants(root.Name).Select(d => (string)d.Attribute("Source")).Where(s => s != null).SelectMany(s => Keys(Path.GetFileName(s))).ToArray();
+			return root.Elements().Select(e => (string)e.Attribute(Xaml + "Key")).Where(k => k != null).Concat(merged).ToArray();
 		}
 
 		[Fact]

@@ -12,7 +12,12 @@ namespace Melralix.Devices
 
     public class MFCameraCapture : CameraCapture
     {
-        private static MFInstance mediaFoundationInstance = new MFInstance();
+        private static MFInstance mediaFoundationInstance;
+
+        static MFCameraCapture()
+        {
+            mediaFoundationInstance = new MFInstance();
+        }
 
         public MFCameraCapture()
         {

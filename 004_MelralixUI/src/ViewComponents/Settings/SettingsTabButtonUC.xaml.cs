@@ -38,7 +38,7 @@ namespace Melralix.UI.ViewComponents.Settings
         /// default glyph string.
         /// </summary>
         public static readonly DependencyProperty IconProperty = DependencyProperty.Register("Icon",
-            typeof(string), typeof(SettingsTabButtonUC), new PropertyMetadata("&#xE77B;"));
+            typeof(string), typeof(SettingsTabButtonUC), new PropertyMetadata("\uE77B"));
         public string Icon
         {
             get
