@@ -42,7 +42,7 @@ namespace Melralix.Models.Contact
 
     public Name Copy()
     {
-      return new Name(First, Last, Additional, Prefix, Suffix);
+      return new Name(First, Last, Additional, Prefix, Suffix) { Initials = Initials, Display = Display };
     }
   }
 }
