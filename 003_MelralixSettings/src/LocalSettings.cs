@@ -160,6 +160,14 @@ namespace Melralix.Settings
 		public bool CaptureWidescreen { get; set; } = true;
 		[DataMember]
 		public int MaxCaptureLines { get; set; } = 720;
+
+		// Deserializing runs no initializer, so a file without these members still gets their defaults.
+		[OnDeserializing]
+		private void SetDefaults(StreamingContext context)
+		{
+			CaptureWidescreen = true;
+			MaxCaptureLines = 720;
+		}
 	}
 
 	[DataContract]

@@ -93,14 +93,14 @@ namespace Melralix.Tests
 		}
 
 		[Fact]
-		public void OldFileGetsUserNameAndLastViewedMissedCalls()
+		public void OldFileGetsDefaultsForMissingMembers()
 		{
-			WriteFile("{\"CameraDeviceID\":\"cam\",\"CaptureWidescreen\":false,\"MaxCaptureLines\":480}");
+			WriteFile("{\"CameraDeviceID\":\"cam\",\"CaptureWidescreen\":false}");
 
 			LocalSettings.LoadSettings();
 
 			var s = LocalSettings.Settings;
-			Assert.Equal(("", "cam"), (s.UserName, s.CameraDeviceID));
+			Assert.Equal(("", "cam", false, 720), (s.UserName, s.CameraDeviceID, s.CaptureWidescreen, s.MaxCaptureLines));
 			Assert.Empty(s.LastViewedMissedCalls);
 			Assert.Contains("LastViewedMissedCalls", File.ReadAllText(FilePath));
 		}
