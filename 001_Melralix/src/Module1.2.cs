@@ -852,7 +852,7 @@ internal partial class Module1
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal unsafe static bool IsHdEmpty(std.hd* c)
 	{
-		return *(int*)((int)c + 36) != 0;
+		return *(int*)((int)c + 36) == 0;
 	}
 
 	/// <summary>

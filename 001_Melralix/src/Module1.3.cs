@@ -6,7 +6,8 @@
  * capacity by half, cap element counts so that byte sizes fit in 32 bits, and move elements with
  * memmove. The shared-pointer helpers move, swap and release pairs of an object pointer and a
  * count field, and a move clears the source so that only one holder releases the count. Lock calls
- * must be paired: GetBufferAndLengths keeps its mutex held until ReleaseWriteLock is called.
+ * must be paired: a successful GetBufferAndLengths keeps its mutex held until ReleaseWriteLock is
+ * called.
  */
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices.ComTypes;
@@ -28,10 +29,13 @@ internal unsafe partial class Module1
   {
     if (WaitForSingleObject(c->f18, 300U) == 0)
     {
-      // At least one output pointer is required; when both are null a negative failure HRESULT is
-      // returned.
+      // At least one output pointer is required; when both are null the mutex is released and a
+      // negative failure HRESULT is returned.
       if (ppbBuffer == null && pcbLength == null)
+      {
+        ReleaseMutex(c->f18);
         return -2147467261;
+      }
       if (ppbBuffer != null)
         *ppbBuffer = (byte*) c->f10;
       if (pcbLength != null)
@@ -66,9 +70,12 @@ internal unsafe partial class Module1
     if (WaitForSingleObject(c->f14, 300U) != 0)
       return -2147467261;
     // A pcbMaxLength pointer alone is not enough; the caller must also ask for the buffer or the
-    // current length.
+    // current length, or the mutex is released and the failure HRESULT returned.
     if (ppbBuffer == null && pcbCurrentLength == null)
+    {
+      ReleaseMutex(c->f14);
       return -2147467261;
+    }
     if (ppbBuffer != null)
       *ppbBuffer = c->fC;
     if (pcbCurrentLength != null)

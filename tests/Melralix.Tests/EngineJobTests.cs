@@ -6,6 +6,7 @@ using System.Net;
 using System.Reflection;
 using System.Threading;
 using Melralix.Calling;
+using Melralix.Devices;
 using Melralix.Models.Blacklist;
 using Melralix.Models.CallHistory;
 using Melralix.Models.Common;
@@ -299,9 +300,11 @@ namespace Melralix.Tests
 		{
 			Call call = EngineRig.Answered(rig.Calls.DialCall("sip:888@relay.example", "888", "Gus", DialSource.UIButton));
 			Assert.Equal((CallState.Connected, CallDirection.Outgoing, "Gus"), (call.State, call.Direction, call.RemoteName));
+			int disconnects = 0;
+			call.Disconnected += () => disconnects++;
 
 			Assert.True(call.HangUp().Result);
-			Assert.Equal(CallState.Disconnected, call.State);
+			Assert.Equal((CallState.Disconnected, 1), (call.State, disconnects));
 			Assert.False(call.HangUp().Result);
 		}
 
@@ -424,6 +427,23 @@ namespace Melralix.Tests
 
 	public class EngineRuleTests
 	{
+		private class ListedCamera : Camera
+		{
+			public override void Start() { }
+			public override void Stop() { }
+			public override void TakePicture() { }
+			public override void ShowPropertiesWindow(IntPtr handle) { }
+			public override CameraController GetCameraController() => null;
+		}
+
+		[Fact]
+		public void CameraSupportsAModeOnlyInAListedFormat()
+		{
+			var camera = new ListedCamera { Attributes = { new CameraAttributes(640, 480, 30, VideoFormat.VideoFormat_MJPG) } };
+			Assert.True(camera.SupportsAttributes(640, 480, 30, new[] { VideoFormat.VideoFormat_I420, VideoFormat.VideoFormat_MJPG }));
+			Assert.False(camera.SupportsAttributes(640, 480, 30, new[] { VideoFormat.VideoFormat_I420 }));
+		}
+
 		[Fact]
 		public void CaptureBandFlowsUpOnlyAboveItsRateAndWithinTheMacroblocks()
 		{

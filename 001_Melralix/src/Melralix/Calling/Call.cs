@@ -499,9 +499,6 @@ namespace Melralix.Calling
             if (CallDisconnected != null)
                 CallDisconnected(this);
 
-            if (Disconnected != null)
-                Disconnected();
-
             OnDisconnected();
         }
 
@@ -523,10 +520,11 @@ namespace Melralix.Calling
         //--------------------------------------------------------------------------
         internal unsafe void OnDisconnected()
         {
-            if (_callMap.ContainsKey((int)pCall))
+            bool removed;
+            using (new ScopeLock(_callMap))
+                removed = _callMap.Remove((int)pCall);
+            if (removed)
             {
-                _callMap.Remove((int)pCall);
-
                 if (null != Disconnected)
                     Disconnected();
                 m_isDestructing = true;
@@ -562,7 +560,7 @@ namespace Melralix.Calling
             Disconnected -= _disconnectedAction;
             _disconnectedAction = null;
             disconnectedResetEvent.Set();
-            tcs.SetResult(true);
+            tcs.TrySetResult(true);
             GC.KeepAlive(this);
         }
 
@@ -584,7 +582,7 @@ namespace Melralix.Calling
                 if (!disconnectedResetEvent.WaitOne(TimeSpan.FromSeconds(5.0)))
                 {
                     Disconnected -= _disconnectedAction;
-                    tcs.SetResult(false);
+                    tcs.TrySetResult(false);
                 }
             }
             else
@@ -609,7 +607,7 @@ namespace Melralix.Calling
                 if (!disconnectedResetEvent.WaitOne(TimeSpan.FromSeconds(5.0)))
                 {
                     Disconnected -= _disconnectedAction;
-                    tcs.SetResult(false);
+                    tcs.TrySetResult(false);
                 }
             }
             else

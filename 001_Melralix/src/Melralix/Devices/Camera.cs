@@ -140,7 +140,7 @@ namespace Melralix.Devices
 			{
 				for (int i = 0; i < supportedVideoFormats.Length; i++)
 				{
-					if (current.Width == width && current.Height == height && current.FrameRate >= frameRate)
+					if (current.Width == width && current.Height == height && current.FrameRate >= frameRate && current.VideoFormat == supportedVideoFormats[i])
 					{
 						GC.KeepAlive(this);
 						return true;

@@ -77,10 +77,12 @@ namespace Melralix.Video
 
         public static event Action<UIVideoFrame> DisplayFrameEvent
         {
+            [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
                 _displayFrameEvent = (Action<UIVideoFrame>)Delegate.Combine(_displayFrameEvent, value);
             }
+            [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
                 _displayFrameEvent = (Action<UIVideoFrame>)Delegate.Remove(_displayFrameEvent, value);
@@ -89,9 +91,10 @@ namespace Melralix.Video
 
         public static void raise_DisplayFrameEvent(UIVideoFrame value)
         {
-            if (_displayFrameEvent != null)
+            Action<UIVideoFrame> displayFrameEvent = _displayFrameEvent;
+            if (displayFrameEvent != null)
             {
-                _displayFrameEvent(value);
+                displayFrameEvent(value);
             }
             else
             {
