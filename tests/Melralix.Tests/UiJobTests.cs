@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Threading;
 using Melralix.Calling;
 using Melralix.Models.Configuration;
 using Melralix.Models.Directory;
@@ -57,6 +59,28 @@ namespace Melralix.Tests
 			Assert.True(refreshed);
 			Assert.Equal(30, config.CallBalance.CurrentCallBalance);
 			Assert.True(rig.Account.MessageBoxEnabled);
+		}
+
+		[Fact]
+		public void CallBalanceRefreshesWhenNoneWasFetchedBefore()
+		{
+			rig.Account.Configuration.UseMinuteCounter = true;
+			rig.Account.CallBalance = 30;
+			config.LoadConfig().Wait();
+			var window = new WindowContext();
+			SynchronizationContext before = SynchronizationContext.Current;
+			SynchronizationContext.SetSynchronizationContext(window);
+			try
+			{
+				config.RefreshCallBalance();
+			}
+			finally
+			{
+				SynchronizationContext.SetSynchronizationContext(before);
+			}
+			window.RunPosted();
+
+			Assert.Equal(30, config.CallBalance.CurrentCallBalance);
 		}
 
 		[Fact]
@@ -166,6 +190,23 @@ namespace Melralix.Tests
 		}
 
 		[Fact]
+		public void ImageConvertsToI420WithUBeforeVAndOneChromaSampleForEachTwoByTwoBlock()
+		{
+			// A 4x4 picture, blue in its top half and red in its bottom half, as BGRA.
+			IntPtr pixels = Marshal.AllocHGlobal(64);
+			for (int i = 0; i < 16; i++)
+				Marshal.WriteInt32(pixels, i * 4, i < 8 ? unchecked((int)0xFF0000FF) : unchecked((int)0xFFFF0000));
+			MethodInfo convert = typeof(Melralix.Video.FrameData).GetMethod("ConvertToI420", BindingFlags.NonPublic | BindingFlags.Static);
+			IntPtr frame = (IntPtr)convert.Invoke(null, new object[] { pixels, 4, 4 });
+			var chroma = new byte[8];
+			Marshal.Copy(frame + 16, chroma, 0, 8);
+			Marshal.FreeHGlobal(pixels);
+			Marshal.FreeHGlobal(frame);
+
+			Assert.Equal(new byte[] { 240, 240, 140, 140, 110, 110, 196, 196 }, chroma);
+		}
+
+		[Fact]
 		public void SipUriIsStrippedToTheNumber()
 		{
 			Assert.Equal("5551234", ItemDataService.StripSipUri("sip:5551234@relay.example"));
@@ -176,6 +217,7 @@ namespace Melralix.Tests
 		public void ContactFieldsAreReencoded()
 		{
 			Assert.Equal("555 123", ContactItemVM.RemoveNonStandardCharacters("555 123"));
+			Assert.Equal("שלום", ContactItemVM.RemoveNonStandardCharacters("שלום"));
 		}
 	}
 }

@@ -20,6 +20,13 @@ namespace Melralix.UI.AttachedProperties
         {
             if (obj is TextBlock txtBlock)
             {
+                // Before layout the block has no width to trim to: trim once it is loaded.
+                if (!txtBlock.IsLoaded)
+                {
+                    txtBlock.Loaded -= TextBlock_Loaded;
+                    txtBlock.Loaded += TextBlock_Loaded;
+                    return;
+                }
                 var tb = new TextBlock
                 {
                     FontSize = txtBlock.FontSize,
@@ -35,6 +42,13 @@ namespace Melralix.UI.AttachedProperties
                 }
                 txtBlock.Text = tb.Text;
             }
+        }
+
+        private static void TextBlock_Loaded(object sender, RoutedEventArgs e)
+        {
+            TextBlock txtBlock = (TextBlock)sender;
+            txtBlock.Loaded -= TextBlock_Loaded;
+            OnFullStringChanged(txtBlock, new DependencyPropertyChangedEventArgs(FullStringProperty, "", GetFullString(txtBlock)));
         }
 
         private static void UpdateSize(TextBlock block)

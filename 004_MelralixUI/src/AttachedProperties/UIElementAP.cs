@@ -33,14 +33,29 @@ namespace Melralix.UI.AttachedProperties
                 if (e.NewValue is bool && (bool)e.NewValue == true)
                 {
                     SetFocusThief(window, element);
+                    window.KeyDown -= window_KeyDown;
                     window.KeyDown += window_KeyDown;
                 }
-                else
+                else if (GetFocusThief(window) == element)
                 {
                     SetFocusThief(window, null);
                     window.KeyDown -= window_KeyDown;
                 }
             }
+            else if (sender is FrameworkElement frameworkElement && e.NewValue is bool && (bool)e.NewValue == true)
+            {
+                // Not in a window yet: the thief is set once the element is loaded into one.
+                frameworkElement.Loaded -= Element_Loaded;
+                frameworkElement.Loaded += Element_Loaded;
+            }
+        }
+
+        private static void Element_Loaded(object sender, RoutedEventArgs e)
+        {
+            FrameworkElement element = (FrameworkElement)sender;
+            element.Loaded -= Element_Loaded;
+            if (GetStealsFocusOnWindowKeydown(element))
+                OnStealsFocusOnWindowKeydown_Changed(element, new DependencyPropertyChangedEventArgs(StealsFocusOnWindowKeydownProperty, false, true));
         }
 
         private static void SetFocusThief(Window window, UIElement element)

@@ -28,8 +28,6 @@ namespace Melralix.UI.Controls
             Loaded += VideoScaledDisplayCapture_Loaded;
             Unloaded += VideoScaledDisplayCapture_Unloaded;
 
-            VideoCaptureManager.Instance.AnnounceVideoPrivacy += OnVideoPrivacyChanged;
-
             SetResourceReference(FrameBackgroundProperty, "ThemeStatusFrameBackground");
             currentFrameType = FrameType.Default;
         }
@@ -47,6 +45,7 @@ namespace Melralix.UI.Controls
                 VideoCaptureFrameManager.Instance.ImageSourceChanged += Instance_ImageSourceChanged;
                 VideoCaptureFrameManager.Instance.FrameSizeChange += FrameResize;
                 VideoCaptureManager.Instance.ShowFrameType += CameraStateChanged;
+                VideoCaptureManager.Instance.AnnounceVideoPrivacy += OnVideoPrivacyChanged;
                 VideoCaptureManager.Instance.RequestFrame();
                 OnVideoPrivacyChanged(LocalSettings.Settings.VideoPrivacy);
             }
@@ -61,6 +60,7 @@ namespace Melralix.UI.Controls
                 VideoCaptureFrameManager.Instance.ImageSourceChanged -= Instance_ImageSourceChanged;
                 VideoCaptureFrameManager.Instance.FrameSizeChange -= FrameResize;
                 VideoCaptureManager.Instance.ShowFrameType -= CameraStateChanged;
+                VideoCaptureManager.Instance.AnnounceVideoPrivacy -= OnVideoPrivacyChanged;
             }
         }
 
@@ -68,10 +68,11 @@ namespace Melralix.UI.Controls
         {
             if (this.Dispatcher.CheckAccess())
             {
-                if (videoPrivacyEnabled == false && frameType != currentFrameType)
+                if (frameType != currentFrameType)
                 {
                     currentFrameType = frameType;
-                    SetBackground(frameType);
+                    if (videoPrivacyEnabled == false)
+                        SetBackground(frameType);
                 }
                 
             }

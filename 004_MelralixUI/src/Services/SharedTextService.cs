@@ -97,9 +97,10 @@ namespace Melralix.UI.Services
             foreach (char c in text)
             {
                 // Backspace
-                if (c == (char)8 && RemoteSharedText.Length > 0)
+                if (c == (char)8)
                 {
-                    RemoteSharedText = RemoteSharedText.Substring(0, RemoteSharedText.Length - 1);
+                    if (RemoteSharedText.Length > 0)
+                        RemoteSharedText = RemoteSharedText.Substring(0, RemoteSharedText.Length - 1);
                 }
                 else
                 {

@@ -238,9 +238,9 @@ namespace Melralix.UI.Settings
             }
             requestingMinutes = true;
 
-            // Needs an existing CallBalance; success means a fetched balance whose LastUpdated
-            // differs from this snapshot.
-            var previousLastUpdated = CallBalance.LastUpdated;
+            // Success means a fetched balance whose LastUpdated differs from this snapshot, which
+            // is null when no balance was fetched before.
+            var previousLastUpdated = CallBalance?.LastUpdated;
 
             // Try to refresh minutes occasionally for a little bit
             int backoffSeconds = 1;

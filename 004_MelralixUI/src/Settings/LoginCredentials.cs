@@ -61,6 +61,18 @@ namespace Melralix.UI.Settings
             }
             set
             {
+                // An empty password removes the one stored under the user name, if there is one.
+                if (string.IsNullOrEmpty(value))
+                {
+                    try
+                    {
+                        Vault.Remove(Vault.Retrieve(RESOURCE, UserName));
+                    }
+                    catch (Exception)
+                    {
+                    }
+                    return;
+                }
                 var passwordCredential = new PasswordCredential(RESOURCE, UserName, value);
                 Vault.Add(passwordCredential);
             }

@@ -130,7 +130,7 @@ namespace Melralix.UI.ViewComponents
         private static void OnDialStringChanged(DependencyObject obj, DependencyPropertyChangedEventArgs e)
         {
             DialPadUC dp = (DialPadUC)obj;
-            dp.CanCall = !string.IsNullOrEmpty(e.NewValue.ToString());
+            dp.CanCall = !string.IsNullOrEmpty(e.NewValue as string);
         }
 	}
 }

@@ -68,7 +68,7 @@ namespace Melralix.UI.ViewModels
                     if (!string.IsNullOrWhiteSpace(SearchText))
                     {
                         string filterLower = SearchText.ToLower();
-                        sortedCallHistory = sortedCallHistory.Where(x => x.DisplayName.ToLower().Contains(filterLower) || x.RemoteAddress.Contains(filterLower)).ToList();
+                        sortedCallHistory = sortedCallHistory.Where(x => x.DisplayName.ToLower().Contains(filterLower) || x.RemoteAddress.ToLower().Contains(filterLower)).ToList();
                     }
 
                     var startTime = DateTime.Today.AddDays(1);

@@ -359,16 +359,16 @@ public class ContactItemVM : ObservableRecipient
 
 	/// <summary>
 	/// This function cleans up a given string 
-	/// by encoding it with the ISO-8859-8 code page and decoding the bytes as UTF-8.
+	/// by encoding it with the ISO-8859-8 code page and decoding the bytes with the same code page.
 	/// </summary>
 	/// <returns> The re-encoded string. </returns>
 	public static string RemoveNonStandardCharacters(string field)
 	{
-		// ASCII text comes through unchanged because both encodings give its characters the same
-		// single bytes; for example, "555 123" stays "555 123".
+		// Text the code page holds, ASCII and Hebrew, comes through unchanged; for example, "555 123"
+		// stays "555 123".
 		Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
 		byte[] tempStrByte = Encoding.GetEncoding("ISO-8859-8").GetBytes(field);
-		return Encoding.UTF8.GetString(tempStrByte);
+		return Encoding.GetEncoding("ISO-8859-8").GetString(tempStrByte);
 	}
 
 	private void OnDirectoryItemsUpdated()

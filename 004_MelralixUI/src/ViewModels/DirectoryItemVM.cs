@@ -112,7 +112,7 @@ namespace Melralix.UI.ViewModels
                 _image = newImage;
                 OnPropertyChanged("Image");
             }
-            catch (WebException)
+            catch (Exception)
             {
                 _image = null;
             }

@@ -49,7 +49,7 @@ namespace Melralix.UI.ViewModels
                 if (!String.IsNullOrWhiteSpace(SearchText))
                 {
                     string lowerSearch = SearchText.ToLower();
-                    sortedItems = sortedItems.Where(x => x.Name.ToLower().Contains(lowerSearch) || x.PhoneNumber.Contains(lowerSearch)).ToList();
+                    sortedItems = sortedItems.Where(x => x.Name.ToLower().Contains(lowerSearch) || x.PhoneNumber.ToLower().Contains(lowerSearch)).ToList();
                 }
 
                 if (sortedItems.Where(x => x.Featured).ToList().Count > 0)
@@ -129,7 +129,7 @@ namespace Melralix.UI.ViewModels
             SetGrouping = new RelayCommand<DirectoryItemGrouping>(OnSetGrouping);
         }
 
-        private void Directory_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        internal void Directory_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             if (e.PropertyName == nameof(DirectoryVM.SearchText))
                 OnPropertyChanged(nameof(FilteredItems));

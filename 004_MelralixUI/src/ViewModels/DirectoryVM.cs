@@ -165,6 +165,8 @@ namespace Melralix.UI.ViewModels
         void ClearUserData()
         {
             SearchText = "";
+            foreach (var directoryList in Directories)
+                PropertyChanged -= directoryList.Directory_PropertyChanged;
             Directories.Clear();
         }
     }

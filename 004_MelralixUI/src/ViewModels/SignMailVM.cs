@@ -57,7 +57,7 @@ namespace Melralix.UI.ViewModels
                     if (!string.IsNullOrWhiteSpace(SearchText))
                     {
                         string filterLower = SearchText.ToLower();
-                        filtered = filtered.Where(x => x.Name.ToLower().Contains(filterLower) || x.Address.Contains(filterLower)).ToList();
+                        filtered = filtered.Where(x => x.Name.ToLower().Contains(filterLower) || x.Address.ToLower().Contains(filterLower)).ToList();
                     }
 
                     // Add separators between sections of different days

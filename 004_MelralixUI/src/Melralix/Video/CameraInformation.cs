@@ -57,7 +57,7 @@ namespace Melralix.Video
             // Limit to 1280x720 as max
             if (!includeAllValues && TotalPixels > (1280 * 720)) return false;
 
-            if (!includeAllValues && attr.FrameRate < CaptureSizeBand.MIN_FRAME_RATE || attr.FrameRate > CaptureSizeBand.MAX_FRAME_RATE) return false;
+            if (!includeAllValues && (attr.FrameRate < CaptureSizeBand.MIN_FRAME_RATE || attr.FrameRate > CaptureSizeBand.MAX_FRAME_RATE)) return false;
 
             // Check the video format
             if (attr.VideoFormat == VideoFormat.H264) return true;

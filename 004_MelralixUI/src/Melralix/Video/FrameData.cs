@@ -103,13 +103,13 @@ namespace Melralix.Video
                 Marshal.WriteByte(IYUV, Index, (byte)pixels[Index].Y);
             }
 
-            int VOffset = pixelCount;
-            int IOffset = VOffset + pixelCount / 4;
+            int IOffset = pixelCount;
+            int VOffset = IOffset + pixelCount / 4;
 
 
             for (int Index = 0; Index < pixelCount / 4; Index++)
             {
-                var a = Average(pixels, Index % Width, Index / Width, Width, Height);
+                var a = Average(pixels, Index % (Width / 2) * 2, Index / (Width / 2) * 2, Width, Height);
                 Marshal.WriteByte(IYUV, IOffset + Index, (byte)a.U);
                 Marshal.WriteByte(IYUV, VOffset + Index, (byte)a.V);
             }
@@ -127,10 +127,10 @@ namespace Melralix.Video
 
         private static YUV Average(YUV[] Data, int X, int Y, int Width, int Height)
         {
-            var MinX = (X - 1).Clamp(0, Width);
-            var MinY = (Y - 1).Clamp(0, Height);
-            var MaxX = (X + 1).Clamp(0, Width);
-            var MaxY = (Y + 1).Clamp(0, Height);
+            var MinX = (X - 1).Clamp(0, Width - 1);
+            var MinY = (Y - 1).Clamp(0, Height - 1);
+            var MaxX = (X + 1).Clamp(0, Width - 1);
+            var MaxY = (Y + 1).Clamp(0, Height - 1);
             int count = 0;
             int ALL = 0;
             int AVL = 0;

@@ -62,11 +62,11 @@ namespace Melralix.Video
                 case CameraStates.Busy:
                     var type = (CaptureDevice.CurrentState == CameraStates.Busy) ? FrameData.FrameType.CameraInUse : FrameData.FrameType.Default;
 
-                    resetTaskCancelationToken = new CancellationTokenSource();
-                    var token = resetTaskCancelationToken.Token;
-
                     if (ResetCameraTask == null)
                     {
+                        resetTaskCancelationToken = new CancellationTokenSource();
+                        var token = resetTaskCancelationToken.Token;
+
                         ResetCameraTask = new Task(() =>
                         {
                             for (int i = 0; i < 50 && !token.IsCancellationRequested; ++i)
@@ -78,7 +78,8 @@ namespace Melralix.Video
 
                         ResetCameraTask.ContinueWith((task) =>
                         {
-                            ResetCameraTask = null;
+                            if (ResetCameraTask == task)
+                                ResetCameraTask = null;
                             if (!token.IsCancellationRequested)
                             {
                                 CaptureThreadInvoke(StartCapture);
@@ -111,14 +112,17 @@ namespace Melralix.Video
         public VideoCaptureManager()
         {
             AllowVideoCapture = true;
+            var dispatcherReady = new ManualResetEventSlim();
             var thread = new Thread(() =>
             {
                 CaptureDispatcher = Dispatcher.CurrentDispatcher;
+                dispatcherReady.Set();
                 Dispatcher.Run();
             });
             thread.Name = nameof(VideoCaptureManager);
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
+            dispatcherReady.Wait();
         }
 
         public InitializationState CurrentState { get; private set; }

@@ -172,6 +172,7 @@ namespace Melralix.Video
                 if (D3DImage.VideoColorSpace != colorSpace)
                 {
                     D3DImage.ChangeColorSpace(colorSpace, width, height);
+                    FrameSizeChange?.Invoke(width, height);
                 }
                 else if (D3DImage.Width != width || D3DImage.Height != height)
                 {

@@ -201,13 +201,13 @@ namespace Melralix.UI.ViewModels.Settings
                     authService.AutoRejectSet(false);
 
                     // With StayLoggedIn, the password is stored next to the user name. Without it,
-                    // only the stored user name is cleared.
+                    // any password stored for that user name is removed.
                     if (StayLoggedIn)
                     {
                         ConfigManager.LoginCredentials.Password = passwordString;
                     } else
                     {
-                        ConfigManager.LoginCredentials.UserName = "";
+                        ConfigManager.LoginCredentials.Password = "";
                     }
 
                     SetAccountDisplayInfo();
