@@ -60,8 +60,21 @@ namespace Melralix.Tests
 		private readonly List<Action> posted = new List<Action>();
 		public override void Post(SendOrPostCallback d, object state) => posted.Add(() => d(state));
 
-		public void RunPosted()
+		/// <summary>
+		/// Runs the handler with this context current, then what it posted.
+		/// </summary>
+		public void Run(Action handler)
 		{
+			SynchronizationContext before = Current;
+			SetSynchronizationContext(this);
+			try
+			{
+				handler();
+			}
+			finally
+			{
+				SetSynchronizationContext(before);
+			}
 			posted.ForEach(p => p());
 			posted.Clear();
 		}
@@ -407,18 +420,7 @@ namespace Melralix.Tests
 			service.Config.LoadConfig().Wait();
 			var states = new List<CallState>();
 			service.Calls.ActiveCallUpdated += call => call.CallStatusChanged += states.Add;
-			var window = new WindowContext();
-			SynchronizationContext before = SynchronizationContext.Current;
-			SynchronizationContext.SetSynchronizationContext(window);
-			try
-			{
-				Assert.True(service.Calls.StartCall("5551234", "Bo", DialSource.CallButton));
-			}
-			finally
-			{
-				SynchronizationContext.SetSynchronizationContext(before);
-			}
-			window.RunPosted();
+			new WindowContext().Run(() => Assert.True(service.Calls.StartCall("5551234", "Bo", DialSource.CallButton)));
 
 			EngineRig.Answered(service.Calls.ActiveCall);
 			Assert.Equal(new[] { CallState.Connecting, CallState.Connected }, states);

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Runtime.InteropServices;
-using System.Threading;
 using Melralix.Calling;
 using Melralix.Models.Configuration;
 using Melralix.Models.Directory;
@@ -67,18 +66,7 @@ namespace Melralix.Tests
 			rig.Account.Configuration.UseMinuteCounter = true;
 			rig.Account.CallBalance = 30;
 			config.LoadConfig().Wait();
-			var window = new WindowContext();
-			SynchronizationContext before = SynchronizationContext.Current;
-			SynchronizationContext.SetSynchronizationContext(window);
-			try
-			{
-				config.RefreshCallBalance();
-			}
-			finally
-			{
-				SynchronizationContext.SetSynchronizationContext(before);
-			}
-			window.RunPosted();
+			new WindowContext().Run(config.RefreshCallBalance);
 
 			Assert.Equal(30, config.CallBalance.CurrentCallBalance);
 		}
