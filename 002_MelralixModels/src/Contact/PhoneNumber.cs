@@ -29,8 +29,7 @@ namespace Melralix.Models.Contact
     {
       get
       {
-        var values = Enum.GetValues(typeof(PhoneNumberType)).Cast<PhoneNumberType>();
-        return values;
+        return Enum.GetValues(typeof(PhoneNumberType)).Cast<PhoneNumberType>();
       }
     }
 
