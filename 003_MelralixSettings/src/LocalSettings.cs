@@ -129,7 +129,7 @@ namespace Melralix.Settings
 
 		private static void SetDefaultIfNull<T>(string name, T defaultValue)
 		{
-			if (((T)Settings.GetType().GetProperty(name).GetValue(Settings)) == null)
+			if (Settings.GetType().GetProperty(name).GetValue(Settings) == null)
 			{
 				Settings.GetType().GetProperty(name).SetValue(Settings, defaultValue);
 				SaveSettings();
