@@ -116,7 +116,7 @@ namespace Melralix
 
     internal partial class CategoryReceivedSignal : CategoryCallbackHandle
     {
-        unsafe LanvevikSignalConnection* m_signalConnection;
+        unsafe CstiSignalConnection* m_signalConnection;
 
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -182,7 +182,7 @@ namespace Melralix
 
     internal partial class ListReceivedSignal : ListCallbackHandle
     {
-        unsafe LanvevikSignalConnection* m_signalConnection;
+        unsafe CstiSignalConnection* m_signalConnection;
 
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -247,7 +247,7 @@ namespace Melralix
 
     internal partial class TypeReceivedSignal : TypeCallbackHandle
     {
-        unsafe LanvevikSignalConnection* m_signalConnection;
+        unsafe CstiSignalConnection* m_signalConnection;
 
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -451,7 +451,7 @@ namespace Melralix
 
     internal partial class BalanceReceivedSignal : BalanceCallbackHandle
     {
-        unsafe LanvevikSignalConnection* m_signalConnection;
+        unsafe CstiSignalConnection* m_signalConnection;
 
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -571,7 +571,7 @@ namespace Melralix
 
     internal partial class ItemsReceivedSignal : ItemsCallbackHandle
     {
-        unsafe LanvevikSignalConnection* m_signalConnection;
+        unsafe CstiSignalConnection* m_signalConnection;
 
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)

@@ -113,9 +113,3 @@ public unsafe struct SstiTextMsg
 public struct CstiSignalConnection
 {
 }
-
-[StructLayout(LayoutKind.Sequential)]
-[NativeCppClass]
-internal struct LanvevikSignalConnection
-{
-}

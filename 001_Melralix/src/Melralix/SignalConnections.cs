@@ -193,7 +193,7 @@ namespace Melralix
 
 		internal void Connect(Engine engine, EngineSignal signal)
 		{
-			m_signalConnection = (LanvevikSignalConnection*)engine.SignalConnect(signal, m_delegate);
+			m_signalConnection = engine.SignalConnect(signal, m_delegate);
 		}
 
 		private void Disconnect()
@@ -215,7 +215,7 @@ namespace Melralix
 
 		internal void Connect(Engine engine, EngineSignal signal)
 		{
-			m_signalConnection = (LanvevikSignalConnection*)engine.SignalConnect(signal, m_delegate);
+			m_signalConnection = engine.SignalConnect(signal, m_delegate);
 		}
 
 		private void Disconnect()
@@ -237,7 +237,7 @@ namespace Melralix
 
 		internal void Connect(Engine engine, EngineSignal signal)
 		{
-			m_signalConnection = (LanvevikSignalConnection*)engine.SignalConnect(signal, m_delegate);
+			m_signalConnection = engine.SignalConnect(signal, m_delegate);
 		}
 
 		private void Disconnect()
@@ -259,7 +259,7 @@ namespace Melralix
 
 		internal void Connect(Engine engine, EngineSignal signal)
 		{
-			m_signalConnection = (LanvevikSignalConnection*)engine.SignalConnect(signal, m_delegate);
+			m_signalConnection = engine.SignalConnect(signal, m_delegate);
 		}
 
 		private void Disconnect()
@@ -281,7 +281,7 @@ namespace Melralix
 
 		internal void Connect(Engine engine, EngineSignal signal)
 		{
-			m_signalConnection = (LanvevikSignalConnection*)engine.SignalConnect(signal, m_delegate);
+			m_signalConnection = engine.SignalConnect(signal, m_delegate);
 		}
 
 		private void Disconnect()
