@@ -277,69 +277,69 @@ namespace Melralix.Calling
         /// </summary>
         public event Action RecordingStandardRatio;
 
-        protected static void raise_CallIncoming(Call value0){
+        protected static void raise_CallIncoming(Call call){
             if(CallIncoming != null){
-                CallIncoming(value0);
+                CallIncoming(call);
             }
         }
 
-        protected static void raise_CallDialing(Call value0){
+        protected static void raise_CallDialing(Call call){
             if(CallDialing != null){
-                CallDialing(value0);
+                CallDialing(call);
             }
         }
 
-        protected static void raise_CallConnecting(Call value0){
+        protected static void raise_CallConnecting(Call call){
             if(CallConnecting != null){
-                CallConnecting(value0);
+                CallConnecting(call);
             }
         }
 
-        protected static void raise_CallResumedLocally(Call value0){
+        protected static void raise_CallResumedLocally(Call call){
             if(CallResumedLocally != null){
-                CallResumedLocally(value0);
+                CallResumedLocally(call);
             }
         }
 
-        protected static void raise_CallResumedRemotely(Call value0){
+        protected static void raise_CallResumedRemotely(Call call){
             if(CallResumedRemotely != null){
-                CallResumedRemotely(value0);
+                CallResumedRemotely(call);
             }
         }
 
-        protected static void raise_CallDisconnected(Call value0){
+        protected static void raise_CallDisconnected(Call call){
             if(CallDisconnected != null){
-                CallDisconnected(value0);
+                CallDisconnected(call);
             }
         }
 
-        protected static void raise_CallLeaveMessage(Call value0){
+        protected static void raise_CallLeaveMessage(Call call){
             if(CallLeaveMessage != null){
-                CallLeaveMessage(value0);
+                CallLeaveMessage(call);
             }
         }
 
-        protected static void raise_CallTransferring(Call value0){
+        protected static void raise_CallTransferring(Call call){
             if(CallTransferring != null){
-                CallTransferring(value0);
+                CallTransferring(call);
             }
         }
 
-        protected static void raise_CallRedirected(Call value0){
+        protected static void raise_CallRedirected(Call call){
             if(CallRedirected != null){
-                CallRedirected(value0);
+                CallRedirected(call);
             }
         }
 
-        protected static void raise_CallPlacedOnHoldRemotely(Call value0){
+        protected static void raise_CallPlacedOnHoldRemotely(Call call){
             if(CallPlacedOnHoldRemotely != null){
-                CallPlacedOnHoldRemotely(value0);
+                CallPlacedOnHoldRemotely(call);
             }
         }
 
-        protected static void raise_CallContinueDial(Call value0){
+        protected static void raise_CallContinueDial(Call call){
             if(CallContinueDial != null){
-                CallContinueDial(value0);
+                CallContinueDial(call);
             }
         }
 
@@ -646,8 +646,8 @@ namespace Melralix.Calling
             {
                 foreach (Match match in dtmfChars.Matches(value))
                 {
-                    foreach (char stone in match.Value)
-                        SendDtmfTone((sbyte)stone);
+                    foreach (char tone in match.Value)
+                        SendDtmfTone((sbyte)tone);
                 }
             }
 
