@@ -9,7 +9,7 @@ namespace Melralix.Audio
 {
 	public class AudioLink
 	{
-		public delegate void ReceiveAudioPacketDelegate(IntPtr A_0);
+		public delegate void ReceiveAudioPacketDelegate(IntPtr packet);
 
 		public delegate void AudioStateChangeDelegate();
 
@@ -47,12 +47,12 @@ namespace Melralix.Audio
 			}
 		}
 
-		protected static void raise_ReceiveAudioPacketEvent(IntPtr value0)
+		protected static void raise_ReceiveAudioPacketEvent(IntPtr packet)
 		{
 			ReceiveAudioPacketDelegate receiveAudioPacketEvent = _receiveAudioPacketEvent;
 			if (receiveAudioPacketEvent != null)
 			{
-				receiveAudioPacketEvent.Invoke(value0);
+				receiveAudioPacketEvent.Invoke(packet);
 			}
 		}
 
@@ -201,12 +201,12 @@ namespace Melralix.Audio
 			ReceiveAudioPacketHandle.Free();
 		}
 
-        public static void ReceiveAudioPacket(IntPtr A_0)
+        public static void ReceiveAudioPacket(IntPtr packet)
         {
             ReceiveAudioPacketDelegate receiveAudioPacketEvent = _receiveAudioPacketEvent;
             if (receiveAudioPacketEvent != null)
             {
-                receiveAudioPacketEvent(A_0);
+                receiveAudioPacketEvent(packet);
             }
         }
 

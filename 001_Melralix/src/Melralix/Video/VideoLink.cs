@@ -12,11 +12,11 @@ namespace Melralix.Video
 	{
 		public unsafe delegate void CalculateCaptureSizeDelegate(uint unMaxFS, uint unMaxMBps, int nCurrentDataRate, EstiVideoCodec eCodec, uint* punVideoSizeCols, uint* punVideoSizeRows, uint* punFrameRate);
 
-		public delegate void RemoteVideoPrivacyDelegate([MarshalAs(UnmanagedType.U1)] bool A_0);
+		public delegate void RemoteVideoPrivacyDelegate([MarshalAs(UnmanagedType.U1)] bool privacyEnabled);
 
-		private unsafe delegate void DisplayFrameDelegate(std_shared_ptr_UIVideoFrameBuffer* A_0);
+		private unsafe delegate void DisplayFrameDelegate(std_shared_ptr_UIVideoFrameBuffer* framePointer);
 
-		public delegate void CaptureSizeDelegate(int A_0, int A_1);
+		public delegate void CaptureSizeDelegate(int width, int height);
 
 		public delegate void EncoderConfigurationDelegate(int nCurrentBitRate, uint punWidth, uint punHeight, uint punFrameRate, int eCodec, int eProfile, int nLevel);
 
@@ -66,12 +66,12 @@ namespace Melralix.Video
 			}
 		}
 
-		protected static void raise_RemoteVideoPrivacyEvent([MarshalAs(UnmanagedType.U1)] bool value0)
+		protected static void raise_RemoteVideoPrivacyEvent([MarshalAs(UnmanagedType.U1)] bool privacyEnabled)
 		{
 			RemoteVideoPrivacyDelegate remoteVideoPrivacyEvent = _remoteVideoPrivacyEvent;
 			if (remoteVideoPrivacyEvent != null)
 			{
-				remoteVideoPrivacyEvent(value0);
+				remoteVideoPrivacyEvent(privacyEnabled);
 			}
 		}
 
@@ -116,12 +116,12 @@ namespace Melralix.Video
 			}
 		}
 
-		protected static void raise_CaptureSizeEvent(int value0, int value1)
+		protected static void raise_CaptureSizeEvent(int width, int height)
 		{
 			CaptureSizeDelegate captureSizeEvent = _captureSizeEvent;
 			if (captureSizeEvent != null)
 			{
-				captureSizeEvent(value0, value1);
+				captureSizeEvent(width, height);
 			}
 		}
 
@@ -139,12 +139,12 @@ namespace Melralix.Video
 			}
 		}
 
-		protected static void raise_EncoderConfigurationEvent(int value0, uint value1, uint value2, uint value3, int value4, int value5, int value6)
+		protected static void raise_EncoderConfigurationEvent(int nCurrentBitRate, uint punWidth, uint punHeight, uint punFrameRate, int eCodec, int eProfile, int nLevel)
 		{
 			EncoderConfigurationDelegate encoderConfigurationEvent = _encoderConfigurationEvent;
 			if (encoderConfigurationEvent != null)
 			{
-				encoderConfigurationEvent(value0, value1, value2, value3, value4, value5, value6);
+				encoderConfigurationEvent(nCurrentBitRate, punWidth, punHeight, punFrameRate, eCodec, eProfile, nLevel);
 			}
 		}
 
@@ -185,12 +185,12 @@ namespace Melralix.Video
 			}
 		}
 
-		protected static void raise_PlaybackStatsEvent(int value0, int value1, ulong value2, ulong value3, string value4)
+		protected static void raise_PlaybackStatsEvent(int width, int height, ulong decodedFrames, ulong discardedDisplayFrames, string decoderName)
 		{
 			PlaybackStatsDelegate playbackStatsEvent = _playbackStatsEvent;
 			if (playbackStatsEvent != null)
 			{
-				playbackStatsEvent(value0, value1, value2, value3, value4);
+				playbackStatsEvent(width, height, decodedFrames, discardedDisplayFrames, decoderName);
 			}
 		}
 
@@ -301,9 +301,9 @@ namespace Melralix.Video
 			}
 		}
 
-        private unsafe static void DisplayFrame(std_shared_ptr_UIVideoFrameBuffer* A_0)
+        private unsafe static void DisplayFrame(std_shared_ptr_UIVideoFrameBuffer* framePointer)
         {
-            raise_DisplayFrameEvent(new UIVideoFrame(A_0));
+            raise_DisplayFrameEvent(new UIVideoFrame(framePointer));
         }
 
         private unsafe static void CalculateCaptureSize(uint unMaxFS, uint unMaxMBps, int nCurrentDataRate, EstiVideoCodec eCodec, uint* punVideoSizeCols, uint* punVideoSizeRows, uint* punFrameRate)
@@ -325,17 +325,17 @@ namespace Melralix.Video
             *punFrameRate = (uint)band.FrameRate;
         }
 
-        private static void RemoteVideoPrivacy([MarshalAs(UnmanagedType.U1)] bool A_0)
+        private static void RemoteVideoPrivacy([MarshalAs(UnmanagedType.U1)] bool privacyEnabled)
         {
-            IsRemoteVideoPrivacyEnabled = A_0;
+            IsRemoteVideoPrivacyEnabled = privacyEnabled;
         }
 
-        private static void CaptureSize(int A_0, int A_1)
+        private static void CaptureSize(int width, int height)
         {
             CaptureSizeDelegate captureSizeEvent = _captureSizeEvent;
             if (captureSizeEvent != null)
             {
-                captureSizeEvent(A_0, A_1);
+                captureSizeEvent(width, height);
             }
         }
 
