@@ -114,30 +114,30 @@ namespace Melralix
 		{
 			MAX_FRAME_RATE = 30;
 			MIN_FRAME_RATE = 24;
-			global::System.Collections.Generic.List<global::Melralix.CaptureSizeBand> list = new global::System.Collections.Generic.List<global::Melralix.CaptureSizeBand>();
-			list.Add(new global::Melralix.CaptureSizeBand(320u, 240u));
-			list.Add(new global::Melralix.CaptureSizeBand(480u, 360u));
-			list.Add(new global::Melralix.CaptureSizeBand(640u, 480u));
-			list.Add(new global::Melralix.CaptureSizeBand(960u, 720u));
-			H264_4x3Bands = list.ToArray();
-			global::System.Collections.Generic.List<global::Melralix.CaptureSizeBand> list2 = new global::System.Collections.Generic.List<global::Melralix.CaptureSizeBand>();
-			list2.Add(new global::Melralix.CaptureSizeBand(432u, 240u));
-			list2.Add(new global::Melralix.CaptureSizeBand(640u, 360u));
-			list2.Add(new global::Melralix.CaptureSizeBand(864u, 480u));
-			list2.Add(new global::Melralix.CaptureSizeBand(1280u, 720u));
-			H264_16x9Bands = list2.ToArray();
-			global::System.Collections.Generic.List<global::Melralix.CaptureSizeBand> list3 = new global::System.Collections.Generic.List<global::Melralix.CaptureSizeBand>();
-			list3.Add(new global::Melralix.CaptureSizeBand(320u, 240u, 64000u));
-			list3.Add(new global::Melralix.CaptureSizeBand(480u, 360u, 128000u));
-			list3.Add(new global::Melralix.CaptureSizeBand(640u, 480u, 192000u));
-			list3.Add(new global::Melralix.CaptureSizeBand(960u, 720u, 640000u));
-			H265_4x3Bands = list3.ToArray();
-			global::System.Collections.Generic.List<global::Melralix.CaptureSizeBand> list4 = new global::System.Collections.Generic.List<global::Melralix.CaptureSizeBand>();
-			list4.Add(new global::Melralix.CaptureSizeBand(432u, 240u, 64000u));
-			list4.Add(new global::Melralix.CaptureSizeBand(640u, 360u, 128000u));
-			list4.Add(new global::Melralix.CaptureSizeBand(864u, 480u, 192000u));
-			list4.Add(new global::Melralix.CaptureSizeBand(1280u, 720u, 640000u));
-			H265_16x9Bands = list4.ToArray();
+			global::System.Collections.Generic.List<global::Melralix.CaptureSizeBand> h264_4x3Bands = new global::System.Collections.Generic.List<global::Melralix.CaptureSizeBand>();
+			h264_4x3Bands.Add(new global::Melralix.CaptureSizeBand(320u, 240u));
+			h264_4x3Bands.Add(new global::Melralix.CaptureSizeBand(480u, 360u));
+			h264_4x3Bands.Add(new global::Melralix.CaptureSizeBand(640u, 480u));
+			h264_4x3Bands.Add(new global::Melralix.CaptureSizeBand(960u, 720u));
+			H264_4x3Bands = h264_4x3Bands.ToArray();
+			global::System.Collections.Generic.List<global::Melralix.CaptureSizeBand> h264_16x9Bands = new global::System.Collections.Generic.List<global::Melralix.CaptureSizeBand>();
+			h264_16x9Bands.Add(new global::Melralix.CaptureSizeBand(432u, 240u));
+			h264_16x9Bands.Add(new global::Melralix.CaptureSizeBand(640u, 360u));
+			h264_16x9Bands.Add(new global::Melralix.CaptureSizeBand(864u, 480u));
+			h264_16x9Bands.Add(new global::Melralix.CaptureSizeBand(1280u, 720u));
+			H264_16x9Bands = h264_16x9Bands.ToArray();
+			global::System.Collections.Generic.List<global::Melralix.CaptureSizeBand> h265_4x3Bands = new global::System.Collections.Generic.List<global::Melralix.CaptureSizeBand>();
+			h265_4x3Bands.Add(new global::Melralix.CaptureSizeBand(320u, 240u, 64000u));
+			h265_4x3Bands.Add(new global::Melralix.CaptureSizeBand(480u, 360u, 128000u));
+			h265_4x3Bands.Add(new global::Melralix.CaptureSizeBand(640u, 480u, 192000u));
+			h265_4x3Bands.Add(new global::Melralix.CaptureSizeBand(960u, 720u, 640000u));
+			H265_4x3Bands = h265_4x3Bands.ToArray();
+			global::System.Collections.Generic.List<global::Melralix.CaptureSizeBand> h265_16x9Bands = new global::System.Collections.Generic.List<global::Melralix.CaptureSizeBand>();
+			h265_16x9Bands.Add(new global::Melralix.CaptureSizeBand(432u, 240u, 64000u));
+			h265_16x9Bands.Add(new global::Melralix.CaptureSizeBand(640u, 360u, 128000u));
+			h265_16x9Bands.Add(new global::Melralix.CaptureSizeBand(864u, 480u, 192000u));
+			h265_16x9Bands.Add(new global::Melralix.CaptureSizeBand(1280u, 720u, 640000u));
+			H265_16x9Bands = h265_16x9Bands.ToArray();
 		}
 	}
 }
