@@ -23,11 +23,11 @@ namespace Melralix.Devices
 			ControlProperties = controlProperties;
 			if (controlProperties != null)
 			{
-				foreach (CameraControlType value3 in Enum.GetValues(typeof(CameraControlType)))
+				foreach (CameraControlType controlType in Enum.GetValues(typeof(CameraControlType)))
 				{
-					if (Enum.IsDefined(typeof(CameraControlType), value3))
+					if (Enum.IsDefined(typeof(CameraControlType), controlType))
 					{
-						CameraControlProperty cameraControlProperty = new CameraControlProperty(ControlProperties, value3);
+						CameraControlProperty cameraControlProperty = new CameraControlProperty(ControlProperties, controlType);
 						if (cameraControlProperty.IsSupported())
 						{
 							CameraControlProperties.Add(cameraControlProperty);
