@@ -33,11 +33,11 @@ public unsafe class FrameInfo
 		m_y = ptr;
 		ptr = (byte*)(width * height + (long)ptr);
 		m_u = ptr;
-		int num = width / 2;
-		m_v = (byte*)(num * height / 2 + (long)ptr);
+		int chromaStride = width / 2;
+		m_v = (byte*)(chromaStride * height / 2 + (long)ptr);
 		m_yStride = width;
-		m_uStride = num;
-		m_vStride = num;
+		m_uStride = chromaStride;
+		m_vStride = chromaStride;
 		m_width = width;
 		m_height = height;
 	}
