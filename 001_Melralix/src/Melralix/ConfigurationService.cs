@@ -15,10 +15,8 @@ namespace Melralix
 
 		public unsafe ConfigurationService(Engine engine)
 		{
-			Engine engine2 = engine;
-			this.m_engine = engine2;
-			ConcurrentDictionary<string, ConfigCompletionSource> val = new ConcurrentDictionary<string, ConfigCompletionSource>();
-			this.m_fetchConfigCompletionSources = val;
+			this.m_engine = engine;
+			this.m_fetchConfigCompletionSources = new ConcurrentDictionary<string, ConfigCompletionSource>();
 			VaSignalConnection configReceivedSignal = new VaSignalConnection(new VaCallbackHandle.Delegate(this.fetchConfigCompletion));
 			this.m_configReceivedSignal = configReceivedSignal;
 			object[] args = new object[0];
@@ -35,9 +33,9 @@ namespace Melralix
 				taskId
 			};
 			var eventQueue = this.m_engine.m_eventQueue;
-			ConfigCompletionSource val = Module1.RegisterConfigurationSource(taskId, this.m_fetchConfigCompletionSources, "Melralix::ConfigurationService::FetchConfig");
+			ConfigCompletionSource source = Module1.RegisterConfigurationSource(taskId, this.m_fetchConfigCompletionSources, "Melralix::ConfigurationService::FetchConfig");
 			eventQueue.PostEvent(new Action<string>(this.fetchConfigTask), args);
-			Task<IConfiguration> task = val.completionSource.Task;
+			Task<IConfiguration> task = source.completionSource.Task;
 			GC.KeepAlive(this);
 			return task;
 		}
