@@ -87,10 +87,8 @@ namespace Melralix
         IntPtr m_managedPointer = System.IntPtr.Zero;
         public CategoryCallbackHandle(global::System.Delegate del)
         {
-            System.Runtime.InteropServices.GCHandle gcHandle = System.Runtime.InteropServices.GCHandle.Alloc(del);
-            m_gcHandle = gcHandle;
-            IntPtr managedPointer = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(del);
-            m_managedPointer = managedPointer;
+            m_gcHandle = System.Runtime.InteropServices.GCHandle.Alloc(del);
+            m_managedPointer = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(del);
         }
 
         ~CategoryCallbackHandle()
@@ -153,10 +151,8 @@ namespace Melralix
         IntPtr m_managedPointer = System.IntPtr.Zero;
         public ListCallbackHandle(global::System.Delegate del)
         {
-            System.Runtime.InteropServices.GCHandle gcHandle = System.Runtime.InteropServices.GCHandle.Alloc(del);
-            m_gcHandle = gcHandle;
-            IntPtr managedPointer = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(del);
-            m_managedPointer = managedPointer;
+            m_gcHandle = System.Runtime.InteropServices.GCHandle.Alloc(del);
+            m_managedPointer = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(del);
         }
 
         ~ListCallbackHandle()
@@ -219,10 +215,8 @@ namespace Melralix
         IntPtr m_managedPointer = System.IntPtr.Zero;
         public TypeCallbackHandle(global::System.Delegate del)
         {
-            System.Runtime.InteropServices.GCHandle gcHandle = System.Runtime.InteropServices.GCHandle.Alloc(del);
-            m_gcHandle = gcHandle;
-            IntPtr managedPointer = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(del);
-            m_managedPointer = managedPointer;
+            m_gcHandle = System.Runtime.InteropServices.GCHandle.Alloc(del);
+            m_managedPointer = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(del);
         }
 
         ~TypeCallbackHandle()
@@ -422,10 +416,8 @@ namespace Melralix
         IntPtr m_managedPointer = System.IntPtr.Zero;
         public BalanceCallbackHandle(global::System.Delegate del)
         {
-            System.Runtime.InteropServices.GCHandle gcHandle = System.Runtime.InteropServices.GCHandle.Alloc(del);
-            m_gcHandle = gcHandle;
-            IntPtr managedPointer = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(del);
-            m_managedPointer = managedPointer;
+            m_gcHandle = System.Runtime.InteropServices.GCHandle.Alloc(del);
+            m_managedPointer = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(del);
         }
 
         ~BalanceCallbackHandle()
@@ -542,10 +534,8 @@ namespace Melralix
         IntPtr m_managedPointer = System.IntPtr.Zero;
         public ItemsCallbackHandle(global::System.Delegate del)
         {
-            System.Runtime.InteropServices.GCHandle gcHandle = System.Runtime.InteropServices.GCHandle.Alloc(del);
-            m_gcHandle = gcHandle;
-            IntPtr managedPointer = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(del);
-            m_managedPointer = managedPointer;
+            m_gcHandle = System.Runtime.InteropServices.GCHandle.Alloc(del);
+            m_managedPointer = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(del);
         }
 
         ~ItemsCallbackHandle()

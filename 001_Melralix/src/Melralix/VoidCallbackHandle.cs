@@ -10,10 +10,8 @@ namespace Melralix
 
 		public VoidCallbackHandle(System.Delegate del)
 		{
-			GCHandle gcHandle = GCHandle.Alloc(del);
-			this.m_gcHandle = gcHandle;
-			IntPtr functionPointerForDelegate = Marshal.GetFunctionPointerForDelegate(del);
-			this.m_managedPointer = functionPointerForDelegate;
+			this.m_gcHandle = GCHandle.Alloc(del);
+			this.m_managedPointer = Marshal.GetFunctionPointerForDelegate(del);
 			GC.KeepAlive(this);
 		}
 
