@@ -17,8 +17,7 @@ namespace Melralix
 
 		public void Dispose()
 		{
-			bool disposing = true;
-			this.Dispose(disposing);
+			this.Dispose(true);
 			GC.SuppressFinalize(this);
 			GC.KeepAlive(this);
 		}

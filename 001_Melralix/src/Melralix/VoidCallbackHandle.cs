@@ -17,8 +17,7 @@ namespace Melralix
 
 		public void Dispose()
 		{
-			bool flag = true;
-			this.Dispose(flag);
+			this.Dispose(true);
 			GC.SuppressFinalize(this);
 			GC.KeepAlive(this);
 		}
