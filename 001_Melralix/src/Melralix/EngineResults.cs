@@ -17,7 +17,7 @@ namespace std
 
 	[StructLayout(LayoutKind.Sequential)]
 	[NativeCppClass]
-	public struct signal
+	public struct MissedCallCountResult
 	{
 		public GCHandle RequestId;
 		public GCHandle Result;

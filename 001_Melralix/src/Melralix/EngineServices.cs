@@ -130,7 +130,7 @@ namespace Melralix
 			m_engine.m_backend.MissedCallCountReset();
 		}
 
-		private unsafe void fetchCountCompletion(std.signal* pSignal)
+		private unsafe void fetchCountCompletion(std.MissedCallCountResult* pSignal)
 		{
 			if (m_fetchCountCompletionSources.TryRemove((string)pSignal->RequestId.Target, out FetchCountCompletion source))
 				lock (source.@lock)

@@ -14,7 +14,7 @@ namespace Melralix
 		/// a signal from native code to a managed code event.
 		/// </summary>
 		/// <param name="pSignal">The signal.</param>
-		unsafe public delegate void Delegate(std.signal* pSignal);
+		unsafe public delegate void Delegate(std.MissedCallCountResult* pSignal);
 
 		public NativeDelegateHandle(System.Delegate del)
 		{
