@@ -25,7 +25,7 @@ namespace Melralix
             {
                 try
                 {
-                    cleanupFinalizer();
+                    Disconnect();
                 }
                 finally
                 {
@@ -44,7 +44,7 @@ namespace Melralix
                 //
                 try
                 {
-                    cleanupFinalizer();
+                    Disconnect();
                 }
                 finally
                 {

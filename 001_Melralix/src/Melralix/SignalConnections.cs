@@ -174,7 +174,7 @@ namespace Melralix
 			m_signalConnection = engine.SignalConnect(signal, m_delegate);
 		}
 
-		private void cleanupFinalizer()
+		private void Disconnect()
 		{
 			Engine.SignalDisconnect(m_signalConnection);
 			m_signalConnection = null;
