@@ -45,10 +45,10 @@ namespace Melralix.Video
 			std_shared_ptr_UIVideoFrameBuffer* framePointer = m_framePointer;
 			if (framePointer != null)
 			{
-				int num = *(int*)((byte*)framePointer + 4);
-				if (num != 0)
+				int controlBlock = *(int*)((byte*)framePointer + 4);
+				if (controlBlock != 0)
 				{
-					PInvoke.ReleaseMelralixVideoFrame((uint)num);
+					PInvoke.ReleaseMelralixVideoFrame((uint)controlBlock);
 				}
 				PInvoke.delete(framePointer, 8u);
 				m_framePointer = null;
