@@ -21,12 +21,12 @@ using System.Runtime.InteropServices;
 }
 
 internal partial class PInvoke {
-    internal static unsafe WinAudioRenderer* WinAudioRenderer_Create(char* p0)
+    internal static unsafe WinAudioRenderer* WinAudioRenderer_Create(char* deviceId)
     {
         return (WinAudioRenderer*)NativeMemory.AllocZeroed((nuint)sizeof(WinAudioRenderer));
     }
 
-    internal static unsafe void WinAudioRenderer_ReceiveAudioPacket(WinAudioRenderer* p0, IntPtr p1)
+    internal static unsafe void WinAudioRenderer_ReceiveAudioPacket(WinAudioRenderer* renderer, IntPtr packet)
     {
     }
 }
