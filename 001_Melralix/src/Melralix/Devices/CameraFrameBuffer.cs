@@ -96,8 +96,7 @@ namespace Melralix.Devices
 
 		public unsafe IntPtr GetBuffer()
 		{
-			IntPtr intPtr = new IntPtr((void*) m_pOutData);
-			IntPtr result = intPtr;
+			IntPtr result = new IntPtr((void*) m_pOutData);
 			GC.KeepAlive(this);
 			return result;
 		}
