@@ -38,11 +38,11 @@ namespace Melralix.Devices
 			VideoQualityProperties = videoQualityProperties;
 			if (videoQualityProperties != null)
 			{
-				foreach (VideoQualityType value in Enum.GetValues(typeof(VideoQualityType)))
+				foreach (VideoQualityType qualityType in Enum.GetValues(typeof(VideoQualityType)))
 				{
-					if (Enum.IsDefined(typeof(VideoQualityType), value))
+					if (Enum.IsDefined(typeof(VideoQualityType), qualityType))
 					{
-						CameraVideoProperty cameraVideoProperty = new CameraVideoProperty(VideoQualityProperties, value);
+						CameraVideoProperty cameraVideoProperty = new CameraVideoProperty(VideoQualityProperties, qualityType);
 						if (cameraVideoProperty.IsSupported())
 						{
 							VideoControlProperties.Add(cameraVideoProperty);
