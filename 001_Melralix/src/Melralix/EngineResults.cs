@@ -17,7 +17,7 @@ namespace std
 
 	[StructLayout(LayoutKind.Sequential)]
 	[NativeCppClass]
-	public struct signal
+	public struct MissedCallCountResult
 	{
 		public GCHandle RequestId;
 		public GCHandle Result;
@@ -111,11 +111,5 @@ public unsafe struct SstiTextMsg
 [StructLayout(LayoutKind.Sequential)]
 [NativeCppClass]
 public struct CstiSignalConnection
-{
-}
-
-[StructLayout(LayoutKind.Sequential)]
-[NativeCppClass]
-internal struct LanvevikSignalConnection
 {
 }

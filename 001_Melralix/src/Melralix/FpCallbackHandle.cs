@@ -10,17 +10,14 @@ namespace Melralix
 
 		public FpCallbackHandle(System.Delegate del)
 		{
-			GCHandle gcHandle = GCHandle.Alloc(del);
-			this.m_gcHandle = gcHandle;
-			IntPtr functionPointerForDelegate = Marshal.GetFunctionPointerForDelegate(del);
-			this.m_managedPointer = functionPointerForDelegate;
+			this.m_gcHandle = GCHandle.Alloc(del);
+			this.m_managedPointer = Marshal.GetFunctionPointerForDelegate(del);
 			GC.KeepAlive(this);
 		}
 
 		public void Dispose()
 		{
-			bool disposing = true;
-			this.Dispose(disposing);
+			this.Dispose(true);
 			GC.SuppressFinalize(this);
 			GC.KeepAlive(this);
 		}

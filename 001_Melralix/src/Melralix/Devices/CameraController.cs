@@ -23,11 +23,11 @@ namespace Melralix.Devices
 			ControlProperties = controlProperties;
 			if (controlProperties != null)
 			{
-				foreach (CameraControlType value3 in Enum.GetValues(typeof(CameraControlType)))
+				foreach (CameraControlType controlType in Enum.GetValues(typeof(CameraControlType)))
 				{
-					if (Enum.IsDefined(typeof(CameraControlType), value3))
+					if (Enum.IsDefined(typeof(CameraControlType), controlType))
 					{
-						CameraControlProperty cameraControlProperty = new CameraControlProperty(ControlProperties, value3);
+						CameraControlProperty cameraControlProperty = new CameraControlProperty(ControlProperties, controlType);
 						if (cameraControlProperty.IsSupported())
 						{
 							CameraControlProperties.Add(cameraControlProperty);
@@ -38,11 +38,11 @@ namespace Melralix.Devices
 			VideoQualityProperties = videoQualityProperties;
 			if (videoQualityProperties != null)
 			{
-				foreach (VideoQualityType value in Enum.GetValues(typeof(VideoQualityType)))
+				foreach (VideoQualityType qualityType in Enum.GetValues(typeof(VideoQualityType)))
 				{
-					if (Enum.IsDefined(typeof(VideoQualityType), value))
+					if (Enum.IsDefined(typeof(VideoQualityType), qualityType))
 					{
-						CameraVideoProperty cameraVideoProperty = new CameraVideoProperty(VideoQualityProperties, value);
+						CameraVideoProperty cameraVideoProperty = new CameraVideoProperty(VideoQualityProperties, qualityType);
 						if (cameraVideoProperty.IsSupported())
 						{
 							VideoControlProperties.Add(cameraVideoProperty);
@@ -64,9 +64,9 @@ namespace Melralix.Devices
 		}
 
         [HandleProcessCorruptedStateExceptions]
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				Cleanup();
 			}

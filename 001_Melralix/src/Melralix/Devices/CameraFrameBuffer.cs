@@ -47,9 +47,9 @@ namespace Melralix.Devices
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				Cleanup();
 			}
@@ -96,8 +96,7 @@ namespace Melralix.Devices
 
 		public unsafe IntPtr GetBuffer()
 		{
-			IntPtr intPtr = new IntPtr((void*) m_pOutData);
-			IntPtr result = intPtr;
+			IntPtr result = new IntPtr((void*) m_pOutData);
 			GC.KeepAlive(this);
 			return result;
 		}

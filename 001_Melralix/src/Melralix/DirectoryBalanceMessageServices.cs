@@ -87,10 +87,8 @@ namespace Melralix
         IntPtr m_managedPointer = System.IntPtr.Zero;
         public CategoryCallbackHandle(global::System.Delegate del)
         {
-            System.Runtime.InteropServices.GCHandle gcHandle = System.Runtime.InteropServices.GCHandle.Alloc(del);
-            m_gcHandle = gcHandle;
-            IntPtr managedPointer = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(del);
-            m_managedPointer = managedPointer;
+            m_gcHandle = System.Runtime.InteropServices.GCHandle.Alloc(del);
+            m_managedPointer = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(del);
         }
 
         ~CategoryCallbackHandle()
@@ -116,7 +114,7 @@ namespace Melralix
 
     internal partial class CategoryReceivedSignal : CategoryCallbackHandle
     {
-        unsafe LanvevikSignalConnection* m_signalConnection;
+        unsafe CstiSignalConnection* m_signalConnection;
 
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -153,10 +151,8 @@ namespace Melralix
         IntPtr m_managedPointer = System.IntPtr.Zero;
         public ListCallbackHandle(global::System.Delegate del)
         {
-            System.Runtime.InteropServices.GCHandle gcHandle = System.Runtime.InteropServices.GCHandle.Alloc(del);
-            m_gcHandle = gcHandle;
-            IntPtr managedPointer = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(del);
-            m_managedPointer = managedPointer;
+            m_gcHandle = System.Runtime.InteropServices.GCHandle.Alloc(del);
+            m_managedPointer = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(del);
         }
 
         ~ListCallbackHandle()
@@ -182,7 +178,7 @@ namespace Melralix
 
     internal partial class ListReceivedSignal : ListCallbackHandle
     {
-        unsafe LanvevikSignalConnection* m_signalConnection;
+        unsafe CstiSignalConnection* m_signalConnection;
 
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -219,10 +215,8 @@ namespace Melralix
         IntPtr m_managedPointer = System.IntPtr.Zero;
         public TypeCallbackHandle(global::System.Delegate del)
         {
-            System.Runtime.InteropServices.GCHandle gcHandle = System.Runtime.InteropServices.GCHandle.Alloc(del);
-            m_gcHandle = gcHandle;
-            IntPtr managedPointer = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(del);
-            m_managedPointer = managedPointer;
+            m_gcHandle = System.Runtime.InteropServices.GCHandle.Alloc(del);
+            m_managedPointer = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(del);
         }
 
         ~TypeCallbackHandle()
@@ -247,7 +241,7 @@ namespace Melralix
 
     internal partial class TypeReceivedSignal : TypeCallbackHandle
     {
-        unsafe LanvevikSignalConnection* m_signalConnection;
+        unsafe CstiSignalConnection* m_signalConnection;
 
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -422,10 +416,8 @@ namespace Melralix
         IntPtr m_managedPointer = System.IntPtr.Zero;
         public BalanceCallbackHandle(global::System.Delegate del)
         {
-            System.Runtime.InteropServices.GCHandle gcHandle = System.Runtime.InteropServices.GCHandle.Alloc(del);
-            m_gcHandle = gcHandle;
-            IntPtr managedPointer = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(del);
-            m_managedPointer = managedPointer;
+            m_gcHandle = System.Runtime.InteropServices.GCHandle.Alloc(del);
+            m_managedPointer = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(del);
         }
 
         ~BalanceCallbackHandle()
@@ -451,7 +443,7 @@ namespace Melralix
 
     internal partial class BalanceReceivedSignal : BalanceCallbackHandle
     {
-        unsafe LanvevikSignalConnection* m_signalConnection;
+        unsafe CstiSignalConnection* m_signalConnection;
 
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
@@ -542,10 +534,8 @@ namespace Melralix
         IntPtr m_managedPointer = System.IntPtr.Zero;
         public ItemsCallbackHandle(global::System.Delegate del)
         {
-            System.Runtime.InteropServices.GCHandle gcHandle = System.Runtime.InteropServices.GCHandle.Alloc(del);
-            m_gcHandle = gcHandle;
-            IntPtr managedPointer = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(del);
-            m_managedPointer = managedPointer;
+            m_gcHandle = System.Runtime.InteropServices.GCHandle.Alloc(del);
+            m_managedPointer = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(del);
         }
 
         ~ItemsCallbackHandle()
@@ -571,7 +561,7 @@ namespace Melralix
 
     internal partial class ItemsReceivedSignal : ItemsCallbackHandle
     {
-        unsafe LanvevikSignalConnection* m_signalConnection;
+        unsafe CstiSignalConnection* m_signalConnection;
 
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
