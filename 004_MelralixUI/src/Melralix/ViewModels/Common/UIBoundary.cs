@@ -57,19 +57,19 @@ namespace Melralix.ViewModels.Common
             if (@delegate != null)
             {
                 Delegate[] invocationList = @delegate.GetInvocationList();
-                foreach (Delegate @delegate2 in invocationList)
+                foreach (Delegate handler in invocationList)
                 {
-                    if (@delegate2.Target is DispatcherObject)
+                    if (handler.Target is DispatcherObject)
                     {
-                        return ((DispatcherObject)@delegate2.Target).Dispatcher;
+                        return ((DispatcherObject)handler.Target).Dispatcher;
                     }
-                    if (@delegate2.Target is IUIBoundary)
+                    if (handler.Target is IUIBoundary)
                     {
                         return Application.Dispatcher;
                     }
-                    if (IsHandlerSink(@delegate2.Target))
+                    if (IsHandlerSink(handler.Target))
                     {
-                        Dispatcher dispatcher = GetDispatcher(GetActualHandler(@delegate2.Target));
+                        Dispatcher dispatcher = GetDispatcher(GetActualHandler(handler.Target));
                         if (dispatcher != null)
                         {
                             return dispatcher;
@@ -85,8 +85,7 @@ namespace Melralix.ViewModels.Common
             if (@event != null)
             {
                 Delegate[] invocationList = @event.GetInvocationList();
-                Delegate[] array = invocationList;
-                foreach (Delegate @delegate in array)
+                foreach (Delegate @delegate in invocationList)
                 {
                     Dispatcher dispatcher = GetDispatcher(@delegate);
                     if (dispatcher != null && !dispatcher.CheckAccess())
