@@ -88,7 +88,7 @@ namespace Melralix.Video
                     var B = Marshal.ReadByte(PixelData, Offset);
                     var G = Marshal.ReadByte(PixelData, Offset + 1);
                     var R = Marshal.ReadByte(PixelData, Offset + 2);
-                    var Aa = Marshal.ReadByte(PixelData, Offset + 3);
+                    var A = Marshal.ReadByte(PixelData, Offset + 3);
 
                     pixels[Index].Y = ((66 * R + 129 * G + 25 * B + 128) >> 8) + 16;
                     pixels[Index].U = ((-38 * R - 74 * G + 112 * B + 128) >> 8) + 128;
@@ -103,15 +103,15 @@ namespace Melralix.Video
                 Marshal.WriteByte(IYUV, Index, (byte)pixels[Index].Y);
             }
 
-            int IOffset = pixelCount;
-            int VOffset = IOffset + pixelCount / 4;
+            int UOffset = pixelCount;
+            int VOffset = UOffset + pixelCount / 4;
 
 
             for (int Index = 0; Index < pixelCount / 4; Index++)
             {
-                var a = Average(pixels, Index % (Width / 2) * 2, Index / (Width / 2) * 2, Width, Height);
-                Marshal.WriteByte(IYUV, IOffset + Index, (byte)a.U);
-                Marshal.WriteByte(IYUV, VOffset + Index, (byte)a.V);
+                var average = Average(pixels, Index % (Width / 2) * 2, Index / (Width / 2) * 2, Width, Height);
+                Marshal.WriteByte(IYUV, UOffset + Index, (byte)average.U);
+                Marshal.WriteByte(IYUV, VOffset + Index, (byte)average.V);
             }
 
 
@@ -132,24 +132,24 @@ namespace Melralix.Video
             var MaxX = (X + 1).Clamp(0, Width - 1);
             var MaxY = (Y + 1).Clamp(0, Height - 1);
             int count = 0;
-            int ALL = 0;
-            int AVL = 0;
+            int USum = 0;
+            int VSum = 0;
 
             for (int y = MinY; y <= MaxY; y++)
             {
                 for (int x = MinX; x <= MaxX; x++)
                 {
                     count++;
-                    ALL += Data[(y * Width) + x].U;
-                    AVL += Data[(y * Width) + x].V;
+                    USum += Data[(y * Width) + x].U;
+                    VSum += Data[(y * Width) + x].V;
                 }
             }
 
             return new YUV()
             {
                 Y = count,
-                U = ALL / count,
-                V = AVL / count
+                U = USum / count,
+                V = VSum / count
             };
         }
     }
