@@ -151,9 +151,9 @@ namespace Melralix.Audio
             }
         }
 
-        static void AudioInput_DeliverAudioPacket(IntPtr arg1, int arg2)
+        static void AudioInput_DeliverAudioPacket(IntPtr packet, int length)
         {
-            AudioLink.SendAudioPacket(arg1, arg2);
+            AudioLink.SendAudioPacket(packet, length);
         }
 
         public static bool AudioEnabled

@@ -597,7 +597,7 @@ namespace Melralix.Video
 
         private void ReceiveFrame(FrameData.FrameType frameType)
         {
-            ReceiveFrame(GetBlackFrameType(), frameType);
+            ReceiveFrame(GetBlackFrame(), frameType);
         }
 
         private void ReceiveFrame(FrameData data, FrameData.FrameType frameType)
@@ -606,7 +606,7 @@ namespace Melralix.Video
             ShowFrameType?.Invoke(frameType);
         }
 
-        private FrameData GetBlackFrameType()
+        private FrameData GetBlackFrame()
         {
             // Choose a black camera frame based on aspect ratio setting
             return LocalSettings.Settings.CaptureWidescreen
