@@ -36,8 +36,8 @@ namespace Melralix.UI.AttachedProperties
                 UpdateSize(tb);
                 while (tb.ActualWidth > txtBlock.ActualWidth && tb.Text != "...")
                 {
-                    var til = tb.Text.StartsWith("...") ? tb.Text.Substring(3) : tb.Text;
-                    tb.Text = "..." + til.Substring(1);
+                    var withoutEllipsis = tb.Text.StartsWith("...") ? tb.Text.Substring(3) : tb.Text;
+                    tb.Text = "..." + withoutEllipsis.Substring(1);
                     UpdateSize(tb);
                 }
                 txtBlock.Text = tb.Text;

@@ -132,7 +132,7 @@ namespace Melralix.UI.Services
             ActiveCallCreated.Invoke(ActiveCall);
         }
 
-        private void OnCallDisconnected(Call obj)
+        private void OnCallDisconnected(Call call)
         {
             callHistory.LoadCallHistoryItems();
             ActiveCall = null;

@@ -28,11 +28,11 @@ namespace Melralix.UI.Services
 
             if (isOwn == true)
             {
-                Process[] p = Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName);
-                if (p.Length > 1)
+                Process[] processes = Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName);
+                if (processes.Length > 1)
                 {
-                    p = p.OrderBy(x => x.StartTime).ToArray();
-                    var firstProcess = p.First();
+                    processes = processes.OrderBy(x => x.StartTime).ToArray();
+                    var firstProcess = processes.First();
                     if (firstProcess.Responding == true)
                     {
                         currentApp.Shutdown();

@@ -320,7 +320,7 @@ namespace Melralix.UI.ViewModels
                 DialPadCrossedOut = true;
             }
         }
-        private async void OnDisconnected(Call obj)
+        private async void OnDisconnected(Call call)
         {
             appNav.ClearModal();
             RingerVisibility = true;

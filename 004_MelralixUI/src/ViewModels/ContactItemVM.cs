@@ -195,10 +195,10 @@ public class ContactItemVM : ObservableRecipient
 			return;
 		}
 
-		string title2 = Localization.Localization.GetString(Localization.Names.ContactDeleteErrorTitle);
-		string message2 = Localization.Localization.GetString(Localization.Names.ContactDeleteErrorMessage);
+		string errorTitle = Localization.Localization.GetString(Localization.Names.ContactDeleteErrorTitle);
+		string errorMessage = Localization.Localization.GetString(Localization.Names.ContactDeleteErrorMessage);
 
-		appNav.ShowMessage(title2, message2);
+		appNav.ShowMessage(errorTitle, errorMessage);
 	}
 
 	private async void SaveContact()
@@ -218,15 +218,15 @@ public class ContactItemVM : ObservableRecipient
 			return;
 		}
 
-		HttpStatusCode? addErrorResult;
+		HttpStatusCode? editResult;
 
 		// A view model already in the ContactsVM list is edited through the service; otherwise the
 		// copy is sent as a new contact.
 		if (IsStoredContact)
 		{
-			addErrorResult = await contactsService.EditItem(ModelCopy);
+			editResult = await contactsService.EditItem(ModelCopy);
 
-			if (addErrorResult is not HttpStatusCode.OK)
+			if (editResult is not HttpStatusCode.OK)
 			{
 				string title = Localization.Localization.GetString(Localization.Names.ContactEditErrorTitle);
 				string message = Localization.Localization.GetString(Localization.Names.ContactEditErrorMessage);
@@ -367,8 +367,8 @@ public class ContactItemVM : ObservableRecipient
 		// Text the code page holds, ASCII and Hebrew, comes through unchanged; for example, "555 123"
 		// stays "555 123".
 		Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
-		byte[] tempStrByte = Encoding.GetEncoding("ISO-8859-8").GetBytes(field);
-		return Encoding.GetEncoding("ISO-8859-8").GetString(tempStrByte);
+		byte[] bytes = Encoding.GetEncoding("ISO-8859-8").GetBytes(field);
+		return Encoding.GetEncoding("ISO-8859-8").GetString(bytes);
 	}
 
 	private void OnDirectoryItemsUpdated()
