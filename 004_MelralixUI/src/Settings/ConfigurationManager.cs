@@ -68,7 +68,7 @@ namespace Melralix.UI.Settings
         {
             get
             {
-                if (Config != null && Config.UserProfile != 10)
+                if (Config != null && Config.UserProfile != (int)UserProfiles.Anonymous)
                 {
                     return AccountType.Registered;
                 }
@@ -200,7 +200,7 @@ namespace Melralix.UI.Settings
         {
             // Needs a loaded Config. Setting profile 10 makes UserType Anonymous, and the empty
             // tab list makes IsVisibleTab false for every tab.
-            Config.UserProfile = 10;
+            Config.UserProfile = (int)UserProfiles.Anonymous;
             Config.VisibleTabs = new List<string>() { };
 
             // Trigger event

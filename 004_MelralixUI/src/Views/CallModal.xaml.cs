@@ -48,7 +48,7 @@ namespace Melralix.UI.Views
             int sendValue = (int)e.Key;
             // WPF numbers Key.D0 to Key.D9 as 34 to 43 and Key.NumPad0 to Key.NumPad9 as 74 to 83,
             // so subtracting the base gives the digit: Key.D5 is 39, sending "5".
-            if (sendValue >= 34 && sendValue <= 43)
+            if (sendValue >= (int)Key.D0 && sendValue <= (int)Key.D9)
             {
                 if (holdingShift)
                 {
@@ -66,13 +66,13 @@ namespace Melralix.UI.Views
                 }
                 else
                 {
-                    sendValue = sendValue - 34;
+                    sendValue = sendValue - (int)Key.D0;
                     model.StringInputCommand.Execute(sendValue.ToString());
                 }
             }
-            else if (sendValue >= 74 && sendValue <= 83)
+            else if (sendValue >= (int)Key.NumPad0 && sendValue <= (int)Key.NumPad9)
             {
-                sendValue = sendValue - 74;
+                sendValue = sendValue - (int)Key.NumPad0;
                 model.StringInputCommand.Execute(sendValue.ToString());
             }
             else
