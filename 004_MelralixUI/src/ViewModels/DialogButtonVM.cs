@@ -70,9 +70,7 @@ namespace Melralix.UI.ViewModels
             byte r = GetOffset(brush.Color.R);
             byte g = GetOffset(brush.Color.G);
             byte b = GetOffset(brush.Color.B);
-            SolidColorBrush RGBBrush = new SolidColorBrush(Color.FromRgb(r, g, b));
-
-            return RGBBrush;
+            return new SolidColorBrush(Color.FromRgb(r, g, b));
         }
 
         private byte GetOffset(byte channel)
