@@ -67,10 +67,10 @@ namespace Melralix.UI.AttachedProperties
         {
             if (sender is Window && !(e.OriginalSource is TextBox))
             {
-                UIElement uie = GetFocusThief((Window)sender);
+                UIElement focusThief = GetFocusThief((Window)sender);
 
                 if (e.Key < Key.LeftShift || e.Key > Key.RightCtrl)
-                    uie.Focus();
+                    focusThief.Focus();
             }
         }
     }

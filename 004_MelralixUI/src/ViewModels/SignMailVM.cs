@@ -63,15 +63,15 @@ namespace Melralix.UI.ViewModels
                     // Add separators between sections of different days
                     DateTime startTime = DateTime.Today.AddDays(1);
                     var dateGroups = new HashSet<string>();
-                    foreach (SignMailItemVM iter in filtered)
+                    foreach (SignMailItemVM signMailItem in filtered)
                     {
-                        string groupText = TextUtilities.GetDateDividerBarText((int)(startTime - iter.Date).TotalDays);
+                        string groupText = TextUtilities.GetDateDividerBarText((int)(startTime - signMailItem.Date).TotalDays);
                         if (!dateGroups.Contains(groupText))
                         {
                             dateGroups.Add(groupText);
                             yield return new SeparatorVM(groupText);
                         }
-                        yield return iter;
+                        yield return signMailItem;
                     }
                 }
             }
@@ -149,9 +149,9 @@ namespace Melralix.UI.ViewModels
                 // Filter for sign mail messages only
                 var filtered = messages.Where(i => i.Media).ToList();
                 MessageItems = new ObservableCollection<SignMailItemVM>();
-                foreach (IMessageItem iter in filtered)
+                foreach (IMessageItem message in filtered)
                 {
-                    MessageItems.Add(new SignMailItemVM(iter, appNav, SignMailNavigation, MessagesService, this, configManager));
+                    MessageItems.Add(new SignMailItemVM(message, appNav, SignMailNavigation, MessagesService, this, configManager));
                 }
             }
 

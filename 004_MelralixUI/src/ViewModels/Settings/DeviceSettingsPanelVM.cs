@@ -220,7 +220,7 @@ namespace Melralix.UI.ViewModels.Settings
             standardCameras = new List<CameraInformationVM>();
             wideScreenCameras = new List<CameraInformationVM>();
 
-            var dict = new Dictionary<AspectRatios, List<CameraInformationVM>>()
+            var camerasByAspect = new Dictionary<AspectRatios, List<CameraInformationVM>>()
             {
                 {AspectRatios.Standard, standardCameras },
                 {AspectRatios.Wide, wideScreenCameras }
@@ -250,7 +250,7 @@ namespace Melralix.UI.ViewModels.Settings
                         cameraVM.Height = bestCap.Height;
                         cameraVM.FrameRate = bestCap.FrameRate;
                     }
-                    dict[camAspect].Add(cameraVM);
+                    camerasByAspect[camAspect].Add(cameraVM);
                 }
             }
         }
