@@ -72,7 +72,7 @@ namespace Melralix.Video
         public CameraCapability GetBestCapability(AspectRatios aspectRatio, bool includeAllValues = false)
         {
             
-            var capability = Device.Attributes
+            return Device.Attributes
                 .Select(attr => new { attr, minWidth = GetWidthForAspectRatio(aspectRatio, attr.Height) })               // Narrow things down to at least this width
                 .Where(c => c.attr.Width >= c.minWidth && IsAttributeSupported(c.attr, includeAllValues))   // Filter
                 .Select(c => new { c, ar = GetAspectRatio(c.attr.Width, c.attr.Height) })                   // Take the attribute info and compute the aspect ratio from the native width and height
@@ -89,7 +89,6 @@ namespace Melralix.Video
                 .ThenBy(x => x.NativeWidth - x.Width)                                                       // Then keep the leftover width as compact as possible
                 .FirstOrDefault();      
                 
-            return capability;
         }
 
         internal static int GetWidthForAspectRatio(AspectRatios ar, int height)

@@ -417,8 +417,7 @@ namespace Melralix.Video
                 }
                 else // the requested resolution cannot be found on this camera. We need apply the next best fit
                 {
-                    var matchResults = ClosestMatch(captureWidth, captureHeight);
-                    CaptureDevice.CurrentAttribute = matchResults;
+                    CaptureDevice.CurrentAttribute = ClosestMatch(captureWidth, captureHeight);
                     if (VideoLink.IsRecording())
                     {
                         CaptureDevice.CaptureDimensions(CaptureDevice.CurrentAttribute, EncodeWidth, EncodeHeight);
