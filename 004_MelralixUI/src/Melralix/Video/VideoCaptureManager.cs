@@ -417,8 +417,7 @@ namespace Melralix.Video
                 }
                 else // the requested resolution cannot be found on this camera. We need apply the next best fit
                 {
-                    var matchResults = ClosestMatch(captureWidth, captureHeight);
-                    CaptureDevice.CurrentAttribute = matchResults;
+                    CaptureDevice.CurrentAttribute = ClosestMatch(captureWidth, captureHeight);
                     if (VideoLink.IsRecording())
                     {
                         CaptureDevice.CaptureDimensions(CaptureDevice.CurrentAttribute, EncodeWidth, EncodeHeight);
@@ -597,7 +596,7 @@ namespace Melralix.Video
 
         private void ReceiveFrame(FrameData.FrameType frameType)
         {
-            ReceiveFrame(GetBlackFrameType(), frameType);
+            ReceiveFrame(GetBlackFrame(), frameType);
         }
 
         private void ReceiveFrame(FrameData data, FrameData.FrameType frameType)
@@ -606,7 +605,7 @@ namespace Melralix.Video
             ShowFrameType?.Invoke(frameType);
         }
 
-        private FrameData GetBlackFrameType()
+        private FrameData GetBlackFrame()
         {
             // Choose a black camera frame based on aspect ratio setting
             return LocalSettings.Settings.CaptureWidescreen
