@@ -139,7 +139,7 @@ internal partial class Module1
     {
         std.forward_iterator_tag __formal1 = default(std.forward_iterator_tag);
 
-        dju(c, _First, _Last, __formal1);
+        AssignStringVectorRange(c, _First, _Last, __formal1);
     }
 
     internal static unsafe std.StringValue* DerefStringIterator(std.StringValue** _It)
@@ -158,10 +158,10 @@ internal partial class Module1
 
         if (_Size != (uint)(*(int*)((nint)c + 8)))
         {
-            return djv(c, _Newoff);
+            return EmplaceStringWithUnusedCapacity(c, _Newoff);
         }
 
-        return djw(c, _Size, _Newoff);
+        return EmplaceStringReallocate(c, _Size, _Newoff);
     }
 
     internal static unsafe std.ZeroedPair* ConstructZeroedPair(std.ZeroedPair* c, std._Zero_then_variadic_args_t __unnamed000)
@@ -210,7 +210,7 @@ internal partial class Module1
             return EmplaceHandleSlot(c, _Newoff);
         }
 
-        return dka(c, _Size, _Newoff);
+        return EmplaceHandleReallocate(c, _Size, _Newoff);
     }
 
     internal static unsafe std.ZeroedVector* ConstructZeroedVector(std.ZeroedVector* c, std._Zero_then_variadic_args_t __unnamed000)
@@ -277,7 +277,7 @@ internal partial class Module1
 
                 if (_Rx != 0)
                 {
-                    cda(_Rx);
+                    DecrementSharedRefCount(_Rx);
                 }
 
                 _Next = (std.SharedHandle*)((nint)_Next + 8);
@@ -347,7 +347,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyNameHolder(std.NameHolder* c)
     {
-        dcf((vpe.Name*)((nint)c + 12));
+        DestroyName((vpe.Name*)((nint)c + 12));
     }
 
     internal static unsafe void DestroyContactHolder(std.ContactHolder* c)
@@ -357,12 +357,12 @@ internal partial class Module1
 
     internal static unsafe void DestroyDataHolder(std.DataHolder* c)
     {
-        dcb((vpe.Data*)((nint)c + 12));
+        DestroyData((vpe.Data*)((nint)c + 12));
     }
 
     internal static unsafe void DestroyPhysicalAddressHolder(std.PhysicalAddressHolder* c)
     {
-        dcd((vpe.PhysicalAddress*)((nint)c + 12));
+        DestroyPhysicalAddress((vpe.PhysicalAddress*)((nint)c + 12));
     }
 
     internal static unsafe vpe.CallBalance* ReadBalanceSlot(std.BalanceSlot* c)
@@ -559,9 +559,9 @@ internal partial class Module1
 
         if (_Newsize > (uint)(*(int*)((nint)c + 8) - _First_ptr >> 3))
         {
-            dlc(c, _Newsize);
+            ClearAndReserveHandleVector(c, _Newsize);
 
-            *(int*)((nint)c + 4) = (int)dlu(_First, _Last, (std.SharedHandle*)(*(int*)c), (std.Allocator*)c);
+            *(int*)((nint)c + 4) = (int)UninitializedCopyHandles(_First, _Last, (std.SharedHandle*)(*(int*)c), (std.Allocator*)c);
         }
         else
         {
@@ -587,7 +587,7 @@ internal partial class Module1
                 {
                     do
                     {
-                        dmf(_Ptr2, _Src2);
+                        AssignSharedHandle(_Ptr2, _Src2);
 
                         _Ptr2 = (std.SharedHandle*)((nint)_Ptr2 + 8);
 
@@ -596,7 +596,7 @@ internal partial class Module1
                     while (_Src2 != _BoundTwo);
                 }
 
-                *(int*)((nint)c + 4) = (int)dlu(_BoundTwo, _Last, (std.SharedHandle*)(*(int*)((nint)c + 4)), (std.Allocator*)c);
+                *(int*)((nint)c + 4) = (int)UninitializedCopyHandles(_BoundTwo, _Last, (std.SharedHandle*)(*(int*)((nint)c + 4)), (std.Allocator*)c);
             }
             else
             {
@@ -622,7 +622,7 @@ internal partial class Module1
                 {
                     do
                     {
-                        dmf(_Ptr2, _Src);
+                        AssignSharedHandle(_Ptr2, _Src);
 
                         _Ptr2 = (std.SharedHandle*)((nint)_Ptr2 + 8);
 
@@ -643,7 +643,7 @@ internal partial class Module1
 
                         if (_Rx != 0)
                         {
-                            cda(_Rx);
+                            DecrementSharedRefCount(_Rx);
                         }
 
                         _Ptr1 = (std.SharedHandle*)((nint)_Ptr1 + 8);
@@ -698,7 +698,7 @@ internal partial class Module1
 
         if (_Rx != 0)
         {
-            cda(_Rx);
+            DecrementSharedRefCount(_Rx);
         }
     }
 
@@ -724,7 +724,7 @@ internal partial class Module1
 
     internal static unsafe void DestroyNameObject(vpe.Name* _Obj)
     {
-        dcf(_Obj);
+        DestroyName(_Obj);
     }
 
     internal static unsafe void DestroyContactObject(vpe.Contact* _Obj)
@@ -733,18 +733,18 @@ internal partial class Module1
 
         if (_Rx != 0)
         {
-            cda(_Rx);
+            DecrementSharedRefCount(_Rx);
         }
     }
 
     internal static unsafe void DestroyDataObject(vpe.Data* _Obj)
     {
-        dcb(_Obj);
+        DestroyData(_Obj);
     }
 
     internal static unsafe void DestroyPhysicalAddressObject(vpe.PhysicalAddress* _Obj)
     {
-        dcd(_Obj);
+        DestroyPhysicalAddress(_Obj);
     }
 
     internal static unsafe void* DeleteHandleObject(std.SharedHandle* c, uint A_0)
@@ -753,7 +753,7 @@ internal partial class Module1
 
         if (_Rx != 0)
         {
-            cda(_Rx);
+            DecrementSharedRefCount(_Rx);
         }
 
         if ((A_0 & 1) != 0)
@@ -766,7 +766,7 @@ internal partial class Module1
 
     internal static unsafe void* DeleteNameObject(vpe.Name* c, uint A_0)
     {
-        dcf(c);
+        DestroyName(c);
 
         if ((A_0 & 1) != 0)
         {
@@ -782,7 +782,7 @@ internal partial class Module1
 
         if (_Rx != 0)
         {
-            cda(_Rx);
+            DecrementSharedRefCount(_Rx);
         }
 
         if ((A_0 & 1) != 0)
@@ -795,7 +795,7 @@ internal partial class Module1
 
     internal static unsafe void* DeleteDataObject(vpe.Data* c, uint A_0)
     {
-        dcb(c);
+        DestroyData(c);
 
         if ((A_0 & 1) != 0)
         {
@@ -807,7 +807,7 @@ internal partial class Module1
 
     internal static unsafe void* DeletePhysicalAddressObject(vpe.PhysicalAddress* c, uint A_0)
     {
-        dcd(c);
+        DestroyPhysicalAddress(c);
 
         if ((A_0 & 1) != 0)
         {
@@ -866,12 +866,12 @@ internal partial class Module1
     {
         if (_Count > 536870911)
         {
-            bxj();
+            ThrowBadArrayNewLength();
         }
 
         uint _Size = _Count * 8;
 
-        return _Size >= 4096 ? (std.SharedHandle*)((nint)(cbp(_Size))) : _Size != 0 ? (std.SharedHandle*)((nint)(@new(_Size))) : null;
+        return _Size >= 4096 ? (std.SharedHandle*)((nint)(AllocateLargeBlock(_Size))) : _Size != 0 ? (std.SharedHandle*)((nint)(@new(_Size))) : null;
     }
 
     internal static unsafe uint GetStringVectorSize(std.HandleVector* c)
@@ -902,27 +902,27 @@ internal partial class Module1
 
     internal static unsafe void CopyPhysicalAddressObject(vpe.PhysicalAddress* _Obj, vpe.PhysicalAddress* c)
     {
-        dcc(_Obj, c);
+        ConstructPhysicalAddressCopy(_Obj, c);
     }
 
     internal static unsafe void CopyDataObject(vpe.Data* _Obj, vpe.Data* c)
     {
-        dbv(_Obj, c);
+        ConstructDataCopy(_Obj, c);
     }
 
     internal static unsafe void CopyContactObject(vpe.Contact* _Obj, vpe.Contact* c)
     {
-        dbs(_Obj, c);
+        ConstructContactCopy(_Obj, c);
     }
 
     internal static unsafe void CopyNameObject(vpe.Name* _Obj, vpe.Name* c)
     {
-        dce(_Obj, c);
+        ConstructNameCopy(_Obj, c);
     }
 
     internal static unsafe void CopyPhoneNumberObject(vpe.PhoneNumber* _Obj, vpe.PhoneNumber* c)
     {
-        dcg(_Obj, c);
+        ConstructPhoneNumberCopy(_Obj, c);
     }
 
     internal static unsafe int CountStringsBetween(std.StringValue* _First, std.StringValue* _Last)
@@ -974,7 +974,7 @@ internal partial class Module1
         {
             do
             {
-                dmf(_Dest, _First);
+                AssignSharedHandle(_Dest, _First);
 
                 _Dest = (std.SharedHandle*)((nint)_Dest + 8);
 
@@ -1020,7 +1020,7 @@ internal partial class Module1
     {
         if (_Count > 536870911)
         {
-            bxj();
+            ThrowBadArrayNewLength();
         }
 
         return _Count << 3;
@@ -1049,7 +1049,7 @@ internal partial class Module1
 
                 if (_Rx != 0)
                 {
-                    cda(_Rx);
+                    DecrementSharedRefCount(_Rx);
                 }
 
                 _Ptr = (std.SharedHandle*)((nint)_Ptr + 8);
@@ -1078,7 +1078,7 @@ internal partial class Module1
         *(int*)((nint)c + 8) = 0;
         std.SharedHandleVector* _Val = (std.SharedHandleVector*)((nint)_Right + 4);
 
-        dmx(c, (uint)(*(int*)_Val - *(int*)_Right >> 3), (std.SharedHandle**)_Right, (std.SharedHandle**)_Val);
+        ConstructHandleVectorRange(c, (uint)(*(int*)_Val - *(int*)_Right >> 3), (std.SharedHandle**)_Right, (std.SharedHandle**)_Val);
 
         return c;
     }
@@ -1094,7 +1094,7 @@ internal partial class Module1
                 _Source = (sbyte*)(*(int*)_Right);
             }
 
-            byz(c, _Source, (uint)(*(int*)((nint)_Right + 16)));
+            AssignChars(c, _Source, (uint)(*(int*)((nint)_Right + 16)));
         }
 
         return c;
@@ -1244,7 +1244,7 @@ internal partial class Module1
     {
         if (_Newcapacity > 536870911)
         {
-            dky();
+            ThrowHandleVectorTooLong();
         }
 
         ReallocateHandleVector(c, _Newcapacity);
@@ -1370,7 +1370,7 @@ internal partial class Module1
 
     internal static unsafe void* DeleteCameraMediaBuffer(CameraMediaBuffer* c, uint A_0)
     {
-        dnp(c);
+        DestroyCameraMediaBuffer(c);
 
         if ((A_0 & 1) != 0)
         {

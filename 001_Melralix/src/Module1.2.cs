@@ -450,7 +450,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Counts above 2147483647 go to bxj first, because doubling such a count would not fit in 32
+	/// Counts above 2147483647 go to ThrowBadArrayNewLength first, because doubling such a count would not fit in 32
 	/// bits. Byte sizes of 4096 or more go to AllocateWithHeader, smaller non-zero sizes to
 	/// AllocateMemory, and zero gives null. For example, 100 characters need 200 bytes and use
 	/// AllocateMemory, while 3000 need 6000 and use AllocateWithHeader.
@@ -459,7 +459,7 @@ internal partial class Module1
 	{
 		if (_Count > 2147483647u)
 		{
-			Module1.bxj();
+			Module1.ThrowBadArrayNewLength();
 		}
 		uint bytes = _Count * 2u;
 		void* result;
@@ -653,7 +653,7 @@ internal partial class Module1
 	{
 		if (_Count > 2147483647u)
 		{
-			Module1.bxj();
+			Module1.ThrowBadArrayNewLength();
 		}
 		return _Count << 1;
 	}
@@ -689,7 +689,7 @@ internal partial class Module1
 		// 4294967290 plus 35 wraps to 29.
 		if (paddedBytes <= _Bytes)
 		{
-			Module1.bxj();
+			Module1.ThrowBadArrayNewLength();
 		}
 		uint block = (uint)Module1.AllocateMemory(paddedBytes);
 		if (block != 0u)
@@ -714,11 +714,11 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Passes the object to ccm.
+	/// Passes the object to ResetFunction.
 	/// </summary>
 	internal unsafe static void DestroyHe(std.he* c)
 	{
-		Module1.ccm(c);
+		Module1.ResetFunction(c);
 	}
 
 	/// <summary>
@@ -747,7 +747,7 @@ internal partial class Module1
 
 	/// <summary>
 	/// Scans to the terminating zero byte and passes the count, which does not include the
-	/// terminator, to byz. An empty string gives 0, and "abc" gives 3.
+	/// terminator, to AssignChars. An empty string gives 0, and "abc" gives 3.
 	/// </summary>
 	internal unsafe static std.StringValue* AssignFpFromString(std.StringValue* c, sbyte* _Ptr)
 	{
@@ -761,7 +761,7 @@ internal partial class Module1
 			while (*ptr != 0);
 		}
 		int count = (int)((long)ptr - (long)_Ptr);
-		return Module1.byz(c, _Ptr, (uint)count);
+		return Module1.AssignChars(c, _Ptr, (uint)count);
 	}
 
 	internal unsafe static std.OperatorTag* InitGeWithAllocator(std.OperatorTag* c, std.OperatorTag* _Al)
@@ -808,36 +808,36 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The current connection in c is dropped through DisconnectSignal before ceu takes over from
-	/// other; reversing the order would pass the newly moved state to cdj and ccm.
+	/// The current connection in c is dropped through DisconnectSignal before MoveFunction takes over from
+	/// other; reversing the order would pass the newly moved state to InvokeFunction and ResetFunction.
 	/// </summary>
 	internal unsafe static CstiSignalConnection* MoveSignalConnection(CstiSignalConnection* c, CstiSignalConnection* other)
 	{
 		Module1.DisconnectSignal(c);
-		Module1.ceu((std.he*)c, (std.he*)other);
+		Module1.MoveFunction((std.he*)c, (std.he*)other);
 		return c;
 	}
 
 	/// <summary>
-	/// Calls cdj and then ccm only when the word at offset 36 is non-zero; with zero there, nothing
+	/// Calls InvokeFunction and then ResetFunction only when the word at offset 36 is non-zero; with zero there, nothing
 	/// is called.
 	/// </summary>
 	internal unsafe static void DisconnectSignal(CstiSignalConnection* c)
 	{
 		if (*(int*)((int)c + 36) != 0)
 		{
-			Module1.cdj((std.he*)c);
-			Module1.ccm((std.he*)c);
+			Module1.InvokeFunction((std.he*)c);
+			Module1.ResetFunction((std.he*)c);
 		}
 	}
 
 	internal unsafe static void DestroyHd(std.hd* c)
 	{
-		Module1.ccm((std.he*)c);
+		Module1.ResetFunction((std.he*)c);
 	}
 
 	/// <summary>
-	/// The handle at offset 4 goes to cda only when it is non-zero, so an object whose fields were
+	/// The handle at offset 4 goes to DecrementSharedRefCount only when it is non-zero, so an object whose fields were
 	/// cleared by a move calls nothing.
 	/// </summary>
 	internal unsafe static void FreeNl(std.nl* c)
@@ -845,7 +845,7 @@ internal partial class Module1
 		uint handle = (uint)(*(int*)((int)c + 4));
 		if (handle != 0u)
 		{
-			Module1.cda(handle);
+			Module1.DecrementSharedRefCount(handle);
 		}
 	}
 
@@ -856,11 +856,11 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Ignores _Where and only passes c to ccm.
+	/// Ignores _Where and only passes c to ResetFunction.
 	/// </summary>
 	internal unsafe static std.hd* InitHdWithTag(std.hd* c, void* _Where)
 	{
-		Module1.ccm((std.he*)c);
+		Module1.ResetFunction((std.he*)c);
 		return c;
 	}
 
@@ -872,7 +872,7 @@ internal partial class Module1
 
 	internal unsafe static void DestroyNo(std.HandleVector* c)
 	{
-		Module1.cds(c);
+		Module1.DestroyStringVector(c);
 	}
 
 	/// <summary>
@@ -895,7 +895,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// c is zeroed first so that cel starts from an empty vector. The element count is the byte
+	/// c is zeroed first so that ConstructStringVectorRange starts from an empty vector. The element count is the byte
 	/// distance divided by 24: first 1000 and last 1072 give 3.
 	/// </summary>
 	[System.Runtime.CompilerServices.SpecialName]
@@ -905,7 +905,7 @@ internal partial class Module1
 		*(int*)((int)c + 4) = 0;
 		*(int*)((int)c + 8) = 0;
 		std.HandleVector* ptr = (std.HandleVector*)((int)_Right + 4);
-		Module1.cel(c, (uint)((*(int*)ptr - *(int*)_Right) / 24), (std.StringValue**)_Right, (std.StringValue**)ptr);
+		Module1.ConstructStringVectorRange(c, (uint)((*(int*)ptr - *(int*)_Right) / 24), (std.StringValue**)_Right, (std.StringValue**)ptr);
 		return c;
 	}
 
@@ -926,14 +926,14 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Same rule as FreeNl: cda is called only for a non-zero handle at offset 4.
+	/// Same rule as FreeNl: DecrementSharedRefCount is called only for a non-zero handle at offset 4.
 	/// </summary>
 	internal unsafe static void FreeNq(std.nq* c)
 	{
 		uint handle = (uint)(*(int*)((int)c + 4));
 		if (handle != 0u)
 		{
-			Module1.cda(handle);
+			Module1.DecrementSharedRefCount(handle);
 		}
 	}
 
@@ -992,7 +992,7 @@ internal partial class Module1
 
 	internal unsafe static void LinkHd(std.hd* _Left, std.hd* _Right)
 	{
-		Module1.ceu((std.he*)_Left, (std.he*)_Right);
+		Module1.MoveFunction((std.he*)_Left, (std.he*)_Right);
 	}
 
 	/// <summary>
@@ -1057,7 +1057,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Unlike the other Free helpers, it reads the handle at offset 0 and passes it to cds,
+	/// Unlike the other Free helpers, it reads the handle at offset 0 and passes it to DestroyStringVector,
 	/// skipping zero.
 	/// </summary>
 	internal unsafe static void FreeNw(std.nw* c)
@@ -1065,7 +1065,7 @@ internal partial class Module1
 		uint handle = (uint)(*(int*)c);
 		if (handle != 0u)
 		{
-			Module1.cds(handle);
+			Module1.DestroyStringVector(handle);
 		}
 	}
 
@@ -1082,7 +1082,7 @@ internal partial class Module1
 
 	internal unsafe static void LinkHdAlt(std.hd* c, std.hd* _Right)
 	{
-		Module1.ceu((std.he*)c, (std.he*)_Right);
+		Module1.MoveFunction((std.he*)c, (std.he*)_Right);
 	}
 
 	/// <summary>
@@ -1107,13 +1107,13 @@ internal partial class Module1
 
 	/// <summary>
 	/// 178956970 is the largest count whose size at 24 bytes each fits in 32 bits (178956970 × 24 =
-	/// 4294967280); larger requests go to cev before reallocation.
+	/// 4294967280); larger requests go to ThrowStringVectorTooLong before reallocation.
 	/// </summary>
 	internal unsafe static void ReserveNo(std.HandleVector* c, uint _Newcapacity)
 	{
 		if (_Newcapacity > 178956970u)
 		{
-			Module1.cev();
+			Module1.ThrowStringVectorTooLong();
 		}
 		Module1.ReallocateNo(c, _Newcapacity);
 	}
@@ -1149,7 +1149,7 @@ internal partial class Module1
 	{
 		if (_Count > 178956970u)
 		{
-			Module1.bxj();
+			Module1.ThrowBadArrayNewLength();
 		}
 		uint bytes = _Count * 24u;
 		void* result;
@@ -1208,7 +1208,7 @@ internal partial class Module1
 	{
 		if (_Count > 178956970u)
 		{
-			Module1.bxj();
+			Module1.ThrowBadArrayNewLength();
 		}
 		return _Count * 24u;
 	}
@@ -1270,7 +1270,7 @@ internal partial class Module1
 
 	/// <summary>
 	/// Moves both words and zeroes the source, so FreeNl on _Right later sees zero at offset 4 and
-	/// skips cda.
+	/// skips DecrementSharedRefCount.
 	/// </summary>
 	internal unsafe static std.nl* MoveNl(std.nl* c, std.nl* _Right)
 	{
@@ -1321,7 +1321,7 @@ internal partial class Module1
 	{
 		if (_Count > 1073741823u)
 		{
-			Module1.bxj();
+			Module1.ThrowBadArrayNewLength();
 		}
 		return _Count << 2;
 	}
@@ -1331,26 +1331,26 @@ internal partial class Module1
 		uint handle = (uint)(*(int*)((int)c + 4));
 		if (handle != 0u)
 		{
-			Module1.cda(handle);
+			Module1.DecrementSharedRefCount(handle);
 		}
 	}
 
 	/// <summary>
-	/// Passes the value pointer on to cif; InitOzFromValueAlt below does the same.
+	/// Passes the value pointer on to PushBackInt; InitOzFromValueAlt below does the same.
 	/// </summary>
 	internal unsafe static void InitOzFromValue(std.VectorBase* c, int* _Val)
 	{
-		Module1.cif(c, _Val);
+		Module1.PushBackInt(c, _Val);
 	}
 
 	internal unsafe static void InitOzFromValueAlt(std.VectorBase* c, int* _Ptr)
 	{
-		Module1.cif(c, _Ptr);
+		Module1.PushBackInt(c, _Ptr);
 	}
 
 	internal unsafe static void DestroyOz(std.VectorBase* c)
 	{
-		Module1.chi(c);
+		Module1.DestroyIntVector(c);
 	}
 
 	/// <summary>
@@ -1365,7 +1365,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Frees the handle at offset 4 through cda when it is non-zero, the same as the other Free
+	/// Frees the handle at offset 4 through DecrementSharedRefCount when it is non-zero, the same as the other Free
 	/// helpers.
 	/// </summary>
 	internal unsafe static void FreeOy(std.CallHistoryRef* c)
@@ -1373,7 +1373,7 @@ internal partial class Module1
 		uint handle = (uint)(*(int*)((int)c + 4));
 		if (handle != 0u)
 		{
-			Module1.cda(handle);
+			Module1.DecrementSharedRefCount(handle);
 		}
 	}
 
@@ -1413,7 +1413,7 @@ internal partial class Module1
 		uint handle = (uint)(*(int*)((int)c + 4));
 		if (handle != 0u)
 		{
-			Module1.cda(handle);
+			Module1.DecrementSharedRefCount(handle);
 		}
 	}
 
@@ -1452,7 +1452,7 @@ internal partial class Module1
 		uint handle = (uint)(*(int*)((int)c + 4));
 		if (handle != 0u)
 		{
-			Module1.cda(handle);
+			Module1.DecrementSharedRefCount(handle);
 		}
 	}
 
@@ -1464,7 +1464,7 @@ internal partial class Module1
 		uint handle = (uint)(*(int*)((int)c + 4));
 		if (handle != 0u)
 		{
-			Module1.cda(handle);
+			Module1.DecrementSharedRefCount(handle);
 		}
 	}
 
@@ -1473,7 +1473,7 @@ internal partial class Module1
 		uint handle = (uint)(*(int*)((int)c + 4));
 		if (handle != 0u)
 		{
-			Module1.cda(handle);
+			Module1.DecrementSharedRefCount(handle);
 		}
 	}
 

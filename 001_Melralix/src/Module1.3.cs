@@ -130,12 +130,12 @@ internal unsafe partial class Module1
   internal static unsafe void* PlacementNew(uint size, void* _Where, ag.__clr_placement_new_t tag) => _Where;
 
   /// <summary>
-  /// Both assignment helpers pass the storage and the element pointer straight to dok, so they
+  /// Both assignment helpers pass the storage and the element pointer straight to PushBackDeviceInformation, so they
   /// behave identically.
   /// </summary>
-  internal static unsafe void AssignDeviceInfo(VectorStorage* c, DeviceInformation* _Val) => dok(c, _Val);
+  internal static unsafe void AssignDeviceInfo(VectorStorage* c, DeviceInformation* _Val) => PushBackDeviceInformation(c, _Val);
 
-  internal static unsafe void AssignDeviceInfoCopy(VectorStorage* c, DeviceInformation* value) => dok(c, value);
+  internal static unsafe void AssignDeviceInfoCopy(VectorStorage* c, DeviceInformation* value) => PushBackDeviceInformation(c, value);
 
   /// <summary>
   /// Reinterprets the address of an interface pointer as a generic out-pointer slot; the pointer
@@ -180,10 +180,10 @@ internal unsafe partial class Module1
 
   internal static unsafe DeviceInformation* AllocateDeviceInfoArray(VectorAllocator* c, uint _Count)
   {
-    // Counts above the ceiling are handed to bxj before the multiplication, so _Count * 8 below
+    // Counts above the ceiling are handed to ThrowBadArrayNewLength before the multiplication, so _Count * 8 below
     // cannot wrap.
     if (_Count > 536870911U)
-      bxj();
+      ThrowBadArrayNewLength();
     uint size = _Count * 8U;
     // Byte sizes under 4096 go through AllocateMemory and larger ones through AllocateWithHeader;
     // a size of zero yields null without allocating. Example: 3 elements are 24 bytes via
@@ -382,7 +382,7 @@ internal unsafe partial class Module1
 
   internal static unsafe DeviceInformation* GetVectorBegin(VectorStorage* c) => c->f0;
 
-  internal static unsafe void ClearVectorStorage(VectorStorage* c) => dra(c);
+  internal static unsafe void ClearVectorStorage(VectorStorage* c) => ClearDeviceInformationVector(c);
 
   /// <summary>
   /// Nulls all three pointers so the storage holds no elements. Nothing is freed here, so any
@@ -422,19 +422,19 @@ internal unsafe partial class Module1
 
   /// <summary>
   /// Field f4 holds the count. A value of zero means there is nothing to release; otherwise f4 is
-  /// passed to cda. The object pointer f0 is left as it is.
+  /// passed to DecrementSharedRefCount. The object pointer f0 is left as it is.
   /// </summary>
   internal static unsafe void ReleaseSharedPointer(SharedPointer2* c)
   {
     uint f4 = c->f4;
     if (f4 == 0U)
       return;
-    cda(f4);
+    DecrementSharedRefCount(f4);
   }
 
   /// <summary>
   /// Moves both fields to c and zeroes the source, so a later release on _Right sees 0 and skips
-  /// cda. The ownership transfer does not change the count.
+  /// DecrementSharedRefCount. The ownership transfer does not change the count.
   /// </summary>
   internal static unsafe SharedPointer2* MoveSharedPointer(SharedPointer2* c, SharedPointer2* _Right)
   {
@@ -461,7 +461,7 @@ internal unsafe partial class Module1
     uint f4 = c->f4;
     if (f4 == 0U)
       return;
-    cda(f4);
+    DecrementSharedRefCount(f4);
   }
 
   internal static unsafe SharedPointer2* IdentitySharedPointer(SharedPointer2* _Arg) => _Arg;
@@ -511,11 +511,11 @@ internal unsafe partial class Module1
   }
 
   /// <summary>
-  /// Initialization is delegated to dsq through the DequeBase view of the same memory.
+  /// Initialization is delegated to ConstructDequeBase through the DequeBase view of the same memory.
   /// </summary>
   internal static unsafe DequeStorage* InitializeDequeStorage(DequeStorage* c)
   {
-    dsq((DequeBase*) c);
+    ConstructDequeBase((DequeBase*) c);
     return c;
   }
 
@@ -542,9 +542,9 @@ internal unsafe partial class Module1
 
   /// <summary>
   /// Has the shape of a Win32 thread start routine: it casts lpParam back to WinAudioRenderer, and
-  /// the result of dsc becomes the thread's exit code.
+  /// the result of RunWinAudioRenderer becomes the thread's exit code.
   /// </summary>
-  internal static unsafe uint WinAudioRendererThreadProc(void* lpParam) => dsc((WinAudioRenderer*) lpParam);
+  internal static unsafe uint WinAudioRendererThreadProc(void* lpParam) => RunWinAudioRenderer((WinAudioRenderer*) lpParam);
 
   /// <summary>
   /// Reads the count pointer f4 as a uint; a null pointer reads as 0 and is skipped.
@@ -554,7 +554,7 @@ internal unsafe partial class Module1
     uint f4 = (uint) c->f4;
     if (f4 == 0U)
       return;
-    cda(f4);
+    DecrementSharedRefCount(f4);
   }
 
   /// <summary>
@@ -571,9 +571,9 @@ internal unsafe partial class Module1
 
   internal static unsafe _RTL_CRITICAL_SECTION* GetCriticalSection(SharedCountedPointerBase* c) => c->f0;
 
-  internal static unsafe void ClearDeque(DequeStorage* c) => dsx((DequeBase*) c);
+  internal static unsafe void ClearDeque(DequeStorage* c) => ClearDequeBase((DequeBase*) c);
 
-  internal static unsafe void PushDequeValue(DequeStorage* c, SharedPointer2* _Val) => due((DequeBase*) c, _Val);
+  internal static unsafe void PushDequeValue(DequeStorage* c, SharedPointer2* _Val) => PushBackDequeBase((DequeBase*) c, _Val);
 
   /// <summary>
   /// f10 is the element count, and IsDequeEmpty below is true exactly when it is zero.
@@ -583,12 +583,12 @@ internal unsafe partial class Module1
   internal static unsafe bool IsDequeEmpty(DequeStorage* c) => c->f10 == 0U;
 
   /// <summary>
-  /// dsv runs first, while the proxy is still attached. f0 is then nulled before its 8-byte block
+  /// TidyDequeBase runs first, while the proxy is still attached. f0 is then nulled before its 8-byte block
   /// is deleted, so the deque never keeps a pointer to freed memory.
   /// </summary>
   internal static unsafe void DestroyDequeStorage(DequeBase* c)
   {
-    dsv(c);
+    TidyDequeBase(c);
     _Container_proxy* f0 = c->f0;
     c->f0 = (_Container_proxy*) null;
     delete((void*) f0, 8U);
@@ -612,20 +612,20 @@ internal unsafe partial class Module1
     uint f4 = (uint) c->f4;
     if (f4 == 0U)
       return;
-    cda(f4);
+    DecrementSharedRefCount(f4);
   }
 
   internal static unsafe DequeIterator* AsDequeIterator(DequeBase* c) => (DequeIterator*) c;
 
   internal static unsafe DequeAllocator* AsDequeAllocator(DequeBase* c) => (DequeAllocator*) c;
 
-  internal static unsafe void PushDequeValueBase(DequeBase* c, SharedPointer2* _Val) => due(c, _Val);
+  internal static unsafe void PushDequeValueBase(DequeBase* c, SharedPointer2* _Val) => PushBackDequeBase(c, _Val);
 
   internal static unsafe bool IsDequeBaseEmpty(DequeBase* c) => c->f10 == 0U;
 
   internal static unsafe uint GetDequeBaseSize(DequeBase* c) => c->f10;
 
-  internal static unsafe SharedPointer2* GetDequeIteratorValue(DequeIteratorWrapper* c) => dtp((DequeIteratorBase*) c);
+  internal static unsafe SharedPointer2* GetDequeIteratorValue(DequeIteratorWrapper* c) => DereferenceDequeIterator((DequeIteratorBase*) c);
 
   internal static unsafe void SwapSharedCountedPointerBase(SharedCountedPointerBase* c, SharedCountedPointerBase* _Right)
   {
@@ -757,7 +757,7 @@ internal unsafe partial class Module1
     uint f4 = _Ptr->f4;
     if (f4 == 0U)
       return;
-    cda(f4);
+    DecrementSharedRefCount(f4);
   }
 
   internal static unsafe void SwapCriticalSectionPointers(_RTL_CRITICAL_SECTION** _Left, _RTL_CRITICAL_SECTION** _Right)
@@ -777,7 +777,7 @@ internal unsafe partial class Module1
   {
     uint f4 = c->f4;
     if (f4 != 0U)
-      cda(f4);
+      DecrementSharedRefCount(f4);
     if ((flags & 1U) != 0U)
       delete((void*) c, 8U);
     return (void*) c;
@@ -794,7 +794,7 @@ internal unsafe partial class Module1
   internal static unsafe _Container_proxy* AllocateContainerProxies(DequeAllocatorHolder* c, uint _Count)
   {
     if (_Count > 536870911U)
-      bxj();
+      ThrowBadArrayNewLength();
     uint size = _Count * 8U;
     void* ptr = size < 4096U ? (size == 0U ? (void*) null : AllocateMemory(size)) : AllocateWithHeader(size);
     return (_Container_proxy*) ptr;
@@ -821,7 +821,7 @@ internal unsafe partial class Module1
   internal static unsafe SharedPointer2* AllocateSharedPointers(DequeAllocator* c, uint _Count)
   {
     if (_Count > 536870911U)
-      bxj();
+      ThrowBadArrayNewLength();
     uint size = _Count * 8U;
     void* ptr = size < 4096U ? (size == 0U ? (void*) null : AllocateMemory(size)) : AllocateWithHeader(size);
     return (SharedPointer2*) ptr;
@@ -844,7 +844,7 @@ internal unsafe partial class Module1
   internal static unsafe SharedPointer2** AllocatePointerArray(PointerArrayAllocator* c, uint _Count)
   {
     if (_Count > 1073741823U)
-      bxj();
+      ThrowBadArrayNewLength();
     uint size = _Count * 4U;
     void* ptr = size < 4096U ? (size == 0U ? (void*) null : AllocateMemory(size)) : AllocateWithHeader(size);
     return (SharedPointer2**) ptr;
@@ -993,14 +993,14 @@ internal unsafe partial class Module1
   internal static unsafe HandleRefH* GetHandleVectorBegin(VectorOfHandles* c) => c->f0;
 
   /// <summary>
-  /// A zero f4 means there is nothing to release; otherwise f4 is passed to cda.
+  /// A zero f4 means there is nothing to release; otherwise f4 is passed to DecrementSharedRefCount.
   /// </summary>
   internal static unsafe void ReleaseHandleVector(HandleVectorHolder* c)
   {
     uint f4 = c->f4;
     if (f4 == 0U)
       return;
-    cda(f4);
+    DecrementSharedRefCount(f4);
   }
 
   /// <summary>

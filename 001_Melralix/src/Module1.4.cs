@@ -7,7 +7,7 @@ internal partial class Module1
         var buffer = *(void**)((byte*)c + 4);
         if (buffer != null)
         {
-            cda(buffer);
+            DecrementSharedRefCount(buffer);
         }
     }
 
@@ -31,7 +31,7 @@ internal partial class Module1
         var buffer = *(void**)((byte*)c + 4);
         if (buffer != null)
         {
-            cda(buffer);
+            DecrementSharedRefCount(buffer);
         }
     }
 
@@ -78,7 +78,7 @@ internal partial class Module1
         var buffer = *(void**)((byte*)c + 4);
         if (buffer != null)
         {
-            cda(buffer);
+            DecrementSharedRefCount(buffer);
         }
     }
 
@@ -87,7 +87,7 @@ internal partial class Module1
         var buffer = *(void**)((byte*)c + 4);
         if (buffer != null)
         {
-            cda(buffer);
+            DecrementSharedRefCount(buffer);
         }
     }
 
@@ -96,7 +96,7 @@ internal partial class Module1
         var buffer = *(void**)((byte*)c + 4);
         if (buffer != null)
         {
-            cda(buffer);
+            DecrementSharedRefCount(buffer);
         }
     }
 
@@ -448,7 +448,7 @@ internal partial class Module1
         }
 
         var count = (int)ptr - (int)address;
-        byz((StringValue*)c, address, (uint)count);
+        AssignChars((StringValue*)c, address, (uint)count);
     }
 
     internal static unsafe void SetServerUsername(CstiServerInfo* c, sbyte* username)
@@ -464,7 +464,7 @@ internal partial class Module1
         }
 
         var count = (int)ptr - (int)username;
-        byz((StringValue*)((byte*)c + 24), username, (uint)count);
+        AssignChars((StringValue*)((byte*)c + 24), username, (uint)count);
     }
 
     internal static unsafe void SetServerPassword(CstiServerInfo* c, sbyte* password)
@@ -480,7 +480,7 @@ internal partial class Module1
         }
 
         var count = (int)ptr - (int)password;
-        byz((StringValue*)((byte*)c + 48), password, (uint)count);
+        AssignChars((StringValue*)((byte*)c + 48), password, (uint)count);
     }
 
     internal static unsafe void SetMaxSendSpeed(SstiConferenceParams* c, int maxSendSpeed)
@@ -558,7 +558,7 @@ internal partial class Module1
         }
 
         var count = (int)ptr - (int)_Ptr;
-        return daz(_This, _Ptr, (uint)count);
+        return AppendChars(_This, _Ptr, (uint)count);
     }
 
     internal static unsafe StringValue* AppendCStringBytes(StringValue* _This, sbyte* _Ptr)
@@ -574,7 +574,7 @@ internal partial class Module1
         }
 
         var count = (int)ptr - (int)_Ptr;
-        return byz(_This, _Ptr, (uint)count);
+        return AssignChars(_This, _Ptr, (uint)count);
     }
 
     internal static unsafe std.agq* ResetFloat(std.agq* _This)
@@ -661,11 +661,11 @@ internal partial class Module1
     {
         if (_Count > 1073741823u)
         {
-            bxj();
+            ThrowBadArrayNewLength();
         }
 
         var bytes = _Count * 4;
-        var memory = bytes >= 4096u ? cbp(bytes) : bytes != 0u ? @new(bytes) : null;
+        var memory = bytes >= 4096u ? AllocateLargeBlock(bytes) : bytes != 0u ? @new(bytes) : null;
         return (std.agj*)memory;
     }
 
@@ -691,11 +691,11 @@ internal partial class Module1
     {
         if (_Count > 134217727u)
         {
-            bxj();
+            ThrowBadArrayNewLength();
         }
 
         var bytes = _Count * 32;
-        var memory = bytes >= 4096u ? cbp(bytes) : bytes != 0u ? @new(bytes) : null;
+        var memory = bytes >= 4096u ? AllocateLargeBlock(bytes) : bytes != 0u ? @new(bytes) : null;
         return (std.aha*)memory;
     }
 
@@ -766,7 +766,7 @@ internal partial class Module1
     {
         if (_Count > 134217727u)
         {
-            bxj();
+            ThrowBadArrayNewLength();
         }
 
         return _Count * 32;
@@ -801,11 +801,11 @@ internal partial class Module1
     {
         if (_Count > 67108863u)
         {
-            bxj();
+            ThrowBadArrayNewLength();
         }
 
         var bytes = _Count * 64;
-        var memory = bytes >= 4096u ? cbp(bytes) : bytes != 0u ? @new(bytes) : null;
+        var memory = bytes >= 4096u ? AllocateLargeBlock(bytes) : bytes != 0u ? @new(bytes) : null;
         return (std.ahf*)memory;
     }
 
@@ -907,7 +907,7 @@ internal partial class Module1
     {
         if (_Count > 67108863u)
         {
-            bxj();
+            ThrowBadArrayNewLength();
         }
 
         return _Count * 64;
@@ -1008,7 +1008,7 @@ internal partial class Module1
         var buffer = *(void**)((byte*)_This + 4);
         if (buffer != null)
         {
-            cda(buffer);
+            DecrementSharedRefCount(buffer);
         }
     }
 
@@ -1034,7 +1034,7 @@ internal partial class Module1
         var buffer = *(void**)((byte*)_This + 4);
         if (buffer != null)
         {
-            cda(buffer);
+            DecrementSharedRefCount(buffer);
         }
     }
 
@@ -1187,7 +1187,7 @@ internal partial class Module1
         var buffer = *(void**)((byte*)_This + 4);
         if (buffer != null)
         {
-            cda(buffer);
+            DecrementSharedRefCount(buffer);
         }
     }
 
@@ -1213,7 +1213,7 @@ internal partial class Module1
         var buffer = *(void**)((byte*)_This + 4);
         if (buffer != null)
         {
-            cda(buffer);
+            DecrementSharedRefCount(buffer);
         }
     }
 

@@ -145,13 +145,13 @@ internal partial class Module1
   internal static unsafe ElementAllocator* IdentityOfPointer(ElementAllocator* self, ElementAllocator* other) => self;
 
   /// <summary>
-  /// A zero word at offset 0 means no block is held, so chi is called only for a non-zero value.
+  /// A zero word at offset 0 means no block is held, so DestroyIntVector is called only for a non-zero value.
   /// </summary>
   internal static unsafe void ReleaseBlock(std.aja* self)
   {
     uint block = (uint) *(int*) self;
     if (block != 0U)
-      chi(block);
+      DestroyIntVector(block);
   }
 
   /// <summary>
@@ -178,12 +178,12 @@ internal partial class Module1
 
   /// <summary>
   /// 1073741823 is the largest count whose byte size still fits in 32 bits: 1073741823 × 4 =
-  /// 4294967292. A larger count goes to cjo before any allocation is tried.
+  /// 4294967292. A larger count goes to ThrowIntVectorTooLong before any allocation is tried.
   /// </summary>
   internal static unsafe void ReserveChecked(VectorBase* self, uint _Newcapacity)
   {
     if (_Newcapacity > 1073741823U)
-      cjo();
+      ThrowIntVectorTooLong();
     ReserveUnchecked(self, _Newcapacity);
   }
 
@@ -262,7 +262,7 @@ internal partial class Module1
   {
     uint block = (uint) *(int*) ((System.IntPtr) self + 4);
     if (block != 0U)
-      cda(block);
+      DecrementSharedRefCount(block);
   }
 
   internal static unsafe void DestroyNode(std.ajq* self) => eke((std.ajs*) self);
@@ -276,7 +276,7 @@ internal partial class Module1
   {
     uint block = (uint) *(int*) ((System.IntPtr) self + 4);
     if (block != 0U)
-      cda(block);
+      DecrementSharedRefCount(block);
   }
 
   /// <summary>
@@ -537,9 +537,9 @@ internal partial class Module1
     {
       char* copy = SysAllocString(pSrc);
       *(int*) self = (int) copy;
-      // self is written before the check, so it holds null when eme is reached.
+      // self is written before the check, so it holds null when AtlThrow is reached.
       if (copy == (char*) null)
-        eme(-2147024882);
+        AtlThrow(-2147024882);
     }
     return self;
   }
@@ -547,12 +547,12 @@ internal partial class Module1
   [System.Runtime.CompilerServices.SpecialName]
   internal static unsafe ComBstr* CopyBstrFrom(ComBstr* self, ComBstr* src)
   {
-    // A null source yields a null copy without any error. eme is reached only when a non-null
+    // A null source yields a null copy without any error. AtlThrow is reached only when a non-null
     // source failed to copy.
     char* copy = DuplicateBstr(src);
     *(int*) self = (int) copy;
     if (*(int*) src != 0 && copy == (char*) null)
-      eme(-2147024882);
+      AtlThrow(-2147024882);
     return self;
   }
 
@@ -595,13 +595,13 @@ internal partial class Module1
     *(short*) self = (short) 0;
     int hresult = VariantCopy((tagVARIANT*) self, (tagVARIANT*) varSrc);
     // On failure, the type word becomes 10 and the failing code is stored at offset 8, and only
-    // then is eme called. The object therefore holds a defined value even though an error is being
+    // then is AtlThrow called. The object therefore holds a defined value even though an error is being
     // reported.
     if (hresult < 0)
     {
       *(short*) self = (short) 10;
       *(int*) ((System.IntPtr) self + 8) = hresult;
-      eme(hresult);
+      AtlThrow(hresult);
     }
     return self;
   }
@@ -622,7 +622,7 @@ internal partial class Module1
       return;
     *(short*) self = (short) 10;
     *(int*) ((System.IntPtr) self + 8) = hresult;
-    eme(hresult);
+    AtlThrow(hresult);
   }
 
   /// <summary>
@@ -780,11 +780,11 @@ internal partial class Module1
 
   internal static unsafe IWbemClassObject** GetFirstObject(std.alm* self) => (IWbemClassObject**) *(int*) self;
 
-  internal static unsafe void SetObjects(std.alm* self, IWbemClassObject** _Val) => etf(self, _Val);
+  internal static unsafe void SetObjects(std.alm* self, IWbemClassObject** _Val) => PushBackWbemObject(self, _Val);
 
-  internal static unsafe void AssignObjects(std.alm* self, IWbemClassObject** objects) => etf(self, objects);
+  internal static unsafe void AssignObjects(std.alm* self, IWbemClassObject** objects) => PushBackWbemObject(self, objects);
 
-  internal static unsafe void ReleaseObjects(std.alm* self) => erk(self);
+  internal static unsafe void ReleaseObjects(std.alm* self) => DestroyWbemObjectVector(self);
 
   /// <summary>
   /// Uses the same three-pointer move as TakeBuffer. _Right is read field by field, then left

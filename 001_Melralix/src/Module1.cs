@@ -917,70 +917,70 @@ internal partial class Module1 {
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  TidyString(std.StringValue*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", EntryPoint="bxj", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern void  bxj();
+    internal static extern void  ThrowBadArrayNewLength();
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern void  byx(uint  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", EntryPoint="byz", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe std.StringValue*  byz(std.StringValue*  p0, sbyte*  p1, uint  p2);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    internal static extern unsafe std.StringValue*  AssignChars(std.StringValue*  p0, sbyte*  p1, uint  p2);
+    [DllImport("MelralixNative", EntryPoint="cbp", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void*  cbp(uint  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe void*  AllocateLargeBlock(uint  p0);
+    [DllImport("MelralixNative", EntryPoint="ccm", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  ccm(std.he*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe void  ResetFunction(std.he*  p0);
+    [DllImport("MelralixNative", EntryPoint="cda", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern void  cda(uint  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern void  DecrementSharedRefCount(uint  p0);
+    [DllImport("MelralixNative", EntryPoint="cda", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  cda(void*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe void  DecrementSharedRefCount(void*  p0);
+    [DllImport("MelralixNative", EntryPoint="cdj", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  cdj(std.he*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe void  InvokeFunction(std.he*  p0);
+    [DllImport("MelralixNative", EntryPoint="cds", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  cds(std.HandleVector*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe void  DestroyStringVector(std.HandleVector*  p0);
+    [DllImport("MelralixNative", EntryPoint="cds", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern void  cds(uint  p0);
+    internal static extern void  DestroyStringVector(uint  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  cdv(std.np*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", EntryPoint="cel", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  cel(std.HandleVector*  p0, uint  p1, std.StringValue**  p2, std.StringValue**  p3);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe void  ConstructStringVectorRange(std.HandleVector*  p0, uint  p1, std.StringValue**  p2, std.StringValue**  p3);
+    [DllImport("MelralixNative", EntryPoint="ceu", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  ceu(std.he*  p0, std.he*  p1);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    internal static extern unsafe void  MoveFunction(std.he*  p0, std.he*  p1);
+    [DllImport("MelralixNative", EntryPoint="cev", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern void  cev();
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern void  ThrowStringVectorTooLong();
+    [DllImport("MelralixNative", EntryPoint="chi", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  chi(std.VectorBase*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe void  DestroyIntVector(std.VectorBase*  p0);
+    [DllImport("MelralixNative", EntryPoint="chi", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern void  chi(uint  p0);
+    internal static extern void  DestroyIntVector(uint  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
@@ -989,126 +989,126 @@ internal partial class Module1 {
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  chm(std.pd*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", EntryPoint="cif", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  cif(std.VectorBase*  p0, int*  p1);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    internal static extern unsafe void  PushBackInt(std.VectorBase*  p0, int*  p1);
+    [DllImport("MelralixNative", EntryPoint="cjo", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern void  cjo();
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern void  ThrowIntVectorTooLong();
+    [DllImport("MelralixNative", EntryPoint="daz", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe std.StringValue*  daz(std.StringValue*  p0, sbyte*  p1, uint  p2);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe std.StringValue*  AppendChars(std.StringValue*  p0, sbyte*  p1, uint  p2);
+    [DllImport("MelralixNative", EntryPoint="dbs", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  dbs(vpe.Contact*  p0, vpe.Contact*  p1);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe void  ConstructContactCopy(vpe.Contact*  p0, vpe.Contact*  p1);
+    [DllImport("MelralixNative", EntryPoint="dbv", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  dbv(vpe.Data*  p0, vpe.Data*  p1);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe void  ConstructDataCopy(vpe.Data*  p0, vpe.Data*  p1);
+    [DllImport("MelralixNative", EntryPoint="dcb", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  dcb(vpe.Data*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe void  DestroyData(vpe.Data*  p0);
+    [DllImport("MelralixNative", EntryPoint="dcc", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  dcc(vpe.PhysicalAddress*  p0, vpe.PhysicalAddress*  p1);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe void  ConstructPhysicalAddressCopy(vpe.PhysicalAddress*  p0, vpe.PhysicalAddress*  p1);
+    [DllImport("MelralixNative", EntryPoint="dcd", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  dcd(vpe.PhysicalAddress*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe void  DestroyPhysicalAddress(vpe.PhysicalAddress*  p0);
+    [DllImport("MelralixNative", EntryPoint="dce", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  dce(vpe.Name*  p0, vpe.Name*  p1);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe void  ConstructNameCopy(vpe.Name*  p0, vpe.Name*  p1);
+    [DllImport("MelralixNative", EntryPoint="dcf", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  dcf(vpe.Name*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe void  DestroyName(vpe.Name*  p0);
+    [DllImport("MelralixNative", EntryPoint="dcg", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  dcg(vpe.PhoneNumber*  p0, vpe.PhoneNumber*  p1);
+    internal static extern unsafe void  ConstructPhoneNumberCopy(vpe.PhoneNumber*  p0, vpe.PhoneNumber*  p1);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern void  den(uint  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", EntryPoint="dju", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  dju(std.HandleVector*  p0, std.StringValue*  p1, std.StringValue*  p2, std.forward_iterator_tag  p3);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe void  AssignStringVectorRange(std.HandleVector*  p0, std.StringValue*  p1, std.StringValue*  p2, std.forward_iterator_tag  p3);
+    [DllImport("MelralixNative", EntryPoint="djv", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe std.StringValue*  djv(std.HandleVector*  p0, std.StringValue*  p1);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe std.StringValue*  EmplaceStringWithUnusedCapacity(std.HandleVector*  p0, std.StringValue*  p1);
+    [DllImport("MelralixNative", EntryPoint="djw", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe std.StringValue*  djw(std.HandleVector*  p0, uint  p1, std.StringValue*  p2);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe std.StringValue*  EmplaceStringReallocate(std.HandleVector*  p0, uint  p1, std.StringValue*  p2);
+    [DllImport("MelralixNative", EntryPoint="dka", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe std.SharedHandle*  dka(std.SharedHandleVector*  p0, uint  p1, std.SharedHandle*  p2);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    internal static extern unsafe std.SharedHandle*  EmplaceHandleReallocate(std.SharedHandleVector*  p0, uint  p1, std.SharedHandle*  p2);
+    [DllImport("MelralixNative", EntryPoint="dky", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern void  dky();
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern void  ThrowHandleVectorTooLong();
+    [DllImport("MelralixNative", EntryPoint="dlc", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  dlc(std.SharedHandleVector*  p0, uint  p1);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe void  ClearAndReserveHandleVector(std.SharedHandleVector*  p0, uint  p1);
+    [DllImport("MelralixNative", EntryPoint="dlu", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe std.SharedHandle*  dlu(std.SharedHandle*  p0, std.SharedHandle*  p1, std.SharedHandle*  p2, std.Allocator*  p3);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe std.SharedHandle*  UninitializedCopyHandles(std.SharedHandle*  p0, std.SharedHandle*  p1, std.SharedHandle*  p2, std.Allocator*  p3);
+    [DllImport("MelralixNative", EntryPoint="dmf", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  dmf(std.SharedHandle*  p0, std.SharedHandle*  p1);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe void  AssignSharedHandle(std.SharedHandle*  p0, std.SharedHandle*  p1);
+    [DllImport("MelralixNative", EntryPoint="dmx", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  dmx(std.SharedHandleVector*  p0, uint  p1, std.SharedHandle**  p2, std.SharedHandle**  p3);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe void  ConstructHandleVectorRange(std.SharedHandleVector*  p0, uint  p1, std.SharedHandle**  p2, std.SharedHandle**  p3);
+    [DllImport("MelralixNative", EntryPoint="dnp", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  dnp(CameraMediaBuffer*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe void  DestroyCameraMediaBuffer(CameraMediaBuffer*  p0);
+    [DllImport("MelralixNative", EntryPoint="dok", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  dok(VectorStorage*  p0, DeviceInformation*  p1);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe void  PushBackDeviceInformation(VectorStorage*  p0, DeviceInformation*  p1);
+    [DllImport("MelralixNative", EntryPoint="dra", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  dra(VectorStorage*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe void  ClearDeviceInformationVector(VectorStorage*  p0);
+    [DllImport("MelralixNative", EntryPoint="dsc", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe uint  dsc(WinAudioRenderer*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe uint  RunWinAudioRenderer(WinAudioRenderer*  p0);
+    [DllImport("MelralixNative", EntryPoint="dsq", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  dsq(DequeBase*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe void  ConstructDequeBase(DequeBase*  p0);
+    [DllImport("MelralixNative", EntryPoint="dsv", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  dsv(DequeBase*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe void  TidyDequeBase(DequeBase*  p0);
+    [DllImport("MelralixNative", EntryPoint="dsx", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  dsx(DequeBase*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe void  ClearDequeBase(DequeBase*  p0);
+    [DllImport("MelralixNative", EntryPoint="dtp", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe SharedPointer2*  dtp(DequeIteratorBase*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe SharedPointer2*  DereferenceDequeIterator(DequeIteratorBase*  p0);
+    [DllImport("MelralixNative", EntryPoint="due", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  due(DequeBase*  p0, SharedPointer2*  p1);
+    internal static extern unsafe void  PushBackDequeBase(DequeBase*  p0, SharedPointer2*  p1);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
@@ -1157,10 +1157,10 @@ internal partial class Module1 {
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  eke(std.ajs*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", EntryPoint="eme", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern void  eme(int  p0);
+    internal static extern void  AtlThrow(int  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
@@ -1169,14 +1169,14 @@ internal partial class Module1 {
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  epv(std.alo*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", EntryPoint="erk", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  erk(std.alm*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe void  DestroyWbemObjectVector(std.alm*  p0);
+    [DllImport("MelralixNative", EntryPoint="etf", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  etf(std.alm*  p0, IWbemClassObject**  p1);
+    internal static extern unsafe void  PushBackWbemObject(std.alm*  p0, IWbemClassObject**  p1);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
