@@ -393,7 +393,7 @@ internal partial class Module1
   /// When the value at offset 20 is at least 8, the characters live in a separate block whose
   /// address is at offset 0. Otherwise they are stored inline starting at self.
   /// </summary>
-  internal static unsafe char* GetCharBuffer(std.gb* self)
+  internal static unsafe char* GetCharBuffer(std.WideStringVal* self)
   {
     char* ptr = (char*) self;
     if (8U <= *(uint*) ((System.IntPtr) self + 20))
@@ -416,7 +416,7 @@ internal partial class Module1
   /// </summary>
   internal static unsafe sbyte* GetBufferTail(StringStorage* _Array) => (sbyte*) _Array + 21;
 
-  internal static unsafe std.gd* IdentityView(std.gd* self) => self;
+  internal static unsafe std.WideCharAllocator* IdentityView(std.WideCharAllocator* self) => self;
 
   internal static unsafe sbyte* ReadIteratorValue(sbyte** _It) => (sbyte*) *(int*) _It;
 
@@ -854,7 +854,7 @@ internal partial class Module1
   /// The length is at offset 16 and counts characters. char* arithmetic scales it by 2, so base
   /// 0x3000 with length 3 gives 0x3006.
   /// </summary>
-  internal static unsafe std.ji* GetEndPointer(std.fq* self, std.ji* result)
+  internal static unsafe std.WideStringIterator* GetEndPointer(std.WideString* self, std.WideStringIterator* result)
   {
     char* ptr = (char*) self;
     if (8U <= *(uint*) ((System.IntPtr) self + 20))
@@ -866,7 +866,7 @@ internal partial class Module1
   /// <summary>
   /// Uses the same offset-20 test as GetCharBuffer to choose between inline and separate storage.
   /// </summary>
-  internal static unsafe std.ji* GetBeginPointer(std.fq* self, std.ji* result)
+  internal static unsafe std.WideStringIterator* GetBeginPointer(std.WideString* self, std.WideStringIterator* result)
   {
     char* ptr = (char*) self;
     if (8U <= *(uint*) ((System.IntPtr) self + 20))
@@ -881,7 +881,7 @@ internal partial class Module1
   /// <summary>
   /// Only the position is stored. The container argument is ignored.
   /// </summary>
-  internal static unsafe std.ji* SetCursor(std.ji* self, char* position, std._Container_base0* container)
+  internal static unsafe std.WideStringIterator* SetCursor(std.WideStringIterator* self, char* position, std._Container_base0* container)
   {
     *(int*) self = (int) position;
     return self;
@@ -898,7 +898,7 @@ internal partial class Module1
   /// <summary>
   /// Adds the 64-bit values at offsets 0 and 8.
   /// </summary>
-  internal static unsafe long GetTotalSize(std.ja* self) => *(long*) ((System.IntPtr) self + 8) + *(long*) self;
+  internal static unsafe long GetTotalSize(std.StreamPosition* self) => *(long*) ((System.IntPtr) self + 8) + *(long*) self;
 
   internal static unsafe ATL.alr* ResetAlr(ATL.alr* self)
   {
@@ -915,7 +915,7 @@ internal partial class Module1
   /// <summary>
   /// As with SetCursor, only the character pointer is kept.
   /// </summary>
-  internal static unsafe std.ej* SetParsedPointer(std.ej* self, char* _Parg, std._Container_base0* _Pstring)
+  internal static unsafe std.WideStringConstIterator* SetParsedPointer(std.WideStringConstIterator* self, char* _Parg, std._Container_base0* _Pstring)
   {
     *(int*) self = (int) _Parg;
     return self;
@@ -1033,7 +1033,7 @@ internal partial class Module1
 
   internal static unsafe void ReleaseLocalBuffer(ATL.amo* self) => ReleaseBuffer(self);
 
-  internal static unsafe char* GetIteratorPointer(std.ji* _It) => (char*) *(int*) _It;
+  internal static unsafe char* GetIteratorPointer(std.WideStringIterator* _It) => (char*) *(int*) _It;
 
   internal static unsafe StringValue* IdentityFp2(StringValue* _Arg) => _Arg;
 
@@ -1104,7 +1104,7 @@ internal partial class Module1
       byx(block);
   }
 
-  internal static unsafe char* GetCharPointer(std.ji* self) => (char*) *(int*) self;
+  internal static unsafe char* GetCharPointer(std.WideStringIterator* self) => (char*) *(int*) self;
 
   /// <summary>
   /// Stores first, last and end at offsets 0, 4 and 8, the same layout MoveObjects moves.

@@ -134,39 +134,39 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static void DisposeFx(std.fx* _Buf)
+	internal unsafe static void DisposeWideStringPair(std.WideStringPair* _Buf)
 	{
 	}
 
-	internal unsafe static void DisposeFy(std.fy* _Buf)
+	internal unsafe static void DisposeStringPair(std.StringPair* _Buf)
 	{
 	}
 
-	internal unsafe static void DisposeGb(std.gb* _Buf)
+	internal unsafe static void DisposeWideStringVal(std.WideStringVal* _Buf)
 	{
 	}
 
-	internal unsafe static void DisposeGc(std.gc* _Buf)
+	internal unsafe static void DisposeStringVal(std.StringVal* _Buf)
 	{
 	}
 
-	internal unsafe static std.gd* AsGdFromFq(std.fq* c)
+	internal unsafe static std.WideCharAllocator* GetWideStringAllocator(std.WideString* c)
 	{
-		return (std.gd*)c;
+		return (std.WideCharAllocator*)c;
 	}
 
 	/// <summary>
 	/// Sets the size at offset 16 to zero, the capacity at offset 20 to 7 and the first 16-bit
 	/// character to zero, so the string reads as empty in its inline space.
 	/// </summary>
-	internal unsafe static void InitShortStringBuffer(std.fq* c)
+	internal unsafe static void InitShortStringBuffer(std.WideString* c)
 	{
 		*(int*)((int)c + 16) = 0;
 		*(int*)((int)c + 20) = 7;
 		*(short*)c = 0;
 	}
 
-	internal unsafe static void DisposeGbBxty(std.gb._Bxty* c)
+	internal unsafe static void DisposeWideStringBuffer(std.WideStringVal._Bxty* c)
 	{
 	}
 
@@ -175,7 +175,7 @@ internal partial class Module1
 	/// holds a pointer to a separate block; below 8, they start at c itself. For example, capacity
 	/// 7 returns c, and capacity 20 returns the pointer stored at c.
 	/// </summary>
-	internal unsafe static char* GetGbBufferPointer(std.gb* c)
+	internal unsafe static char* GetWideStringValBuffer(std.WideStringVal* c)
 	{
 		char* result = (char*)c;
 		int isLarge;
@@ -212,15 +212,15 @@ internal partial class Module1
 		*(sbyte*)c = 0;
 	}
 
-	internal unsafe static void DisposeGcBxty(std.gc._Bxty* c)
+	internal unsafe static void DisposeStringBuffer(std.StringVal._Bxty* c)
 	{
 	}
 
 	/// <summary>
-	/// Same rule as GetGbBufferPointer, but the threshold is 16 because characters here are single
+	/// Same rule as GetWideStringValBuffer, but the threshold is 16 because characters here are single
 	/// bytes: capacity 15 returns c, and capacity 16 or more returns the stored pointer.
 	/// </summary>
-	internal unsafe static sbyte* GetGcBufferPointer(std.gc* c)
+	internal unsafe static sbyte* GetStringValBuffer(std.StringVal* c)
 	{
 		sbyte* result = (sbyte*)c;
 		int isLarge;
@@ -240,9 +240,9 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Returns exactly what GetGcBufferPointer returns for the same input.
+	/// Returns exactly what GetStringValBuffer returns for the same input.
 	/// </summary>
-	internal unsafe static sbyte* GetGcBufferPointerAlt(std.gc* c)
+	internal unsafe static sbyte* GetStringValBufferAlt(std.StringVal* c)
 	{
 		sbyte* result = (sbyte*)c;
 		int isLarge;
@@ -278,24 +278,24 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static std.gd* AsGdFromFx(std.fx* c)
+	internal unsafe static std.WideCharAllocator* GetWideStringPairAllocator(std.WideStringPair* c)
 	{
-		return (std.gd*)c;
+		return (std.WideCharAllocator*)c;
 	}
 
 	/// <summary>
 	/// Has no body, so nothing is copied from _Val into c; AssignFp below is empty in the same way.
 	/// </summary>
-	internal unsafe static void AssignFq(std.fq* c, std.fq* _Val)
+	internal unsafe static void AssignWideString(std.WideString* c, std.WideString* _Val)
 	{
 	}
 
 	/// <summary>
-	/// Applies the same capacity test as GetGbBufferPointer (offset 20, at least 8) and returns
+	/// Applies the same capacity test as GetWideStringValBuffer (offset 20, at least 8) and returns
 	/// only the decision.
 	/// </summary>
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal unsafe static bool IsGbLarge(std.gb* c)
+	internal unsafe static bool IsWideStringValLarge(std.WideStringVal* c)
 	{
 		int isLarge;
 		if (8u <= (uint)(*(int*)((int)c + 20)))
@@ -309,7 +309,7 @@ internal partial class Module1
 		return (byte)isLarge != 0;
 	}
 
-	internal unsafe static std.OperatorTag* AsGeFromFy(std.fy* c)
+	internal unsafe static std.OperatorTag* GetStringPairAllocator(std.StringPair* c)
 	{
 		return (std.OperatorTag*)c;
 	}
@@ -319,10 +319,10 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Narrow counterpart of IsGbLarge: true when the capacity at offset 20 is 16 or more.
+	/// Narrow counterpart of IsWideStringValLarge: true when the capacity at offset 20 is 16 or more.
 	/// </summary>
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal unsafe static bool IsGcLarge(std.gc* c)
+	internal unsafe static bool IsStringValLarge(std.StringVal* c)
 	{
 		int isLarge;
 		if (16u <= (uint)(*(int*)((int)c + 20)))
@@ -363,7 +363,7 @@ internal partial class Module1
 	/// Returns its argument unchanged; the other Identity helpers in this class do no conversion
 	/// either.
 	/// </summary>
-	internal unsafe static std.gd* IdentityGd(std.gd* _Arg)
+	internal unsafe static std.WideCharAllocator* IdentityWideCharAllocator(std.WideCharAllocator* _Arg)
 	{
 		return _Arg;
 	}
@@ -408,28 +408,28 @@ internal partial class Module1
 		return _Ptr;
 	}
 
-	internal unsafe static std.gb* IdentityGbPointer(std.gb* _Val)
+	internal unsafe static std.WideStringVal* IdentityWideStringValPointer(std.WideStringVal* _Val)
 	{
 		return _Val;
 	}
 
-	internal unsafe static std.gb* IdentityGbValue(std.gb* _Val)
+	internal unsafe static std.WideStringVal* IdentityWideStringValValue(std.WideStringVal* _Val)
 	{
 		return _Val;
 	}
 
-	internal unsafe static std.gc* IdentityGcPointer(std.gc* _Val)
+	internal unsafe static std.StringVal* IdentityStringValPointer(std.StringVal* _Val)
 	{
 		return _Val;
 	}
 
-	internal unsafe static std.gc* IdentityGcValue(std.gc* _Val)
+	internal unsafe static std.StringVal* IdentityStringValValue(std.StringVal* _Val)
 	{
 		return _Val;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal unsafe static std.gd* AssignGd(std.gd* c, std.gd* _Right)
+	internal unsafe static std.WideCharAllocator* AssignWideCharAllocator(std.WideCharAllocator* c, std.WideCharAllocator* _Right)
 	{
 		return c;
 	}
@@ -441,10 +441,10 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Fixed limit for this type, one less than the 2147483647 that GetFpMaxSize and GetGdMaxSize
+	/// Fixed limit for this type, one less than the 2147483647 that GetFpMaxSize and GetWideCharAllocatorMaxSize
 	/// return.
 	/// </summary>
-	internal unsafe static uint GetFqMaxSize(std.fq* c)
+	internal unsafe static uint GetWideStringMaxSize(std.WideString* c)
 	{
 		return 2147483646u;
 	}
@@ -455,7 +455,7 @@ internal partial class Module1
 	/// AllocateMemory, and zero gives null. For example, 100 characters need 200 bytes and use
 	/// AllocateMemory, while 3000 need 6000 and use AllocateWithHeader.
 	/// </summary>
-	internal unsafe static char* AllocateWideChars(std.gd* c, uint _Count)
+	internal unsafe static char* AllocateWideChars(std.WideCharAllocator* c, uint _Count)
 	{
 		if (_Count > 2147483647u)
 		{
@@ -510,22 +510,22 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static std.gd* AsGdFromFqAlt(std.fq* c)
+	internal unsafe static std.WideCharAllocator* GetWideStringAllocatorAlt(std.WideString* c)
 	{
-		return (std.gd*)c;
+		return (std.WideCharAllocator*)c;
 	}
 
 	/// <summary>
-	/// Zeroes only the first word and returns the same pointer; ZeroGcBxty does the same for its
+	/// Zeroes only the first word and returns the same pointer; ZeroStringBuffer does the same for its
 	/// type.
 	/// </summary>
-	internal unsafe static std.gb._Bxty* ZeroGbBxty(std.gb._Bxty* c)
+	internal unsafe static std.WideStringVal._Bxty* ZeroWideStringBuffer(std.WideStringVal._Bxty* c)
 	{
 		*(int*)c = 0;
 		return c;
 	}
 
-	internal unsafe static uint GetGdMaxSize(std.gd* c)
+	internal unsafe static uint GetWideCharAllocatorMaxSize(std.WideCharAllocator* c)
 	{
 		return 2147483647u;
 	}
@@ -535,7 +535,7 @@ internal partial class Module1
 		return (std.OperatorTag*)c;
 	}
 
-	internal unsafe static std.gc._Bxty* ZeroGcBxty(std.gc._Bxty* c)
+	internal unsafe static std.StringVal._Bxty* ZeroStringBuffer(std.StringVal._Bxty* c)
 	{
 		*(int*)c = 0;
 		return c;
@@ -550,17 +550,17 @@ internal partial class Module1
 		return 4294967295u;
 	}
 
-	internal unsafe static std.gd* AsGdFromFxPtr(std.fx* c)
+	internal unsafe static std.WideCharAllocator* GetWideStringPairAllocatorPtr(std.WideStringPair* c)
 	{
-		return (std.gd*)c;
+		return (std.WideCharAllocator*)c;
 	}
 
-	internal unsafe static std.OperatorTag* AsGeFromFyPtr(std.fy* c)
+	internal unsafe static std.OperatorTag* GetStringPairAllocatorPtr(std.StringPair* c)
 	{
 		return (std.OperatorTag*)c;
 	}
 
-	internal unsafe static std.gd* IdentityGdArg(std.gd* _Arg)
+	internal unsafe static std.WideCharAllocator* IdentityWideCharAllocatorArg(std.WideCharAllocator* _Arg)
 	{
 		return _Arg;
 	}
@@ -797,7 +797,7 @@ internal partial class Module1
 		return *(int*)((int)c + 36) == (int)c;
 	}
 
-	internal unsafe static std.gd* InitGdWithAllocator(std.gd* c, std.gd* _Al)
+	internal unsafe static std.WideCharAllocator* InitWideCharAllocator(std.WideCharAllocator* c, std.WideCharAllocator* _Al)
 	{
 		return c;
 	}

@@ -99,20 +99,20 @@ namespace std {
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct DataHolder { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct DataSlot { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct DirectorySlot { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ej { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct WideStringConstIterator { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ElementAllocator { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct exception_ptr { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct forward_iterator_tag { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct fq { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct fx { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct fy { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct gb {
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct WideString { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct WideStringPair { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct StringPair { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct WideStringVal {
         [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct _Bxty { }
     }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct gc {
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct StringVal {
         [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct _Bxty { }
     }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct gd { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct WideCharAllocator { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct HandleBuffer { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct HandleHolder { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct HandleRef { }
@@ -128,9 +128,9 @@ namespace std {
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ios_base { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct IteratorBase { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct IteratorHandle { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ja { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct StreamPosition { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct jc { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ji { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct WideStringIterator { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct LocationSlot { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct MessageSlot { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct NameHolder { }
