@@ -716,22 +716,22 @@ internal partial class Module1
 	/// <summary>
 	/// Passes the object to ResetFunction.
 	/// </summary>
-	internal unsafe static void DestroyHe(std.he* c)
+	internal unsafe static void DestroyVoidFunctionBase(std.VoidFunctionBase* c)
 	{
 		Module1.ResetFunction(c);
 	}
 
 	/// <summary>
-	/// The pointer at offset 36 is the node that GetHeNode, IsHeNull, IsHeSelf, SetHeNode and
-	/// ResetHe all read or write.
+	/// The pointer at offset 36 is the node that GetVoidFunctionImpl, IsVoidFunctionBaseEmpty, IsVoidFunctionLocal, SetVoidFunctionImpl and
+	/// ResetVoidFunctionBase all read or write.
 	/// </summary>
-	internal unsafe static std.jc* GetHeNode(std.he* c)
+	internal unsafe static std.VoidFunctionImpl* GetVoidFunctionImpl(std.VoidFunctionBase* c)
 	{
-		return (std.jc*)(*(int*)((int)c + 36));
+		return (std.VoidFunctionImpl*)(*(int*)((int)c + 36));
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal unsafe static bool IsHeNull(std.he* c)
+	internal unsafe static bool IsVoidFunctionBaseEmpty(std.VoidFunctionBase* c)
 	{
 		return *(int*)((int)c + 36) == 0;
 	}
@@ -739,7 +739,7 @@ internal partial class Module1
 	/// <summary>
 	/// Clears only the pointer at offset 36 and calls nothing on the node it held.
 	/// </summary>
-	internal unsafe static std.he* ResetHe(std.he* c)
+	internal unsafe static std.VoidFunctionBase* ResetVoidFunctionBase(std.VoidFunctionBase* c)
 	{
 		*(int*)((int)c + 36) = 0;
 		return c;
@@ -786,13 +786,13 @@ internal partial class Module1
 		return (uint)(int)((long)ptr - (long)_First);
 	}
 
-	internal unsafe static void SetHeNode(std.he* c, std.jc* _Ptr)
+	internal unsafe static void SetVoidFunctionImpl(std.VoidFunctionBase* c, std.VoidFunctionImpl* _Ptr)
 	{
 		*(int*)((int)c + 36) = (int)_Ptr;
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal unsafe static bool IsHeSelf(std.he* c)
+	internal unsafe static bool IsVoidFunctionLocal(std.VoidFunctionBase* c)
 	{
 		return *(int*)((int)c + 36) == (int)c;
 	}
@@ -808,13 +808,13 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The current connection in c is dropped through DisconnectSignal before MoveFunction takes over from
+	/// The current connection in c is dropped through DisconnectSignal before SwapFunction takes over from
 	/// other; reversing the order would pass the newly moved state to InvokeFunction and ResetFunction.
 	/// </summary>
 	internal unsafe static CstiSignalConnection* MoveSignalConnection(CstiSignalConnection* c, CstiSignalConnection* other)
 	{
 		Module1.DisconnectSignal(c);
-		Module1.MoveFunction((std.he*)c, (std.he*)other);
+		Module1.SwapFunction((std.VoidFunctionBase*)c, (std.VoidFunctionBase*)other);
 		return c;
 	}
 
@@ -826,14 +826,14 @@ internal partial class Module1
 	{
 		if (*(int*)((int)c + 36) != 0)
 		{
-			Module1.InvokeFunction((std.he*)c);
-			Module1.ResetFunction((std.he*)c);
+			Module1.InvokeFunction((std.VoidFunctionBase*)c);
+			Module1.ResetFunction((std.VoidFunctionBase*)c);
 		}
 	}
 
-	internal unsafe static void DestroyHd(std.hd* c)
+	internal unsafe static void DestroyVoidFunction(std.VoidFunction* c)
 	{
-		Module1.ResetFunction((std.he*)c);
+		Module1.ResetFunction((std.VoidFunctionBase*)c);
 	}
 
 	/// <summary>
@@ -850,7 +850,7 @@ internal partial class Module1
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal unsafe static bool IsHdEmpty(std.hd* c)
+	internal unsafe static bool IsVoidFunctionEmpty(std.VoidFunction* c)
 	{
 		return *(int*)((int)c + 36) == 0;
 	}
@@ -858,13 +858,13 @@ internal partial class Module1
 	/// <summary>
 	/// Ignores _Where and only passes c to ResetFunction.
 	/// </summary>
-	internal unsafe static std.hd* InitHdWithTag(std.hd* c, void* _Where)
+	internal unsafe static std.VoidFunction* InitVoidFunction(std.VoidFunction* c, void* _Where)
 	{
-		Module1.ResetFunction((std.he*)c);
+		Module1.ResetFunction((std.VoidFunctionBase*)c);
 		return c;
 	}
 
-	internal unsafe static std.hd* ResetHd(std.hd* c)
+	internal unsafe static std.VoidFunction* ResetVoidFunction(std.VoidFunction* c)
 	{
 		*(int*)((int)c + 36) = 0;
 		return c;
@@ -990,9 +990,9 @@ internal partial class Module1
 		return *(int*)((int)c + 36) == 0;
 	}
 
-	internal unsafe static void LinkHd(std.hd* _Left, std.hd* _Right)
+	internal unsafe static void SwapVoidFunctions(std.VoidFunction* _Left, std.VoidFunction* _Right)
 	{
-		Module1.MoveFunction((std.he*)_Left, (std.he*)_Right);
+		Module1.SwapFunction((std.VoidFunctionBase*)_Left, (std.VoidFunctionBase*)_Right);
 	}
 
 	/// <summary>
@@ -1080,9 +1080,9 @@ internal partial class Module1
 		return (vpe.nv*)(*(int*)c);
 	}
 
-	internal unsafe static void LinkHdAlt(std.hd* c, std.hd* _Right)
+	internal unsafe static void SwapVoidFunction(std.VoidFunction* c, std.VoidFunction* _Right)
 	{
-		Module1.MoveFunction((std.he*)c, (std.he*)_Right);
+		Module1.SwapFunction((std.VoidFunctionBase*)c, (std.VoidFunctionBase*)_Right);
 	}
 
 	/// <summary>
@@ -1196,7 +1196,7 @@ internal partial class Module1
 		return _Ptr;
 	}
 
-	internal unsafe static std.he* IdentityHe(std.he* _Arg)
+	internal unsafe static std.VoidFunctionBase* IdentityVoidFunctionBase(std.VoidFunctionBase* _Arg)
 	{
 		return _Arg;
 	}
@@ -1499,7 +1499,7 @@ internal partial class Module1
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal unsafe static bool IsPcSelf(std.pc* c)
 	{
-		// True when offset 36 holds the object's own address, as in IsHeSelf and IsNpSelf.
+		// True when offset 36 holds the object's own address, as in IsVoidFunctionLocal and IsNpSelf.
 		return *(int*)((int)c + 36) == (int)c;
 	}
 

@@ -936,7 +936,7 @@ internal partial class Module1 {
     [DllImport("MelralixNative", EntryPoint="ccm", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  ResetFunction(std.he*  p0);
+    internal static extern unsafe void  ResetFunction(std.VoidFunctionBase*  p0);
     [DllImport("MelralixNative", EntryPoint="cda", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
@@ -948,7 +948,7 @@ internal partial class Module1 {
     [DllImport("MelralixNative", EntryPoint="cdj", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  InvokeFunction(std.he*  p0);
+    internal static extern unsafe void  InvokeFunction(std.VoidFunctionBase*  p0);
     [DllImport("MelralixNative", EntryPoint="cds", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
@@ -968,7 +968,7 @@ internal partial class Module1 {
     [DllImport("MelralixNative", EntryPoint="ceu", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  MoveFunction(std.he*  p0, std.he*  p1);
+    internal static extern unsafe void  SwapFunction(std.VoidFunctionBase*  p0, std.VoidFunctionBase*  p1);
     [DllImport("MelralixNative", EntryPoint="cev", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]

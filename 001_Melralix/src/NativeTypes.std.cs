@@ -119,8 +119,8 @@ namespace std {
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct HandleRefH { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct HandleSlot { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct HandleVector { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct hd { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct he { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct VoidFunction { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct VoidFunctionBase { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct HistorySlot { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct IceServerRef { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct IceServerSlot { }
@@ -129,7 +129,7 @@ namespace std {
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct IteratorBase { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct IteratorHandle { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct StreamPosition { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct jc { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct VoidFunctionImpl { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct WideStringIterator { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct LocationSlot { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct MessageSlot { }
