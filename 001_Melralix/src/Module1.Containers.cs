@@ -517,32 +517,32 @@ internal partial class Module1
         return _This;
     }
 
-    internal static unsafe void DestroyListStorage(std.agl* _This)
+    internal static unsafe void DestroyTreeContainer(std.TreeContainer* _This)
     {
-        edp((std.agr*)_This, (std.ags*)_This);
+        EraseTreeHead((std.TreeVal*)_This, (std.TreeNodeAllocator*)_This);
     }
 
-    internal static unsafe void DestroyVectorNode(std.agn* _This)
+    internal static unsafe void DestroyBucketVector(std.BucketVector* _This)
     {
-        eco(_This);
+        TidyBucketVector(_This);
     }
 
-    internal static unsafe void DestroyDequeNode(std.ago* _This)
+    internal static unsafe void DestroyList(std.StdList* _This)
     {
-        ecq(_This);
+        TidyList(_This);
     }
 
-    internal static unsafe std.agl* ResetSetHead(std.agl* _This)
+    internal static unsafe std.TreeContainer* InitTreeContainer(std.TreeContainer* _This)
     {
         *(int*)_This = 0;
         *(int*)((byte*)_This + 4) = 0;
-        *(std.ahf**)_This = AllocateSetHead((std.ags*)_This);
+        *(std.TreeNode**)_This = AllocateTreeHead((std.TreeNodeAllocator*)_This);
         return _This;
     }
 
-    internal static unsafe void DestroySetStorage(std.agp* c)
+    internal static unsafe void DestroyTree(std.Tree* c)
     {
-        edp((std.agr*)c, (std.ags*)c);
+        EraseTreeHead((std.TreeVal*)c, (std.TreeNodeAllocator*)c);
     }
 
     internal static unsafe StringValue* AppendCString(StringValue* _This, sbyte* _Ptr)
@@ -577,36 +577,36 @@ internal partial class Module1
         return AssignChars(_This, _Ptr, (uint)count);
     }
 
-    internal static unsafe std.agq* ResetFloat(std.agq* _This)
+    internal static unsafe std.HashCompare* InitHashCompare(std.HashCompare* _This)
     {
         *(float*)_This = 0f;
         return _This;
     }
 
-    internal static unsafe std.agr* ForwardSetBase(std.agp* _This)
+    internal static unsafe std.TreeVal* GetTreeVal(std.Tree* _This)
     {
-        return (std.agr*)_This;
+        return (std.TreeVal*)_This;
     }
 
-    internal static unsafe std.ags* ForwardSetStorage(std.agp* _This)
+    internal static unsafe std.TreeNodeAllocator* GetTreeNodeAllocator(std.Tree* _This)
     {
-        return (std.ags*)_This;
+        return (std.TreeNodeAllocator*)_This;
     }
 
-    internal static unsafe std.agp* ResetSetWithAlloc(std.agp* _This, std.agt* _Parg)
+    internal static unsafe std.Tree* InitTree(std.Tree* _This, std.TreeKeyCompare* _Parg)
     {
         *(int*)_This = 0;
         *(int*)((byte*)_This + 4) = 0;
-        *(std.ahf**)_This = AllocateSetHead((std.ags*)_This);
+        *(std.TreeNode**)_This = AllocateTreeHead((std.TreeNodeAllocator*)_This);
         return _This;
     }
 
-    internal static unsafe std.agv* ForwardVectorBase(std.agu* _This)
+    internal static unsafe std.BucketAllocator* GetBucketAllocator(std.BucketVectorPair* _This)
     {
-        return (std.agv*)_This;
+        return (std.BucketAllocator*)_This;
     }
 
-    internal static unsafe uint GetFloatVectorCount(std.agn* _This)
+    internal static unsafe uint GetBucketCount(std.BucketVector* _This)
     {
         return (uint)((*(int*)((byte*)_This + 4) - *(int*)_This) >> 2);
     }
@@ -616,48 +616,48 @@ internal partial class Module1
         return (float*)_This;
     }
 
-    internal static unsafe std.agw* ForwardDequeBase(std.ago* _This)
+    internal static unsafe std.ListNodeAllocator* GetListNodeAllocator(std.StdList* _This)
     {
-        return (std.agw*)_This;
+        return (std.ListNodeAllocator*)_This;
     }
 
-    internal static unsafe std.agx* CopyIteratorBase(std.ago* _This, std.agx* _Val)
+    internal static unsafe std.ListIterator* CopyIteratorBase(std.StdList* _This, std.ListIterator* _Val)
     {
         *(int*)_Val = *(int*)_This;
         return _Val;
     }
 
-    internal static unsafe std.ago* ResetDequeWithAlloc(std.ago* _This, AllocatorTag* _Al)
+    internal static unsafe std.StdList* InitList(std.StdList* _This, AllocatorTag* _Al)
     {
         *(int*)_This = 0;
         *(int*)((byte*)_This + 4) = 0;
-        InitDequeMap(_This);
+        AllocateListHead(_This);
         return _This;
     }
 
-    internal static unsafe std.ags* ForwardListBase(std.agz* _This)
+    internal static unsafe std.TreeNodeAllocator* GetTreeNodeAllocatorFromPair(std.TreeAllocatorPair* _This)
     {
-        return (std.ags*)_This;
+        return (std.TreeNodeAllocator*)_This;
     }
 
-    internal static unsafe void ResetSetRoot(std.agp* _This)
+    internal static unsafe void InitTreeHead(std.Tree* _This)
     {
-        *(std.ahf**)_This = AllocateSetHead((std.ags*)_This);
+        *(std.TreeNode**)_This = AllocateTreeHead((std.TreeNodeAllocator*)_This);
     }
 
-    internal static unsafe std.agx* InitListNode(std.agx* _This, std.aha* node, std.ahb* list)
+    internal static unsafe std.ListIterator* InitListIterator(std.ListIterator* _This, std.ListNode* node, std.ListVal* list)
     {
-        *(std.aha**)_This = node;
+        *(std.ListNode**)_This = node;
         return _This;
     }
 
-    internal static unsafe std.agj* InitIteratorNode(std.agj* _This, std.aha* _Pnode, std.ahb* _Plist)
+    internal static unsafe std.ListUncheckedIterator* InitListUncheckedIterator(std.ListUncheckedIterator* _This, std.ListNode* _Pnode, std.ListVal* _Plist)
     {
-        *(std.aha**)_This = _Pnode;
+        *(std.ListNode**)_This = _Pnode;
         return _This;
     }
 
-    internal static unsafe std.agj* AllocateVector(std.agv* _This, uint _Count)
+    internal static unsafe std.ListUncheckedIterator* AllocateBuckets(std.BucketAllocator* _This, uint _Count)
     {
         if (_Count > 1073741823u)
         {
@@ -666,28 +666,28 @@ internal partial class Module1
 
         var bytes = _Count * 4;
         var memory = bytes >= 4096u ? AllocateLargeBlock(bytes) : bytes != 0u ? @new(bytes) : null;
-        return (std.agj*)memory;
+        return (std.ListUncheckedIterator*)memory;
     }
 
-    internal static unsafe std.agw* ForwardHashBase(std.ahc* _This)
+    internal static unsafe std.ListNodeAllocator* GetListNodeAllocatorFromPair(std.ListAllocatorPair* _This)
     {
-        return (std.agw*)_This;
+        return (std.ListNodeAllocator*)_This;
     }
 
-    internal static unsafe void InitDequeMap(std.ago* _This)
+    internal static unsafe void AllocateListHead(std.StdList* _This)
     {
-        var node = AllocateDequeMap((std.agw*)_This, 1u);
-        *(std.aha**)node = node;
-        *(std.aha**)((byte*)node + 4) = node;
-        *(std.aha**)_This = node;
+        var node = AllocateListNodes((std.ListNodeAllocator*)_This, 1u);
+        *(std.ListNode**)node = node;
+        *(std.ListNode**)((byte*)node + 4) = node;
+        *(std.ListNode**)_This = node;
     }
 
-    internal static unsafe float* FloatRef(std.agq* _This)
+    internal static unsafe float* GetMaxBucketSize(std.HashCompare* _This)
     {
         return (float*)_This;
     }
 
-    internal static unsafe std.aha* AllocateDequeMap(std.agw* _This, uint _Count)
+    internal static unsafe std.ListNode* AllocateListNodes(std.ListNodeAllocator* _This, uint _Count)
     {
         if (_Count > 134217727u)
         {
@@ -696,14 +696,14 @@ internal partial class Module1
 
         var bytes = _Count * 32;
         var memory = bytes >= 4096u ? AllocateLargeBlock(bytes) : bytes != 0u ? @new(bytes) : null;
-        return (std.aha*)memory;
+        return (std.ListNode*)memory;
     }
 
-    internal static unsafe void NoOpRangeCopy(std.agj* _First, std.agj* _Last)
+    internal static unsafe void NoOpRangeCopy(std.ListUncheckedIterator* _First, std.ListUncheckedIterator* _Last)
     {
     }
 
-    internal static unsafe std.agn* ResetListWithAlloc(std.agn* _This, AllocatorTag* _Al)
+    internal static unsafe std.BucketVector* InitBucketVector(std.BucketVector* _This, AllocatorTag* _Al)
     {
         *(int*)_This = 0;
         *(int*)((byte*)_This + 4) = 0;
@@ -711,53 +711,53 @@ internal partial class Module1
         return _This;
     }
 
-    internal static unsafe void FreeDequeMap(std.agw* _Al, std.aha* _Ptr)
+    internal static unsafe void DeallocateListNode(std.ListNodeAllocator* _Al, std.ListNode* _Ptr)
     {
         delete(_Ptr, 32u);
     }
 
-    internal static unsafe std.ahd* ConstructZeroArgs(std.ahd* _This, std._Zero_then_variadic_args_t __unnamed000, std._Zero_then_variadic_args_t* _Rest, float* value)
+    internal static unsafe std.HasherPair* InitHasherPair(std.HasherPair* _This, std._Zero_then_variadic_args_t __unnamed000, std._Zero_then_variadic_args_t* _Rest, float* value)
     {
         *(float*)_This = *value;
         return _This;
     }
 
-    internal static unsafe std.agr* ForwardTreeBase(std.agr* _Val)
+    internal static unsafe std.TreeVal* ForwardTreeBase(std.TreeVal* _Val)
     {
         return _Val;
     }
 
-    internal static unsafe std.ahe* ConstructOneArg(std.ahe* _This, std._One_then_variadic_args_t __unnamed000, std.agt* _Val1, std._Zero_then_variadic_args_t* _Rest)
+    internal static unsafe std.TreeComparePair* InitTreeComparePair(std.TreeComparePair* _This, std._One_then_variadic_args_t __unnamed000, std.TreeKeyCompare* _Val1, std._Zero_then_variadic_args_t* _Rest)
     {
         *(int*)_This = 0;
         *(int*)((byte*)_This + 4) = 0;
         return _This;
     }
 
-    internal static unsafe std.agj* GetIteratorNode(std.agj** _It)
+    internal static unsafe std.ListUncheckedIterator* GetIteratorNode(std.ListUncheckedIterator** _It)
     {
         return *_It;
     }
 
-    internal static unsafe std.ahc* ConstructHashOneArg(std.ahc* _This, std._One_then_variadic_args_t __unnamed000, AllocatorTag* _Val1)
+    internal static unsafe std.ListAllocatorPair* InitListAllocatorPair(std.ListAllocatorPair* _This, std._One_then_variadic_args_t __unnamed000, AllocatorTag* _Val1)
     {
         *(int*)_This = 0;
         *(int*)((byte*)_This + 4) = 0;
         return _This;
     }
 
-    internal static unsafe std.ahf* AllocateSetHead(std.ags* _This)
+    internal static unsafe std.TreeNode* AllocateTreeHead(std.TreeNodeAllocator* _This)
     {
-        var ptr = AllocateSetNodes(_This, 1u);
-        *(std.ahf**)ptr = ptr;
-        *(std.ahf**)((byte*)ptr + 4) = ptr;
-        *(std.ahf**)((byte*)ptr + 8) = ptr;
+        var ptr = AllocateTreeNodes(_This, 1u);
+        *(std.TreeNode**)ptr = ptr;
+        *(std.TreeNode**)((byte*)ptr + 4) = ptr;
+        *(std.TreeNode**)((byte*)ptr + 8) = ptr;
         *((sbyte*)ptr + 12) = 1;
         *((sbyte*)ptr + 13) = 1;
         return ptr;
     }
 
-    internal static unsafe void AssignNodePointer(std.aha** _Obj, std.aha** c)
+    internal static unsafe void AssignNodePointer(std.ListNode** _Obj, std.ListNode** c)
     {
         *_Obj = *c;
     }
@@ -772,32 +772,32 @@ internal partial class Module1
         return _Count * 32;
     }
 
-    internal static unsafe std.agj* GetListEnd(std.ahg* _This)
+    internal static unsafe std.ListUncheckedIterator* ReleaseBucketBackout(std.BucketBackout* _This)
     {
-        var end = *(std.agj**)((byte*)_This + 4);
-        *(std.agj**)_This = end;
+        var end = *(std.ListUncheckedIterator**)((byte*)_This + 4);
+        *(std.ListUncheckedIterator**)_This = end;
         return end;
     }
 
-    internal static unsafe void NoOpSetAction(std.ahg* _This)
+    internal static unsafe void DestroyBucketBackout(std.BucketBackout* _This)
     {
     }
 
-    internal static unsafe std.ahg* InitListPair(std.ahg* _This, std.agj* _Dest)
+    internal static unsafe std.BucketBackout* InitBucketBackout(std.BucketBackout* _This, std.ListUncheckedIterator* _Dest)
     {
-        *(std.agj**)_This = _Dest;
-        *(std.agj**)((byte*)_This + 4) = _Dest;
+        *(std.ListUncheckedIterator**)_This = _Dest;
+        *(std.ListUncheckedIterator**)((byte*)_This + 4) = _Dest;
         return _This;
     }
 
-    internal static unsafe std.ahb* ResetListPair(std.ahb* _This)
+    internal static unsafe std.ListVal* InitListVal(std.ListVal* _This)
     {
         *(int*)_This = 0;
         *(int*)((byte*)_This + 4) = 0;
         return _This;
     }
 
-    internal static unsafe std.ahf* AllocateSetNodes(std.ags* _This, uint _Count)
+    internal static unsafe std.TreeNode* AllocateTreeNodes(std.TreeNodeAllocator* _This, uint _Count)
     {
         if (_Count > 67108863u)
         {
@@ -806,43 +806,43 @@ internal partial class Module1
 
         var bytes = _Count * 64;
         var memory = bytes >= 4096u ? AllocateLargeBlock(bytes) : bytes != 0u ? @new(bytes) : null;
-        return (std.ahf*)memory;
+        return (std.TreeNode*)memory;
     }
 
-    internal static unsafe std.ahi* ConstructFloatZero(std.ahi* _This, std._Zero_then_variadic_args_t __unnamed000, float* _Rest)
+    internal static unsafe std.KeyEqualPair* InitKeyEqualPair(std.KeyEqualPair* _This, std._Zero_then_variadic_args_t __unnamed000, float* _Rest)
     {
         *(float*)_This = *_Rest;
         return _This;
     }
 
-    internal static unsafe std.agz* ConstructZeroHash(std.agz* _This, std._Zero_then_variadic_args_t tag)
+    internal static unsafe std.TreeAllocatorPair* InitTreeAllocatorPair(std.TreeAllocatorPair* _This, std._Zero_then_variadic_args_t tag)
     {
         *(int*)_This = 0;
         *(int*)((byte*)_This + 4) = 0;
         return _This;
     }
 
-    internal static unsafe std.agw* ForwardAllocBase(std.agw* _This, AllocatorTag* allocator)
+    internal static unsafe std.ListNodeAllocator* ForwardAllocBase(std.ListNodeAllocator* _This, AllocatorTag* allocator)
     {
         return _This;
     }
 
-    internal static unsafe void DestroySetTree(std.agr* _This, std.ags* _Al, std.ahf* _Rootnode)
+    internal static unsafe void EraseTree(std.TreeVal* _This, std.TreeNodeAllocator* _Al, std.TreeNode* _Rootnode)
     {
         if (*((byte*)_Rootnode + 13) == 0)
         {
             do
             {
-                DestroySetTree(_This, _Al, *(std.ahf**)((byte*)_Rootnode + 8));
+                EraseTree(_This, _Al, *(std.TreeNode**)((byte*)_Rootnode + 8));
                 var node = _Rootnode;
-                _Rootnode = *(std.ahf**)_Rootnode;
-                efk(_Al, node);
+                _Rootnode = *(std.TreeNode**)_Rootnode;
+                FreeTreeNodeValue(_Al, node);
             }
             while (*((byte*)_Rootnode + 13) == 0);
         }
     }
 
-    internal static unsafe void FreeSetNode(std.ags* _Al, std.ahf* _Ptr)
+    internal static unsafe void DeallocateTreeNode(std.TreeNodeAllocator* _Al, std.TreeNode* _Ptr)
     {
         delete(_Ptr, 64u);
     }
@@ -852,7 +852,7 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal static unsafe std.agu* ConstructHashOne(std.agu* _This, std._One_then_variadic_args_t __unnamed000, AllocatorTag* _Val1)
+    internal static unsafe std.BucketVectorPair* InitBucketVectorPair(std.BucketVectorPair* _This, std._One_then_variadic_args_t __unnamed000, AllocatorTag* _Val1)
     {
         *(int*)_This = 0;
         *(int*)((byte*)_This + 4) = 0;
@@ -860,7 +860,7 @@ internal partial class Module1
         return _This;
     }
 
-    internal static unsafe void NoOpNodeRef(std.aha** _Obj)
+    internal static unsafe void NoOpNodeRef(std.ListNode** _Obj)
     {
     }
 
@@ -874,31 +874,31 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal static unsafe std.agt* ForwardNodeBase(std.agt* _Arg)
+    internal static unsafe std.TreeKeyCompare* ForwardNodeBase(std.TreeKeyCompare* _Arg)
     {
         return _Arg;
     }
 
-    internal static unsafe void NoOpRangeList(std.agj** _First, std.agj** _Last)
+    internal static unsafe void NoOpRangeList(std.ListUncheckedIterator** _First, std.ListUncheckedIterator** _Last)
     {
     }
 
-    internal static unsafe void AssignSetHead(std.ahf** _Obj, std.ahf** c)
+    internal static unsafe void AssignSetHead(std.TreeNode** _Obj, std.TreeNode** c)
     {
         *_Obj = *c;
     }
 
-    internal static unsafe std.aha** ForwardNodePointer(std.aha** _Val)
+    internal static unsafe std.ListNode** ForwardNodePointer(std.ListNode** _Val)
     {
         return _Val;
     }
 
-    internal static unsafe void* NodePointerAddress(std.aha** _It)
+    internal static unsafe void* NodePointerAddress(std.ListNode** _It)
     {
         return _It;
     }
 
-    internal static unsafe std.aha** ForwardNodePointerArg(std.aha** _Arg)
+    internal static unsafe std.ListNode** ForwardNodePointerArg(std.ListNode** _Arg)
     {
         return _Arg;
     }
@@ -921,50 +921,50 @@ internal partial class Module1
         return _This;
     }
 
-    internal static unsafe std.agr* ResetBufferF(std.agr* _This)
+    internal static unsafe std.TreeVal* ResetBufferF(std.TreeVal* _This)
     {
         *(int*)_This = 0;
         *(int*)((byte*)_This + 4) = 0;
         return _This;
     }
 
-    internal static unsafe std.ags* ForwardBufferBase(std.ags* _This)
+    internal static unsafe std.TreeNodeAllocator* ForwardBufferBase(std.TreeNodeAllocator* _This)
     {
         return _This;
     }
 
-    internal static unsafe std.agv* ForwardAllocArg(std.agv* _This, AllocatorTag* allocator)
+    internal static unsafe std.BucketAllocator* ForwardAllocArg(std.BucketAllocator* _This, AllocatorTag* allocator)
     {
         return _This;
     }
 
-    internal static unsafe std.ahf* SwapNodePointer(std.ahf** _Val, std.ahf** _New_val)
+    internal static unsafe std.TreeNode* SwapNodePointer(std.TreeNode** _Val, std.TreeNode** _New_val)
     {
         var result = *_Val;
         *_Val = *_New_val;
         return result;
     }
 
-    internal static unsafe void NoOpNodeHead(std.ahf** _Obj)
+    internal static unsafe void NoOpNodeHead(std.TreeNode** _Obj)
     {
     }
 
-    internal static unsafe std.agj* ForwardListNodeArg(std.agj* _Arg)
+    internal static unsafe std.ListUncheckedIterator* ForwardListNodeArg(std.ListUncheckedIterator* _Arg)
     {
         return _Arg;
     }
 
-    internal static unsafe std.ahf** ForwardHeadPointer(std.ahf** _Val)
+    internal static unsafe std.TreeNode** ForwardHeadPointer(std.TreeNode** _Val)
     {
         return _Val;
     }
 
-    internal static unsafe void* HeadPointerAddress(std.ahf** _It)
+    internal static unsafe void* HeadPointerAddress(std.TreeNode** _It)
     {
         return _It;
     }
 
-    internal static unsafe std.ahf** ForwardHeadPointerArg(std.ahf** _Arg)
+    internal static unsafe std.TreeNode** ForwardHeadPointerArg(std.TreeNode** _Arg)
     {
         return _Arg;
     }
@@ -974,12 +974,12 @@ internal partial class Module1
         return _Val;
     }
 
-    internal static unsafe std.agj* ForwardListNodeValue(std.agj* _Val)
+    internal static unsafe std.ListUncheckedIterator* ForwardListNodeValue(std.ListUncheckedIterator* _Val)
     {
         return _Val;
     }
 
-    internal static unsafe void* ListNodeAddress(std.agj* _It)
+    internal static unsafe void* ListNodeAddress(std.ListUncheckedIterator* _It)
     {
         return _It;
     }

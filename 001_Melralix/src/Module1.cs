@@ -1125,22 +1125,22 @@ internal partial class Module1 {
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  dyy(std.aet*  p0, std._Exact_args_t  p1, std.StringValue*  p2, std.StringValue*  p3);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", EntryPoint="eco", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  eco(std.agn*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe void  TidyBucketVector(std.BucketVector*  p0);
+    [DllImport("MelralixNative", EntryPoint="ecq", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  ecq(std.ago*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe void  TidyList(std.StdList*  p0);
+    [DllImport("MelralixNative", EntryPoint="edp", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  edp(std.agr*  p0, std.ags*  p1);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    internal static extern unsafe void  EraseTreeHead(std.TreeVal*  p0, std.TreeNodeAllocator*  p1);
+    [DllImport("MelralixNative", EntryPoint="efk", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  efk(std.ags*  p0, std.ahf*  p1);
+    internal static extern unsafe void  FreeTreeNodeValue(std.TreeNodeAllocator*  p0, std.TreeNode*  p1);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]

@@ -32,29 +32,29 @@ namespace std {
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct afl { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct afm { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct afn { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct agj { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct agl { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ListUncheckedIterator { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct TreeContainer { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct agm { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct agn { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ago { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct agp { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct agq { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct agr { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ags { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct agt { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct agu { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct agv { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct agw { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct agx { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct agz { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct aha { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ahb { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ahc { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ahd { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ahe { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ahf { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ahg { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ahi { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct BucketVector { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct StdList { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct Tree { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct HashCompare { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct TreeVal { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct TreeNodeAllocator { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct TreeKeyCompare { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct BucketVectorPair { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct BucketAllocator { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ListNodeAllocator { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ListIterator { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct TreeAllocatorPair { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ListNode { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ListVal { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ListAllocatorPair { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct HasherPair { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct TreeComparePair { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct TreeNode { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct BucketBackout { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct KeyEqualPair { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ahj { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ahl { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ahy { }
