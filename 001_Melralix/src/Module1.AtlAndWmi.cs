@@ -736,9 +736,9 @@ internal partial class Module1
     return self;
   }
 
-  internal static unsafe IWbemServices** CastToWbemServices(ATL.alr* self) => (IWbemServices**) self;
+  internal static unsafe IWbemServices** CastToWbemServices(ATL.WbemServicesPtr* self) => (IWbemServices**) self;
 
-  internal static unsafe IWbemServices* GetWbemServices(ATL.alr* self) => (IWbemServices*) *(int*) self;
+  internal static unsafe IWbemServices* GetWbemServices(ATL.WbemServicesPtr* self) => (IWbemServices*) *(int*) self;
 
   internal static unsafe ATL.alp* ResetAlpHandle(ATL.alp* self)
   {
@@ -746,16 +746,16 @@ internal partial class Module1
     return self;
   }
 
-  internal static unsafe ATL.alt* GetAltHandle(ATL.als* self) => (ATL.alt*) *(int*) self;
+  internal static unsafe ATL.NoAddRefReleaseWbemLocator* GetNoAddRefWbemLocator(ATL.WbemLocatorPtr* self) => (ATL.NoAddRefReleaseWbemLocator*) *(int*) self;
 
-  internal static unsafe IWbemLocator** CastToWbemLocator(ATL.als* self) => (IWbemLocator**) self;
+  internal static unsafe IWbemLocator** CastToWbemLocator(ATL.WbemLocatorPtr* self) => (IWbemLocator**) self;
 
   /// <summary>
   /// A character can be put back only when there is a current position above the buffer base and
   /// one of three conditions holds: _Meta is -1, it matches the character just before the position,
   /// or bit 2 of the flags at offset 60 is clear.
   /// </summary>
-  internal static unsafe int PutBackChar(std.alu* self, int _Meta)
+  internal static unsafe int PutBackChar(std.StringStreamBuffer* self, int _Meta)
   {
     sbyte* current = GetBufferCurrent((StreamBuffer*) self);
     if (current != null && (uint) current > (uint) GetBufferBase((StreamBuffer*) self) && (-1 == _Meta || (sbyte) _Meta == current[-1] || (*(int*) ((System.IntPtr) self + 60) & 2) == 0))
@@ -770,27 +770,27 @@ internal partial class Module1
     return -1;
   }
 
-  internal static unsafe ATL.alw* GetAlwHandle(ATL.alv* self) => (ATL.alw*) *(int*) self;
+  internal static unsafe ATL.NoAddRefReleaseEnumWbemClassObject* GetNoAddRefEnumWbemClassObject(ATL.EnumWbemClassObjectPtr* self) => (ATL.NoAddRefReleaseEnumWbemClassObject*) *(int*) self;
 
-  internal static unsafe IEnumWbemClassObject** CastToEnumerator(ATL.alv* self) => (IEnumWbemClassObject**) self;
+  internal static unsafe IEnumWbemClassObject** CastToEnumerator(ATL.EnumWbemClassObjectPtr* self) => (IEnumWbemClassObject**) self;
 
-  internal static unsafe IEnumWbemClassObject* GetEnumeratorObject(ATL.alv* self) => (IEnumWbemClassObject*) *(int*) self;
+  internal static unsafe IEnumWbemClassObject* GetEnumeratorObject(ATL.EnumWbemClassObjectPtr* self) => (IEnumWbemClassObject*) *(int*) self;
 
-  internal static unsafe IWbemClassObject** GetCurrentObjects(std.alm* self) => (IWbemClassObject**) *(int*) ((System.IntPtr) self + 4);
+  internal static unsafe IWbemClassObject** GetCurrentObjects(std.WbemObjectVector* self) => (IWbemClassObject**) *(int*) ((System.IntPtr) self + 4);
 
-  internal static unsafe IWbemClassObject** GetFirstObject(std.alm* self) => (IWbemClassObject**) *(int*) self;
+  internal static unsafe IWbemClassObject** GetFirstObject(std.WbemObjectVector* self) => (IWbemClassObject**) *(int*) self;
 
-  internal static unsafe void SetObjects(std.alm* self, IWbemClassObject** _Val) => PushBackWbemObject(self, _Val);
+  internal static unsafe void SetObjects(std.WbemObjectVector* self, IWbemClassObject** _Val) => PushBackWbemObject(self, _Val);
 
-  internal static unsafe void AssignObjects(std.alm* self, IWbemClassObject** objects) => PushBackWbemObject(self, objects);
+  internal static unsafe void AssignObjects(std.WbemObjectVector* self, IWbemClassObject** objects) => PushBackWbemObject(self, objects);
 
-  internal static unsafe void ReleaseObjects(std.alm* self) => DestroyWbemObjectVector(self);
+  internal static unsafe void ReleaseObjects(std.WbemObjectVector* self) => DestroyWbemObjectVector(self);
 
   /// <summary>
   /// Uses the same three-pointer move as TakeBuffer. _Right is read field by field, then left
   /// empty.
   /// </summary>
-  internal static unsafe std.alm* MoveObjects(std.alm* self, std.alm* _Right)
+  internal static unsafe std.WbemObjectVector* MoveObjects(std.WbemObjectVector* self, std.WbemObjectVector* _Right)
   {
     IWbemClassObject** endObjects = (IWbemClassObject**) *(int*) ((System.IntPtr) _Right + 8);
     *(int*) ((System.IntPtr) _Right + 8) = 0;
@@ -804,7 +804,7 @@ internal partial class Module1
     return self;
   }
 
-  internal static unsafe std.alm* ResetObjects(std.alm* self)
+  internal static unsafe std.WbemObjectVector* ResetObjects(std.WbemObjectVector* self)
   {
     *(int*) self = 0;
     *(int*) ((System.IntPtr) self + 4) = 0;
@@ -816,7 +816,7 @@ internal partial class Module1
   /// The count is read from offset 4 and elements are 2 bytes wide. An index below zero or at or
   /// above the count raises exception 3221225612 with flag 1 instead of returning a pointer.
   /// </summary>
-  internal static unsafe ushort* GetElementPointer(ATL.amo* self, int nIndex)
+  internal static unsafe ushort* GetElementPointer(ATL.SimpleUShortArray* self, int nIndex)
   {
     if (nIndex >= 0 && nIndex < *(int*) ((System.IntPtr) self + 4))
       return (ushort*) (nIndex * 2 + *(int*) self);
@@ -828,7 +828,7 @@ internal partial class Module1
   /// The count and the field at offset 8 are reset even when no buffer was held, so the object
   /// always ends empty.
   /// </summary>
-  internal static unsafe void ReleaseBuffer(ATL.amo* self)
+  internal static unsafe void ReleaseBuffer(ATL.SimpleUShortArray* self)
   {
     uint buffer = (uint) *(int*) self;
     if (buffer != 0U)
@@ -840,9 +840,9 @@ internal partial class Module1
     *(int*) ((System.IntPtr) self + 8) = 0;
   }
 
-  internal static unsafe int GetBufferCount(ATL.amo* self) => *(int*) ((System.IntPtr) self + 4);
+  internal static unsafe int GetBufferCount(ATL.SimpleUShortArray* self) => *(int*) ((System.IntPtr) self + 4);
 
-  internal static unsafe ATL.amo* InitBuffer(ATL.amo* self)
+  internal static unsafe ATL.SimpleUShortArray* InitBuffer(ATL.SimpleUShortArray* self)
   {
     *(int*) self = 0;
     *(int*) ((System.IntPtr) self + 4) = 0;
@@ -900,13 +900,13 @@ internal partial class Module1
   /// </summary>
   internal static unsafe long GetTotalSize(std.StreamPosition* self) => *(long*) ((System.IntPtr) self + 8) + *(long*) self;
 
-  internal static unsafe ATL.alr* ResetAlr(ATL.alr* self)
+  internal static unsafe ATL.WbemServicesPtr* ResetWbemServicesPtr(ATL.WbemServicesPtr* self)
   {
     *(int*) self = 0;
     return self;
   }
 
-  internal static unsafe ATL.als* ResetAls(ATL.als* self)
+  internal static unsafe ATL.WbemLocatorPtr* ResetWbemLocatorPtr(ATL.WbemLocatorPtr* self)
   {
     *(int*) self = 0;
     return self;
@@ -921,7 +921,7 @@ internal partial class Module1
     return self;
   }
 
-  internal static unsafe std.amy* CastToAmy(std.alm* self) => (std.amy*) self;
+  internal static unsafe std.WbemObjectAllocator* GetWbemObjectAllocator(std.WbemObjectVector* self) => (std.WbemObjectAllocator*) self;
 
   internal static int EndOfFile() => -1;
 
@@ -962,7 +962,7 @@ internal partial class Module1
     return (_Mode & 4) == 0 ? appendFlags : appendFlags | 16;
   }
 
-  internal static unsafe std.amy* CastToAmyFromAmz(std.amz* self) => (std.amy*) self;
+  internal static unsafe std.WbemObjectAllocator* GetWbemObjectAllocatorFromPair(std.WbemObjectVectorPair* self) => (std.WbemObjectAllocator*) self;
 
   /// <summary>
   /// Counts 16-bit units before the first zero. An empty string returns 0, and "abc" returns 3,
@@ -1031,7 +1031,7 @@ internal partial class Module1
 
   internal static unsafe ATL.aot* ApplyCategory(ATL.aot* self, sbyte* pszCategoryName) => self;
 
-  internal static unsafe void ReleaseLocalBuffer(ATL.amo* self) => ReleaseBuffer(self);
+  internal static unsafe void ReleaseLocalBuffer(ATL.SimpleUShortArray* self) => ReleaseBuffer(self);
 
   internal static unsafe char* GetIteratorPointer(std.WideStringIterator* _It) => (char*) *(int*) _It;
 
@@ -1042,11 +1042,11 @@ internal partial class Module1
   /// </summary>
   internal static unsafe sbyte** SelectMaxPointer(sbyte** _Left, sbyte** _Right) => (uint) *(int*) _Left >= (uint) *(int*) _Right ? _Left : _Right;
 
-  internal static unsafe std.alu* IdentityAlu(std.alu* _Val) => _Val;
+  internal static unsafe std.StringStreamBuffer* IdentityStringStreamBuffer(std.StringStreamBuffer* _Val) => _Val;
 
   internal static unsafe IWbemClassObject** IdentityWbemPointer(IWbemClassObject** _Arg) => _Arg;
 
-  internal static unsafe std.amy* IdentityAmy(std.amy* _Arg) => _Arg;
+  internal static unsafe std.WbemObjectAllocator* IdentityWbemObjectAllocator(std.WbemObjectAllocator* _Arg) => _Arg;
 
   /// <summary>
   /// Stores the new pointer and returns the old one, as ExchangePointer does.
@@ -1058,10 +1058,10 @@ internal partial class Module1
     return (IWbemClassObject**) oldValue;
   }
 
-  internal static unsafe std.amz* AssignWbemTriple(
-    std.amz* self,
+  internal static unsafe std.WbemObjectVectorPair* AssignWbemTriple(
+    std.WbemObjectVectorPair* self,
     std._One_then_variadic_args_t tag,
-    std.amy* _Val1,
+    std.WbemObjectAllocator* _Val1,
     IWbemClassObject*** first,
     IWbemClassObject*** last,
     IWbemClassObject*** end)
@@ -1075,7 +1075,7 @@ internal partial class Module1
   /// <summary>
   /// Leaves all three pointers null.
   /// </summary>
-  internal static unsafe std.amz* ZeroInitVector(std.amz* self, std._Zero_then_variadic_args_t tag)
+  internal static unsafe std.WbemObjectVectorPair* ZeroInitVector(std.WbemObjectVectorPair* self, std._Zero_then_variadic_args_t tag)
   {
     *(int*) self = 0;
     *(int*) ((System.IntPtr) self + 4) = 0;
@@ -1087,12 +1087,12 @@ internal partial class Module1
 
   internal static unsafe sbyte* IdentitySBytePointer(sbyte* _Val) => _Val;
 
-  internal static unsafe void NoOpWbemRange(IWbemClassObject** _First, IWbemClassObject** _Last, std.amy* _Al)
+  internal static unsafe void NoOpWbemRange(IWbemClassObject** _First, IWbemClassObject** _Last, std.WbemObjectAllocator* _Al)
   {
   }
 
   [System.Runtime.CompilerServices.SpecialName]
-  internal static unsafe std.amy* MoveAssignAmy(std.amy* self, std.amy* other) => self;
+  internal static unsafe std.WbemObjectAllocator* MoveAssignWbemObjectAllocator(std.WbemObjectAllocator* self, std.WbemObjectAllocator* other) => self;
 
   /// <summary>
   /// A zero word at offset 0 means no block is held, so byx is not called.
@@ -1109,8 +1109,8 @@ internal partial class Module1
   /// <summary>
   /// Stores first, last and end at offsets 0, 4 and 8, the same layout MoveObjects moves.
   /// </summary>
-  internal static unsafe std.aox* SetRangePointers(
-    std.aox* self,
+  internal static unsafe std.WbemObjectVectorVal* SetRangePointers(
+    std.WbemObjectVectorVal* self,
     IWbemClassObject** _First,
     IWbemClassObject** _Last,
     IWbemClassObject** _End)

@@ -11,17 +11,17 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe uint GetVectorCount(std.aey* c)
+    internal static unsafe uint GetVectorCount(std.StringSlotVector* c)
     {
         return (uint)((*(int*)((byte*)c + 4) - *(int*)c) >> 3);
     }
 
-    internal static unsafe StringSlot* GetVectorEnd(std.aey* c)
+    internal static unsafe StringSlot* GetVectorEnd(std.StringSlotVector* c)
     {
         return *(StringSlot**)((byte*)c + 4);
     }
 
-    internal static unsafe StringSlot* GetVectorBegin(std.aey* c)
+    internal static unsafe StringSlot* GetVectorBegin(std.StringSlotVector* c)
     {
         return *(StringSlot**)c;
     }
@@ -212,10 +212,10 @@ internal partial class Module1
         return *(vpe.afj**)c;
     }
 
-    internal static unsafe std.aet* ConstructWithArgs(std.aet* _This, StringValue* _This_arg, StringValue* argument)
+    internal static unsafe std.StringTuple* ConstructWithArgs(std.StringTuple* _This, StringValue* _This_arg, StringValue* argument)
     {
         var exactArgs = default(std._Exact_args_t);
-        dyy(_This, exactArgs, _This_arg, argument);
+        ConstructStringTuple(_This, exactArgs, _This_arg, argument);
         return _This;
     }
 

@@ -1121,10 +1121,10 @@ internal partial class Module1 {
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  dxo(std.afb*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", EntryPoint="dyy", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  dyy(std.aet*  p0, std._Exact_args_t  p1, std.StringValue*  p2, std.StringValue*  p3);
+    internal static extern unsafe void  ConstructStringTuple(std.StringTuple*  p0, std._Exact_args_t  p1, std.StringValue*  p2, std.StringValue*  p3);
     [DllImport("MelralixNative", EntryPoint="eco", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
@@ -1172,11 +1172,11 @@ internal partial class Module1 {
     [DllImport("MelralixNative", EntryPoint="erk", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  DestroyWbemObjectVector(std.alm*  p0);
+    internal static extern unsafe void  DestroyWbemObjectVector(std.WbemObjectVector*  p0);
     [DllImport("MelralixNative", EntryPoint="etf", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  PushBackWbemObject(std.alm*  p0, IWbemClassObject**  p1);
+    internal static extern unsafe void  PushBackWbemObject(std.WbemObjectVector*  p0, IWbemClassObject**  p1);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]

@@ -350,12 +350,12 @@ namespace ATL {
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct _ATL_WIN_MODULE70 { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct alp { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct alq { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct alr { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct als { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct alt { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct alv { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct alw { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct amo { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct WbemServicesPtr { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct WbemLocatorPtr { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct NoAddRefReleaseWbemLocator { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct EnumWbemClassObjectPtr { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct NoAddRefReleaseEnumWbemClassObject { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct SimpleUShortArray { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ana { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct anc { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct anf { }

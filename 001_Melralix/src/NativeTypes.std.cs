@@ -18,8 +18,8 @@ namespace std {
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct aen { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct aep { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct aer { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct aet { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct aey { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct StringTuple { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct StringSlotVector { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct aez { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct afa { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct afb { }
@@ -79,13 +79,13 @@ namespace std {
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ajw { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct Allocator { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct AllocatorTag { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct alm { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct WbemObjectVector { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct alo { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct alu { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct amy { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct amz { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct StringStreamBuffer { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct WbemObjectAllocator { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct WbemObjectVectorPair { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct aow { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct aox { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct WbemObjectVectorVal { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct BalanceSlot { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct CallBalanceRef { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct CallHistoryRef { }
