@@ -84,7 +84,7 @@ internal partial class Module1
   }
 
   /// <summary>
-  /// The three pointers are zeroed first so that self is a well-defined empty triple before eiv is
+  /// The three pointers are zeroed first so that self is a well-defined empty triple before ConstructIntVector is
   /// called with _Count. _Al is not used here.
   /// </summary>
   internal static unsafe VectorBase* AllocateStorage(VectorBase* self, uint _Count, ElementAllocator* _Al)
@@ -92,7 +92,7 @@ internal partial class Module1
     *(int*) self = 0;
     *(int*) ((System.IntPtr) self + 4) = 0;
     *(int*) ((System.IntPtr) self + 8) = 0;
-    eiv(self, _Count);
+    ConstructIntVector(self, _Count);
     return self;
   }
 
@@ -168,7 +168,7 @@ internal partial class Module1
   /// </summary>
   internal static unsafe void* GetPayloadAddress(std.ajb* self) => (void*) ((System.IntPtr) self + 4);
 
-  internal static unsafe std.pm* SetPointers(std.pm* self, int* _First, int* _Last, int* _End)
+  internal static unsafe std.IntVectorVal* InitIntVectorVal(std.IntVectorVal* self, int* _First, int* _Last, int* _End)
   {
     *(int*) self = (int) _First;
     *(int*) ((System.IntPtr) self + 4) = (int) _Last;
@@ -660,9 +660,9 @@ internal partial class Module1
   }
 
   /// <summary>
-  /// Hands the address of eoq to _atexit_m so that it runs at exit.
+  /// Hands the address of AtExitCleanup to _atexit_m so that it runs at exit.
   /// </summary>
-  internal static unsafe void RegisterAtexitCleanup() => _atexit_m((delegate*<void>) &eoq);
+  internal static unsafe void RegisterAtexitCleanup() => _atexit_m((delegate*<void>) &AtExitCleanup);
 
   /// <summary>
   /// All three fields (key handle, the value at offset 4, transaction manager) are read before key

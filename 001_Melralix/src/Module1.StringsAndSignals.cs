@@ -116,12 +116,12 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Passes the stored word to exm but does not zero the holder, so a second call passes the same
+	/// Passes the stored word to DeleteArray but does not zero the holder, so a second call passes the same
 	/// value again.
 	/// </summary>
 	internal unsafe static void FreeHandle(msclr.interop.details.HandleHolder* c)
 	{
-		Module1.exm(*(int*)c);
+		Module1.DeleteArray(*(int*)c);
 	}
 
 	/// <summary>
@@ -1089,7 +1089,7 @@ internal partial class Module1
 	/// Writes the first, last and end pointers to offsets 0, 4 and 8, the same layout that MoveNo
 	/// and ReallocateNo use.
 	/// </summary>
-	internal unsafe static std.nx* InitNxRange(std.nx* c, std.StringValue* _First, std.StringValue* _Last, std.StringValue* _End)
+	internal unsafe static std.StringVectorVal* InitStringVectorVal(std.StringVectorVal* c, std.StringValue* _First, std.StringValue* _Last, std.StringValue* _End)
 	{
 		*(int*)c = (int)_First;
 		*(int*)((int)c + 4) = (int)_Last;
@@ -1097,7 +1097,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static std.nx* ResetNx(std.nx* c)
+	internal unsafe static std.StringVectorVal* ResetStringVectorVal(std.StringVectorVal* c)
 	{
 		*(int*)c = 0;
 		*(int*)((int)c + 4) = 0;
@@ -1235,7 +1235,7 @@ internal partial class Module1
 	/// <summary>
 	/// Copies the word at offset 4 into offset 0 and returns it, so both slots end up equal.
 	/// </summary>
-	internal unsafe static std.StringValue* TakeNzFirst(std.nz* c)
+	internal unsafe static std.StringValue* ReleaseStringBackout(std.StringBackout* c)
 	{
 		int first = *(int*)((int)c + 4);
 		*(int*)c = first;
@@ -1245,7 +1245,7 @@ internal partial class Module1
 	/// <summary>
 	/// Both cursor slots start at _Dest, and the allocator is stored at offset 8.
 	/// </summary>
-	internal unsafe static std.nz* InitNz(std.nz* c, std.StringValue* _Dest, std.AllocatorTag* _Al_)
+	internal unsafe static std.StringBackout* InitStringBackout(std.StringBackout* c, std.StringValue* _Dest, std.AllocatorTag* _Al_)
 	{
 		*(int*)c = (int)_Dest;
 		*(int*)((int)c + 4) = (int)_Dest;
@@ -1393,17 +1393,17 @@ internal partial class Module1
 	/// Takes the byte distance between end and begin and divides it by 8, so begin 2000 and end
 	/// 2024 give 3 elements.
 	/// </summary>
-	internal unsafe static uint GetPaCount(std.pa* c)
+	internal unsafe static uint GetCallHistoryRefCount(std.CallHistoryRefVector* c)
 	{
 		return (uint)(*(int*)((int)c + 4) - *(int*)c) / 8u;
 	}
 
-	internal unsafe static std.CallHistoryRef* GetPaEnd(std.pa* c)
+	internal unsafe static std.CallHistoryRef* GetCallHistoryRefEnd(std.CallHistoryRefVector* c)
 	{
 		return (std.CallHistoryRef*)(*(int*)((int)c + 4));
 	}
 
-	internal unsafe static std.CallHistoryRef* GetPaBegin(std.pa* c)
+	internal unsafe static std.CallHistoryRef* GetCallHistoryRefBegin(std.CallHistoryRefVector* c)
 	{
 		return (std.CallHistoryRef*)(*(int*)c);
 	}
@@ -1639,7 +1639,7 @@ internal partial class Module1
 	/// <summary>
 	/// Zeroes the three words without freeing anything they referred to.
 	/// </summary>
-	internal unsafe static std.pm* ResetPm(std.pm* c)
+	internal unsafe static std.IntVectorVal* ResetIntVectorVal(std.IntVectorVal* c)
 	{
 		*(int*)c = 0;
 		*(int*)((int)c + 4) = 0;

@@ -1149,10 +1149,10 @@ internal partial class Module1 {
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  ehy(std.aiw*  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
+    [DllImport("MelralixNative", EntryPoint="eiv", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern unsafe void  eiv(std.VectorBase*  p0, uint  p1);
+    internal static extern unsafe void  ConstructIntVector(std.VectorBase*  p0, uint  p1);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
@@ -1161,10 +1161,10 @@ internal partial class Module1 {
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern void  AtlThrow(int  p0);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", EntryPoint="eoq", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern void  eoq();
+    internal static extern void  AtExitCleanup();
     [DllImport("MelralixNative", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
@@ -1177,10 +1177,10 @@ internal partial class Module1 {
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
     internal static extern unsafe void  PushBackWbemObject(std.WbemObjectVector*  p0, IWbemClassObject**  p1);
-    [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
+    [DllImport("MelralixNative", EntryPoint="exm", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]
-    internal static extern void  exm(int  p0);
+    internal static extern void  DeleteArray(int  p0);
     [DllImport("MelralixNative", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [SuppressUnmanagedCodeSecurity]
     [MethodImplAttribute(MethodImplOptions.PreserveSig)]

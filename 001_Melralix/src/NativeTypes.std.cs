@@ -142,22 +142,22 @@ namespace std {
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct nq { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct nu { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct nw { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct nx { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct StringVectorVal { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ny { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct nz { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct StringBackout { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct OperatorTag { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ou { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct OutputStream {
         [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct sentry { }
     }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ow { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct pa { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct CallHistoryRefVector { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct pc { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct pd { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct PhoneNumberSlot { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct PhysicalAddressHolder { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct PhysicalAddressRef { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct pm { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct IntVectorVal { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ReverseCursor { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct SharedHandle { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct SharedHandleVector { }
