@@ -37,7 +37,7 @@ internal partial class Module1
 
 	internal static int GetMaxIntValue()
 	{
-		return 2147483647;
+		return int.MaxValue;
 	}
 
 	/// <summary>
@@ -547,7 +547,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static uint GetGeMaxSizeUnlimited(std.OperatorTag* c)
 	{
-		return 4294967295u;
+		return uint.MaxValue;
 	}
 
 	internal unsafe static std.WideCharAllocator* GetWideStringPairAllocatorPtr(std.WideStringPair* c)

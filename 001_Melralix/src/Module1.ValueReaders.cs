@@ -1087,7 +1087,7 @@ internal partial class Module1
     {
         if (c != _Right)
         {
-            sbyte* _Source = (sbyte*)((nint)((std.StringValue*)((nint)_Right)));
+            sbyte* _Source = (sbyte*)_Right;
 
             if (16 <= (uint)(*(int*)((nint)_Right + 20)))
             {
