@@ -228,7 +228,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void ReleaseWf(ContactRef* c)
+	internal unsafe static void ReleaseContactRef(ContactRef* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -237,7 +237,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static ContactRef* MoveAssignWf(ContactRef* c, ContactRef* _Right)
+	internal unsafe static ContactRef* MoveAssignContactRef(ContactRef* c, ContactRef* _Right)
 	{
 		*(int*)c = *(int*)_Right;
 		*(int*)((nint)c + 4) = *(int*)((nint)_Right + 4);
@@ -246,17 +246,17 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static uint GetWgCount(ContactRefVector* c)
+	internal unsafe static uint GetContactRefCount(ContactRefVector* c)
 	{
 		return (uint)(*(int*)((nint)c + 4) - *(int*)c >> 3);
 	}
 
-	internal unsafe static ContactRef* GetWgEnd(ContactRefVector* c)
+	internal unsafe static ContactRef* GetContactRefEnd(ContactRefVector* c)
 	{
 		return (ContactRef*)(*(int*)((nint)c + 4));
 	}
 
-	internal unsafe static ContactRef* GetWgBegin(ContactRefVector* c)
+	internal unsafe static ContactRef* GetContactRefBegin(ContactRefVector* c)
 	{
 		return (ContactRef*)(*(int*)c);
 	}
@@ -270,7 +270,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static ContactSlot* ResetWh(ContactSlot* c)
+	internal unsafe static ContactSlot* ResetContactSlot(ContactSlot* c)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
@@ -306,7 +306,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void ReleaseWhAlt(ContactSlot* c)
+	internal unsafe static void ReleaseContactSlot(ContactSlot* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -400,12 +400,12 @@ internal partial class Module1
 		return (PrimaryObject*)(*(int*)c);
 	}
 
-	internal unsafe static ContactRef* ReturnWfArg(ContactRef* _Arg)
+	internal unsafe static ContactRef* ReturnContactRefArg(ContactRef* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static void MoveAssignWh(ContactSlot* c, ContactSlot* _Right)
+	internal unsafe static void MoveAssignContactSlot(ContactSlot* c, ContactSlot* _Right)
 	{
 		*(int*)c = *(int*)_Right;
 		*(int*)((nint)c + 4) = *(int*)((nint)_Right + 4);
@@ -620,35 +620,35 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static DataSlot* ResetXo(DataSlot* c)
+	internal unsafe static DataSlot* ResetDataSlot(DataSlot* c)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
 		return c;
 	}
 
-	internal unsafe static DataHandleSlot* ResetXp(DataHandleSlot* c)
+	internal unsafe static DataHandleSlot* ResetDataHandleSlot(DataHandleSlot* c)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
 		return c;
 	}
 
-	internal unsafe static NameRef* ResetXj(NameRef* c)
+	internal unsafe static NameRef* ResetNameRef(NameRef* c)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
 		return c;
 	}
 
-	internal unsafe static NameSlot* ResetXq(NameSlot* c)
+	internal unsafe static NameSlot* ResetNameSlot(NameSlot* c)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
 		return c;
 	}
 
-	internal unsafe static PhysicalAddressRef* ResetXr(PhysicalAddressRef* c)
+	internal unsafe static PhysicalAddressRef* ResetPhysicalAddressRef(PhysicalAddressRef* c)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
@@ -677,7 +677,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static void ReleaseXn(CallBalanceRef* c)
+	internal unsafe static void ReleaseCallBalanceRef(CallBalanceRef* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -686,7 +686,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void ReleaseXm(CredentialRef* c)
+	internal unsafe static void ReleaseCredentialRef(CredentialRef* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -695,7 +695,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static CredentialRef* MoveAssignXm(CredentialRef* c, CredentialRef* _Right)
+	internal unsafe static CredentialRef* MoveAssignCredentialRef(CredentialRef* c, CredentialRef* _Right)
 	{
 		*(int*)c = *(int*)_Right;
 		*(int*)((nint)c + 4) = *(int*)((nint)_Right + 4);
@@ -704,7 +704,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static void ReleaseXt(IceServerRef* c)
+	internal unsafe static void ReleaseIceServerRef(IceServerRef* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -713,7 +713,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void ReleaseXl(MessageItemRef* c)
+	internal unsafe static void ReleaseMessageItemRef(MessageItemRef* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -722,7 +722,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void ReleaseXk(SharedHandle* c)
+	internal unsafe static void ReleaseSharedHandle(SharedHandle* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -731,7 +731,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static SharedHandle* MoveAssignXk(SharedHandle* c, SharedHandle* _Right)
+	internal unsafe static SharedHandle* MoveAssignSharedHandle(SharedHandle* c, SharedHandle* _Right)
 	{
 		*(int*)c = *(int*)_Right;
 		*(int*)((nint)c + 4) = *(int*)((nint)_Right + 4);
@@ -740,7 +740,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static void ReleaseXg(DirectoryItemRef* c)
+	internal unsafe static void ReleaseDirectoryItemRef(DirectoryItemRef* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -749,7 +749,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void ReleaseXi(HandleRef* c)
+	internal unsafe static void ReleaseHandleRef(HandleRef* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -758,7 +758,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static HandleRef* MoveAssignXi(HandleRef* c, HandleRef* _Right)
+	internal unsafe static HandleRef* MoveAssignHandleRef(HandleRef* c, HandleRef* _Right)
 	{
 		*(int*)c = *(int*)_Right;
 		*(int*)((nint)c + 4) = *(int*)((nint)_Right + 4);
@@ -767,7 +767,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static void ReleaseXf(StringSlot* c)
+	internal unsafe static void ReleaseStringSlot(StringSlot* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -776,7 +776,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static StringSlot* MoveAssignXf(StringSlot* c, StringSlot* _Right)
+	internal unsafe static StringSlot* MoveAssignStringSlot(StringSlot* c, StringSlot* _Right)
 	{
 		*(int*)c = *(int*)_Right;
 		*(int*)((nint)c + 4) = *(int*)((nint)_Right + 4);
@@ -785,7 +785,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static void ReleaseXh(HandleRefH* c)
+	internal unsafe static void ReleaseHandleRefH(HandleRefH* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -794,7 +794,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static HandleRefH* MoveAssignXh(HandleRefH* c, HandleRefH* _Right)
+	internal unsafe static HandleRefH* MoveAssignHandleRefH(HandleRefH* c, HandleRefH* _Right)
 	{
 		*(int*)c = *(int*)_Right;
 		*(int*)((nint)c + 4) = *(int*)((nint)_Right + 4);
@@ -803,27 +803,27 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static CredentialRef* GetXuEnd(CredentialRefVector* c)
+	internal unsafe static CredentialRef* GetCredentialRefEnd(CredentialRefVector* c)
 	{
 		return (CredentialRef*)(*(int*)((nint)c + 4));
 	}
 
-	internal unsafe static CredentialRef* GetXuBegin(CredentialRefVector* c)
+	internal unsafe static CredentialRef* GetCredentialRefBegin(CredentialRefVector* c)
 	{
 		return (CredentialRef*)(*(int*)c);
 	}
 
-	internal unsafe static IceServerRef* GetXvEnd(IceServerRefVector* c)
+	internal unsafe static IceServerRef* GetIceServerRefEnd(IceServerRefVector* c)
 	{
 		return (IceServerRef*)(*(int*)((nint)c + 4));
 	}
 
-	internal unsafe static IceServerRef* GetXvBegin(IceServerRefVector* c)
+	internal unsafe static IceServerRef* GetIceServerRefBegin(IceServerRefVector* c)
 	{
 		return (IceServerRef*)(*(int*)c);
 	}
 
-	internal unsafe static void ReleaseXo(DataSlot* c)
+	internal unsafe static void ReleaseDataSlot(DataSlot* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -832,7 +832,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static DataSlot* MoveAssignXo(DataSlot* c, DataSlot* _Right)
+	internal unsafe static DataSlot* MoveAssignDataSlot(DataSlot* c, DataSlot* _Right)
 	{
 		*(int*)c = *(int*)_Right;
 		*(int*)((nint)c + 4) = *(int*)((nint)_Right + 4);
@@ -888,17 +888,17 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static SharedHandle* GetXwAt(SharedHandleVector* c, uint _Pos)
+	internal unsafe static SharedHandle* GetSharedHandleAt(SharedHandleVector* c, uint _Pos)
 	{
 		return (SharedHandle*)((int)(_Pos * 8) + *(int*)c);
 	}
 
-	internal unsafe static uint GetXwCount(SharedHandleVector* c)
+	internal unsafe static uint GetSharedHandleCount(SharedHandleVector* c)
 	{
 		return (uint)(*(int*)((nint)c + 4) - *(int*)c >> 3);
 	}
 
-	internal unsafe static SharedHandleVector* CopyAssignXw(SharedHandleVector* c, SharedHandleVector* _Right)
+	internal unsafe static SharedHandleVector* CopyAssignSharedHandleVector(SharedHandleVector* c, SharedHandleVector* _Right)
 	{
 		if (c == _Right)
 		{
@@ -909,12 +909,12 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static void PushBackXw(SharedHandleVector* c, SharedHandle* _Val)
+	internal unsafe static void PushBackSharedHandle(SharedHandleVector* c, SharedHandle* _Val)
 	{
-		AppendXw(c, _Val);
+		AppendSharedHandle(c, _Val);
 	}
 
-	internal unsafe static void AppendXw(SharedHandleVector* c, SharedHandle* _Val)
+	internal unsafe static void AppendSharedHandle(SharedHandleVector* c, SharedHandle* _Val)
 	{
 		uint last = (uint)(*(int*)((nint)c + 4));
 		if ((int)last == *(int*)((nint)c + 8))
@@ -927,12 +927,12 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void ClearXw(SharedHandleVector* c)
+	internal unsafe static void ClearSharedHandleVector(SharedHandleVector* c)
 	{
 		TidyHandleVector(c);
 	}
 
-	internal unsafe static SharedHandleVector* ResetXw(SharedHandleVector* c)
+	internal unsafe static SharedHandleVector* ResetSharedHandleVector(SharedHandleVector* c)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
@@ -940,7 +940,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static void ReleaseXrAlt(PhysicalAddressRef* c)
+	internal unsafe static void ReleasePhysicalAddressRef(PhysicalAddressRef* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -949,7 +949,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static PhysicalAddressRef* MoveAssignXr(PhysicalAddressRef* c, PhysicalAddressRef* _Right)
+	internal unsafe static PhysicalAddressRef* MoveAssignPhysicalAddressRef(PhysicalAddressRef* c, PhysicalAddressRef* _Right)
 	{
 		*(int*)c = *(int*)_Right;
 		*(int*)((nint)c + 4) = *(int*)((nint)_Right + 4);
@@ -958,7 +958,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static void ReleaseXjAlt(NameRef* c)
+	internal unsafe static void ReleaseNameRef(NameRef* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -967,7 +967,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static NameRef* MoveAssignXj(NameRef* c, NameRef* _Right)
+	internal unsafe static NameRef* MoveAssignNameRef(NameRef* c, NameRef* _Right)
 	{
 		*(int*)c = *(int*)_Right;
 		*(int*)((nint)c + 4) = *(int*)((nint)_Right + 4);
@@ -987,49 +987,49 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static HandleSlot* ResetXx(HandleSlot* c)
+	internal unsafe static HandleSlot* ResetHandleSlot(HandleSlot* c)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
 		return c;
 	}
 
-	internal unsafe static IceServerSlot* ResetXy(IceServerSlot* c)
+	internal unsafe static IceServerSlot* ResetIceServerSlot(IceServerSlot* c)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
 		return c;
 	}
 
-	internal unsafe static PhoneNumberSlot* ResetXz(PhoneNumberSlot* c)
+	internal unsafe static PhoneNumberSlot* ResetPhoneNumberSlot(PhoneNumberSlot* c)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
 		return c;
 	}
 
-	internal unsafe static LocationSlot* ResetYa(LocationSlot* c)
+	internal unsafe static LocationSlot* ResetLocationSlot(LocationSlot* c)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
 		return c;
 	}
 
-	internal unsafe static CategorySlot* ResetYb(CategorySlot* c)
+	internal unsafe static CategorySlot* ResetCategorySlot(CategorySlot* c)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
 		return c;
 	}
 
-	internal unsafe static TypeSlot* ResetYc(TypeSlot* c)
+	internal unsafe static TypeSlot* ResetTypeSlot(TypeSlot* c)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
 		return c;
 	}
 
-	internal unsafe static void ReleaseYd(BalanceSlot* c)
+	internal unsafe static void ReleaseBalanceSlot(BalanceSlot* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -1038,7 +1038,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void ReleaseXx(HandleSlot* c)
+	internal unsafe static void ReleaseHandleSlot(HandleSlot* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -1047,7 +1047,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void ReleaseXy(IceServerSlot* c)
+	internal unsafe static void ReleaseIceServerSlot(IceServerSlot* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -1056,7 +1056,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void ReleaseYe(MessageSlot* c)
+	internal unsafe static void ReleaseMessageSlot(MessageSlot* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -1065,7 +1065,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void ReleaseXz(PhoneNumberSlot* c)
+	internal unsafe static void ReleasePhoneNumberSlot(PhoneNumberSlot* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -1074,7 +1074,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void ReleaseYf(DirectorySlot* c)
+	internal unsafe static void ReleaseDirectorySlot(DirectorySlot* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -1083,7 +1083,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void ReleaseYa(LocationSlot* c)
+	internal unsafe static void ReleaseLocationSlot(LocationSlot* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -1092,7 +1092,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void ReleaseYb(CategorySlot* c)
+	internal unsafe static void ReleaseCategorySlot(CategorySlot* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -1101,7 +1101,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void ReleaseYc(TypeSlot* c)
+	internal unsafe static void ReleaseTypeSlot(TypeSlot* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -1110,7 +1110,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void SwapXo(DataSlot* c, DataSlot* _Other)
+	internal unsafe static void SwapDataSlot(DataSlot* c, DataSlot* _Other)
 	{
 		Data* target = (Data*)(*(int*)c);
 		*(int*)c = *(int*)_Other;
@@ -1120,7 +1120,7 @@ internal partial class Module1
 		*(int*)((nint)_Other + 4) = (int)counter;
 	}
 
-	internal unsafe static void ReleaseXp(DataHandleSlot* c)
+	internal unsafe static void ReleaseDataHandleSlot(DataHandleSlot* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -1129,17 +1129,17 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static Allocator* CastXwToYg(SharedHandleVector* c)
+	internal unsafe static Allocator* GetSharedHandleVectorAllocator(SharedHandleVector* c)
 	{
 		return (Allocator*)c;
 	}
 
-	internal unsafe static Allocator* CastXwToYgView(SharedHandleVector* c)
+	internal unsafe static Allocator* GetSharedHandleVectorAllocatorView(SharedHandleVector* c)
 	{
 		return (Allocator*)c;
 	}
 
-	internal unsafe static void SwapXr(PhysicalAddressRef* c, PhysicalAddressRef* _Other)
+	internal unsafe static void SwapPhysicalAddressRef(PhysicalAddressRef* c, PhysicalAddressRef* _Other)
 	{
 		PhysicalAddress* target = (PhysicalAddress*)(*(int*)c);
 		*(int*)c = *(int*)_Other;
@@ -1158,7 +1158,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void SwapXj(NameRef* c, NameRef* _Other)
+	internal unsafe static void SwapNameRef(NameRef* c, NameRef* _Other)
 	{
 		Name* target = (Name*)(*(int*)c);
 		*(int*)c = *(int*)_Other;
@@ -1168,7 +1168,7 @@ internal partial class Module1
 		*(int*)((nint)_Other + 4) = (int)counter;
 	}
 
-	internal unsafe static void ReleaseXq(NameSlot* c)
+	internal unsafe static void ReleaseNameSlot(NameSlot* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -1177,7 +1177,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void SwapXp(DataHandleSlot* c, DataHandleSlot* _Right)
+	internal unsafe static void SwapDataHandleSlot(DataHandleSlot* c, DataHandleSlot* _Right)
 	{
 		Data* target = (Data*)(*(int*)c);
 		*(int*)c = *(int*)_Right;
@@ -1207,7 +1207,7 @@ internal partial class Module1
 		*(int*)((nint)_Right + 4) = (int)counter;
 	}
 
-	internal unsafe static void SwapXq(NameSlot* c, NameSlot* _Right)
+	internal unsafe static void SwapNameSlot(NameSlot* c, NameSlot* _Right)
 	{
 		Name* target = (Name*)(*(int*)c);
 		*(int*)c = *(int*)_Right;
@@ -1217,42 +1217,42 @@ internal partial class Module1
 		*(int*)((nint)_Right + 4) = (int)counter;
 	}
 
-	internal unsafe static BusinessCategory* GetXfTarget(StringSlot* c)
+	internal unsafe static BusinessCategory* GetBusinessCategory(StringSlot* c)
 	{
 		return (BusinessCategory*)(*(int*)c);
 	}
 
-	internal unsafe static BusinessDirectoryItem* GetXgTarget(DirectoryItemRef* c)
+	internal unsafe static BusinessDirectoryItem* GetBusinessDirectoryItem(DirectoryItemRef* c)
 	{
 		return (BusinessDirectoryItem*)(*(int*)c);
 	}
 
-	internal unsafe static BusinessType* GetXhTarget(HandleRefH* c)
+	internal unsafe static BusinessType* GetBusinessType(HandleRefH* c)
 	{
 		return (BusinessType*)(*(int*)c);
 	}
 
-	internal unsafe static BusinessLocation* GetXiTarget(HandleRef* c)
+	internal unsafe static BusinessLocation* GetBusinessLocation(HandleRef* c)
 	{
 		return (BusinessLocation*)(*(int*)c);
 	}
 
-	internal unsafe static Contact* GetWfTarget(ContactRef* c)
+	internal unsafe static Contact* GetContact(ContactRef* c)
 	{
 		return (Contact*)(*(int*)c);
 	}
 
-	internal unsafe static Data* GetXoTarget(DataSlot* c)
+	internal unsafe static Data* GetData(DataSlot* c)
 	{
 		return (Data*)(*(int*)c);
 	}
 
-	internal unsafe static MessageItem* GetXlTarget(MessageItemRef* c)
+	internal unsafe static MessageItem* GetMessageItem(MessageItemRef* c)
 	{
 		return (MessageItem*)(*(int*)c);
 	}
 
-	internal unsafe static Name* GetXjTarget(NameRef* c)
+	internal unsafe static Name* GetName(NameRef* c)
 	{
 		return (Name*)(*(int*)c);
 	}
