@@ -18,8 +18,8 @@ namespace std {
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct aen { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct aep { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct aer { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct aet { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct aey { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct StringTuple { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct StringSlotVector { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct aez { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct afa { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct afb { }
@@ -32,29 +32,29 @@ namespace std {
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct afl { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct afm { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct afn { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct agj { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct agl { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ListUncheckedIterator { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct TreeContainer { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct agm { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct agn { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ago { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct agp { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct agq { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct agr { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ags { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct agt { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct agu { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct agv { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct agw { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct agx { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct agz { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct aha { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ahb { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ahc { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ahd { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ahe { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ahf { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ahg { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ahi { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct BucketVector { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct StdList { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct Tree { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct HashCompare { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct TreeVal { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct TreeNodeAllocator { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct TreeKeyCompare { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct BucketVectorPair { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct BucketAllocator { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ListNodeAllocator { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ListIterator { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct TreeAllocatorPair { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ListNode { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ListVal { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ListAllocatorPair { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct HasherPair { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct TreeComparePair { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct TreeNode { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct BucketBackout { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct KeyEqualPair { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ahj { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ahl { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ahy { }
@@ -79,13 +79,13 @@ namespace std {
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ajw { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct Allocator { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct AllocatorTag { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct alm { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct WbemObjectVector { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct alo { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct alu { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct amy { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct amz { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct StringStreamBuffer { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct WbemObjectAllocator { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct WbemObjectVectorPair { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct aow { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct aox { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct WbemObjectVectorVal { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct BalanceSlot { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct CallBalanceRef { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct CallHistoryRef { }
@@ -99,28 +99,28 @@ namespace std {
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct DataHolder { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct DataSlot { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct DirectorySlot { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ej { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct WideStringConstIterator { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ElementAllocator { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct exception_ptr { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct forward_iterator_tag { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct fq { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct fx { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct fy { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct gb {
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct WideString { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct WideStringPair { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct StringPair { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct WideStringVal {
         [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct _Bxty { }
     }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct gc {
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct StringVal {
         [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct _Bxty { }
     }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct gd { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct WideCharAllocator { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct HandleBuffer { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct HandleHolder { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct HandleRef { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct HandleRefH { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct HandleSlot { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct HandleVector { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct hd { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct he { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct VoidFunction { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct VoidFunctionBase { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct HistorySlot { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct IceServerRef { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct IceServerSlot { }
@@ -128,9 +128,9 @@ namespace std {
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ios_base { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct IteratorBase { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct IteratorHandle { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ja { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct jc { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ji { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct StreamPosition { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct VoidFunctionImpl { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct WideStringIterator { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct LocationSlot { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct MessageSlot { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct NameHolder { }
@@ -142,22 +142,22 @@ namespace std {
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct nq { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct nu { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct nw { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct nx { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct StringVectorVal { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ny { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct nz { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct StringBackout { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct OperatorTag { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ou { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct OutputStream {
         [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct sentry { }
     }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ow { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct pa { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct CallHistoryRefVector { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct pc { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct pd { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct PhoneNumberSlot { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct PhysicalAddressHolder { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct PhysicalAddressRef { }
-    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct pm { }
+    [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct IntVectorVal { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct ReverseCursor { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct SharedHandle { }
     [StructLayout(LayoutKind.Sequential)] [NativeCppClass] internal struct SharedHandleVector { }

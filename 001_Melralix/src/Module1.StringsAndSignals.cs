@@ -37,7 +37,7 @@ internal partial class Module1
 
 	internal static int GetMaxIntValue()
 	{
-		return 2147483647;
+		return int.MaxValue;
 	}
 
 	/// <summary>
@@ -116,12 +116,12 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Passes the stored word to exm but does not zero the holder, so a second call passes the same
+	/// Passes the stored word to DeleteArray but does not zero the holder, so a second call passes the same
 	/// value again.
 	/// </summary>
 	internal unsafe static void FreeHandle(msclr.interop.details.HandleHolder* c)
 	{
-		Module1.exm(*(int*)c);
+		Module1.DeleteArray(*(int*)c);
 	}
 
 	/// <summary>
@@ -134,39 +134,39 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static void DisposeFx(std.fx* _Buf)
+	internal unsafe static void DisposeWideStringPair(std.WideStringPair* _Buf)
 	{
 	}
 
-	internal unsafe static void DisposeFy(std.fy* _Buf)
+	internal unsafe static void DisposeStringPair(std.StringPair* _Buf)
 	{
 	}
 
-	internal unsafe static void DisposeGb(std.gb* _Buf)
+	internal unsafe static void DisposeWideStringVal(std.WideStringVal* _Buf)
 	{
 	}
 
-	internal unsafe static void DisposeGc(std.gc* _Buf)
+	internal unsafe static void DisposeStringVal(std.StringVal* _Buf)
 	{
 	}
 
-	internal unsafe static std.gd* AsGdFromFq(std.fq* c)
+	internal unsafe static std.WideCharAllocator* GetWideStringAllocator(std.WideString* c)
 	{
-		return (std.gd*)c;
+		return (std.WideCharAllocator*)c;
 	}
 
 	/// <summary>
 	/// Sets the size at offset 16 to zero, the capacity at offset 20 to 7 and the first 16-bit
 	/// character to zero, so the string reads as empty in its inline space.
 	/// </summary>
-	internal unsafe static void InitShortStringBuffer(std.fq* c)
+	internal unsafe static void InitShortStringBuffer(std.WideString* c)
 	{
 		*(int*)((int)c + 16) = 0;
 		*(int*)((int)c + 20) = 7;
 		*(short*)c = 0;
 	}
 
-	internal unsafe static void DisposeGbBxty(std.gb._Bxty* c)
+	internal unsafe static void DisposeWideStringBuffer(std.WideStringVal._Bxty* c)
 	{
 	}
 
@@ -175,7 +175,7 @@ internal partial class Module1
 	/// holds a pointer to a separate block; below 8, they start at c itself. For example, capacity
 	/// 7 returns c, and capacity 20 returns the pointer stored at c.
 	/// </summary>
-	internal unsafe static char* GetGbBufferPointer(std.gb* c)
+	internal unsafe static char* GetWideStringValBuffer(std.WideStringVal* c)
 	{
 		char* result = (char*)c;
 		int isLarge;
@@ -212,15 +212,15 @@ internal partial class Module1
 		*(sbyte*)c = 0;
 	}
 
-	internal unsafe static void DisposeGcBxty(std.gc._Bxty* c)
+	internal unsafe static void DisposeStringBuffer(std.StringVal._Bxty* c)
 	{
 	}
 
 	/// <summary>
-	/// Same rule as GetGbBufferPointer, but the threshold is 16 because characters here are single
+	/// Same rule as GetWideStringValBuffer, but the threshold is 16 because characters here are single
 	/// bytes: capacity 15 returns c, and capacity 16 or more returns the stored pointer.
 	/// </summary>
-	internal unsafe static sbyte* GetGcBufferPointer(std.gc* c)
+	internal unsafe static sbyte* GetStringValBuffer(std.StringVal* c)
 	{
 		sbyte* result = (sbyte*)c;
 		int isLarge;
@@ -240,9 +240,9 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Returns exactly what GetGcBufferPointer returns for the same input.
+	/// Returns exactly what GetStringValBuffer returns for the same input.
 	/// </summary>
-	internal unsafe static sbyte* GetGcBufferPointerAlt(std.gc* c)
+	internal unsafe static sbyte* GetStringValBufferAlt(std.StringVal* c)
 	{
 		sbyte* result = (sbyte*)c;
 		int isLarge;
@@ -278,24 +278,24 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static std.gd* AsGdFromFx(std.fx* c)
+	internal unsafe static std.WideCharAllocator* GetWideStringPairAllocator(std.WideStringPair* c)
 	{
-		return (std.gd*)c;
+		return (std.WideCharAllocator*)c;
 	}
 
 	/// <summary>
 	/// Has no body, so nothing is copied from _Val into c; AssignFp below is empty in the same way.
 	/// </summary>
-	internal unsafe static void AssignFq(std.fq* c, std.fq* _Val)
+	internal unsafe static void AssignWideString(std.WideString* c, std.WideString* _Val)
 	{
 	}
 
 	/// <summary>
-	/// Applies the same capacity test as GetGbBufferPointer (offset 20, at least 8) and returns
+	/// Applies the same capacity test as GetWideStringValBuffer (offset 20, at least 8) and returns
 	/// only the decision.
 	/// </summary>
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal unsafe static bool IsGbLarge(std.gb* c)
+	internal unsafe static bool IsWideStringValLarge(std.WideStringVal* c)
 	{
 		int isLarge;
 		if (8u <= (uint)(*(int*)((int)c + 20)))
@@ -309,7 +309,7 @@ internal partial class Module1
 		return (byte)isLarge != 0;
 	}
 
-	internal unsafe static std.OperatorTag* AsGeFromFy(std.fy* c)
+	internal unsafe static std.OperatorTag* GetStringPairAllocator(std.StringPair* c)
 	{
 		return (std.OperatorTag*)c;
 	}
@@ -319,10 +319,10 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Narrow counterpart of IsGbLarge: true when the capacity at offset 20 is 16 or more.
+	/// Narrow counterpart of IsWideStringValLarge: true when the capacity at offset 20 is 16 or more.
 	/// </summary>
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal unsafe static bool IsGcLarge(std.gc* c)
+	internal unsafe static bool IsStringValLarge(std.StringVal* c)
 	{
 		int isLarge;
 		if (16u <= (uint)(*(int*)((int)c + 20)))
@@ -363,7 +363,7 @@ internal partial class Module1
 	/// Returns its argument unchanged; the other Identity helpers in this class do no conversion
 	/// either.
 	/// </summary>
-	internal unsafe static std.gd* IdentityGd(std.gd* _Arg)
+	internal unsafe static std.WideCharAllocator* IdentityWideCharAllocator(std.WideCharAllocator* _Arg)
 	{
 		return _Arg;
 	}
@@ -408,28 +408,28 @@ internal partial class Module1
 		return _Ptr;
 	}
 
-	internal unsafe static std.gb* IdentityGbPointer(std.gb* _Val)
+	internal unsafe static std.WideStringVal* IdentityWideStringValPointer(std.WideStringVal* _Val)
 	{
 		return _Val;
 	}
 
-	internal unsafe static std.gb* IdentityGbValue(std.gb* _Val)
+	internal unsafe static std.WideStringVal* IdentityWideStringValValue(std.WideStringVal* _Val)
 	{
 		return _Val;
 	}
 
-	internal unsafe static std.gc* IdentityGcPointer(std.gc* _Val)
+	internal unsafe static std.StringVal* IdentityStringValPointer(std.StringVal* _Val)
 	{
 		return _Val;
 	}
 
-	internal unsafe static std.gc* IdentityGcValue(std.gc* _Val)
+	internal unsafe static std.StringVal* IdentityStringValValue(std.StringVal* _Val)
 	{
 		return _Val;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal unsafe static std.gd* AssignGd(std.gd* c, std.gd* _Right)
+	internal unsafe static std.WideCharAllocator* AssignWideCharAllocator(std.WideCharAllocator* c, std.WideCharAllocator* _Right)
 	{
 		return c;
 	}
@@ -441,25 +441,25 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Fixed limit for this type, one less than the 2147483647 that GetFpMaxSize and GetGdMaxSize
+	/// Fixed limit for this type, one less than the 2147483647 that GetFpMaxSize and GetWideCharAllocatorMaxSize
 	/// return.
 	/// </summary>
-	internal unsafe static uint GetFqMaxSize(std.fq* c)
+	internal unsafe static uint GetWideStringMaxSize(std.WideString* c)
 	{
 		return 2147483646u;
 	}
 
 	/// <summary>
-	/// Counts above 2147483647 go to bxj first, because doubling such a count would not fit in 32
+	/// Counts above 2147483647 go to ThrowBadArrayNewLength first, because doubling such a count would not fit in 32
 	/// bits. Byte sizes of 4096 or more go to AllocateWithHeader, smaller non-zero sizes to
 	/// AllocateMemory, and zero gives null. For example, 100 characters need 200 bytes and use
 	/// AllocateMemory, while 3000 need 6000 and use AllocateWithHeader.
 	/// </summary>
-	internal unsafe static char* AllocateWideChars(std.gd* c, uint _Count)
+	internal unsafe static char* AllocateWideChars(std.WideCharAllocator* c, uint _Count)
 	{
 		if (_Count > 2147483647u)
 		{
-			Module1.bxj();
+			Module1.ThrowBadArrayNewLength();
 		}
 		uint bytes = _Count * 2u;
 		void* result;
@@ -510,22 +510,22 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static std.gd* AsGdFromFqAlt(std.fq* c)
+	internal unsafe static std.WideCharAllocator* GetWideStringAllocatorAlt(std.WideString* c)
 	{
-		return (std.gd*)c;
+		return (std.WideCharAllocator*)c;
 	}
 
 	/// <summary>
-	/// Zeroes only the first word and returns the same pointer; ZeroGcBxty does the same for its
+	/// Zeroes only the first word and returns the same pointer; ZeroStringBuffer does the same for its
 	/// type.
 	/// </summary>
-	internal unsafe static std.gb._Bxty* ZeroGbBxty(std.gb._Bxty* c)
+	internal unsafe static std.WideStringVal._Bxty* ZeroWideStringBuffer(std.WideStringVal._Bxty* c)
 	{
 		*(int*)c = 0;
 		return c;
 	}
 
-	internal unsafe static uint GetGdMaxSize(std.gd* c)
+	internal unsafe static uint GetWideCharAllocatorMaxSize(std.WideCharAllocator* c)
 	{
 		return 2147483647u;
 	}
@@ -535,7 +535,7 @@ internal partial class Module1
 		return (std.OperatorTag*)c;
 	}
 
-	internal unsafe static std.gc._Bxty* ZeroGcBxty(std.gc._Bxty* c)
+	internal unsafe static std.StringVal._Bxty* ZeroStringBuffer(std.StringVal._Bxty* c)
 	{
 		*(int*)c = 0;
 		return c;
@@ -547,20 +547,20 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static uint GetGeMaxSizeUnlimited(std.OperatorTag* c)
 	{
-		return 4294967295u;
+		return uint.MaxValue;
 	}
 
-	internal unsafe static std.gd* AsGdFromFxPtr(std.fx* c)
+	internal unsafe static std.WideCharAllocator* GetWideStringPairAllocatorPtr(std.WideStringPair* c)
 	{
-		return (std.gd*)c;
+		return (std.WideCharAllocator*)c;
 	}
 
-	internal unsafe static std.OperatorTag* AsGeFromFyPtr(std.fy* c)
+	internal unsafe static std.OperatorTag* GetStringPairAllocatorPtr(std.StringPair* c)
 	{
 		return (std.OperatorTag*)c;
 	}
 
-	internal unsafe static std.gd* IdentityGdArg(std.gd* _Arg)
+	internal unsafe static std.WideCharAllocator* IdentityWideCharAllocatorArg(std.WideCharAllocator* _Arg)
 	{
 		return _Arg;
 	}
@@ -653,7 +653,7 @@ internal partial class Module1
 	{
 		if (_Count > 2147483647u)
 		{
-			Module1.bxj();
+			Module1.ThrowBadArrayNewLength();
 		}
 		return _Count << 1;
 	}
@@ -689,7 +689,7 @@ internal partial class Module1
 		// 4294967290 plus 35 wraps to 29.
 		if (paddedBytes <= _Bytes)
 		{
-			Module1.bxj();
+			Module1.ThrowBadArrayNewLength();
 		}
 		uint block = (uint)Module1.AllocateMemory(paddedBytes);
 		if (block != 0u)
@@ -714,24 +714,24 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Passes the object to ccm.
+	/// Passes the object to ResetFunction.
 	/// </summary>
-	internal unsafe static void DestroyHe(std.he* c)
+	internal unsafe static void DestroyVoidFunctionBase(std.VoidFunctionBase* c)
 	{
-		Module1.ccm(c);
+		Module1.ResetFunction(c);
 	}
 
 	/// <summary>
-	/// The pointer at offset 36 is the node that GetHeNode, IsHeNull, IsHeSelf, SetHeNode and
-	/// ResetHe all read or write.
+	/// The pointer at offset 36 is the node that GetVoidFunctionImpl, IsVoidFunctionBaseEmpty, IsVoidFunctionLocal, SetVoidFunctionImpl and
+	/// ResetVoidFunctionBase all read or write.
 	/// </summary>
-	internal unsafe static std.jc* GetHeNode(std.he* c)
+	internal unsafe static std.VoidFunctionImpl* GetVoidFunctionImpl(std.VoidFunctionBase* c)
 	{
-		return (std.jc*)(*(int*)((int)c + 36));
+		return (std.VoidFunctionImpl*)(*(int*)((int)c + 36));
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal unsafe static bool IsHeNull(std.he* c)
+	internal unsafe static bool IsVoidFunctionBaseEmpty(std.VoidFunctionBase* c)
 	{
 		return *(int*)((int)c + 36) == 0;
 	}
@@ -739,7 +739,7 @@ internal partial class Module1
 	/// <summary>
 	/// Clears only the pointer at offset 36 and calls nothing on the node it held.
 	/// </summary>
-	internal unsafe static std.he* ResetHe(std.he* c)
+	internal unsafe static std.VoidFunctionBase* ResetVoidFunctionBase(std.VoidFunctionBase* c)
 	{
 		*(int*)((int)c + 36) = 0;
 		return c;
@@ -747,7 +747,7 @@ internal partial class Module1
 
 	/// <summary>
 	/// Scans to the terminating zero byte and passes the count, which does not include the
-	/// terminator, to byz. An empty string gives 0, and "abc" gives 3.
+	/// terminator, to AssignChars. An empty string gives 0, and "abc" gives 3.
 	/// </summary>
 	internal unsafe static std.StringValue* AssignFpFromString(std.StringValue* c, sbyte* _Ptr)
 	{
@@ -761,7 +761,7 @@ internal partial class Module1
 			while (*ptr != 0);
 		}
 		int count = (int)((long)ptr - (long)_Ptr);
-		return Module1.byz(c, _Ptr, (uint)count);
+		return Module1.AssignChars(c, _Ptr, (uint)count);
 	}
 
 	internal unsafe static std.OperatorTag* InitGeWithAllocator(std.OperatorTag* c, std.OperatorTag* _Al)
@@ -786,18 +786,18 @@ internal partial class Module1
 		return (uint)(int)((long)ptr - (long)_First);
 	}
 
-	internal unsafe static void SetHeNode(std.he* c, std.jc* _Ptr)
+	internal unsafe static void SetVoidFunctionImpl(std.VoidFunctionBase* c, std.VoidFunctionImpl* _Ptr)
 	{
 		*(int*)((int)c + 36) = (int)_Ptr;
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal unsafe static bool IsHeSelf(std.he* c)
+	internal unsafe static bool IsVoidFunctionLocal(std.VoidFunctionBase* c)
 	{
 		return *(int*)((int)c + 36) == (int)c;
 	}
 
-	internal unsafe static std.gd* InitGdWithAllocator(std.gd* c, std.gd* _Al)
+	internal unsafe static std.WideCharAllocator* InitWideCharAllocator(std.WideCharAllocator* c, std.WideCharAllocator* _Al)
 	{
 		return c;
 	}
@@ -808,36 +808,36 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The current connection in c is dropped through DisconnectSignal before ceu takes over from
-	/// other; reversing the order would pass the newly moved state to cdj and ccm.
+	/// The current connection in c is dropped through DisconnectSignal before SwapFunction takes over from
+	/// other; reversing the order would pass the newly moved state to InvokeFunction and ResetFunction.
 	/// </summary>
 	internal unsafe static CstiSignalConnection* MoveSignalConnection(CstiSignalConnection* c, CstiSignalConnection* other)
 	{
 		Module1.DisconnectSignal(c);
-		Module1.ceu((std.he*)c, (std.he*)other);
+		Module1.SwapFunction((std.VoidFunctionBase*)c, (std.VoidFunctionBase*)other);
 		return c;
 	}
 
 	/// <summary>
-	/// Calls cdj and then ccm only when the word at offset 36 is non-zero; with zero there, nothing
+	/// Calls InvokeFunction and then ResetFunction only when the word at offset 36 is non-zero; with zero there, nothing
 	/// is called.
 	/// </summary>
 	internal unsafe static void DisconnectSignal(CstiSignalConnection* c)
 	{
 		if (*(int*)((int)c + 36) != 0)
 		{
-			Module1.cdj((std.he*)c);
-			Module1.ccm((std.he*)c);
+			Module1.InvokeFunction((std.VoidFunctionBase*)c);
+			Module1.ResetFunction((std.VoidFunctionBase*)c);
 		}
 	}
 
-	internal unsafe static void DestroyHd(std.hd* c)
+	internal unsafe static void DestroyVoidFunction(std.VoidFunction* c)
 	{
-		Module1.ccm((std.he*)c);
+		Module1.ResetFunction((std.VoidFunctionBase*)c);
 	}
 
 	/// <summary>
-	/// The handle at offset 4 goes to cda only when it is non-zero, so an object whose fields were
+	/// The handle at offset 4 goes to DecrementSharedRefCount only when it is non-zero, so an object whose fields were
 	/// cleared by a move calls nothing.
 	/// </summary>
 	internal unsafe static void FreeNl(std.nl* c)
@@ -845,26 +845,26 @@ internal partial class Module1
 		uint handle = (uint)(*(int*)((int)c + 4));
 		if (handle != 0u)
 		{
-			Module1.cda(handle);
+			Module1.DecrementSharedRefCount(handle);
 		}
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-	internal unsafe static bool IsHdEmpty(std.hd* c)
+	internal unsafe static bool IsVoidFunctionEmpty(std.VoidFunction* c)
 	{
 		return *(int*)((int)c + 36) == 0;
 	}
 
 	/// <summary>
-	/// Ignores _Where and only passes c to ccm.
+	/// Ignores _Where and only passes c to ResetFunction.
 	/// </summary>
-	internal unsafe static std.hd* InitHdWithTag(std.hd* c, void* _Where)
+	internal unsafe static std.VoidFunction* InitVoidFunction(std.VoidFunction* c, void* _Where)
 	{
-		Module1.ccm((std.he*)c);
+		Module1.ResetFunction((std.VoidFunctionBase*)c);
 		return c;
 	}
 
-	internal unsafe static std.hd* ResetHd(std.hd* c)
+	internal unsafe static std.VoidFunction* ResetVoidFunction(std.VoidFunction* c)
 	{
 		*(int*)((int)c + 36) = 0;
 		return c;
@@ -872,7 +872,7 @@ internal partial class Module1
 
 	internal unsafe static void DestroyNo(std.HandleVector* c)
 	{
-		Module1.cds(c);
+		Module1.DestroyStringVector(c);
 	}
 
 	/// <summary>
@@ -895,7 +895,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// c is zeroed first so that cel starts from an empty vector. The element count is the byte
+	/// c is zeroed first so that ConstructStringVectorRange starts from an empty vector. The element count is the byte
 	/// distance divided by 24: first 1000 and last 1072 give 3.
 	/// </summary>
 	[System.Runtime.CompilerServices.SpecialName]
@@ -905,7 +905,7 @@ internal partial class Module1
 		*(int*)((int)c + 4) = 0;
 		*(int*)((int)c + 8) = 0;
 		std.HandleVector* ptr = (std.HandleVector*)((int)_Right + 4);
-		Module1.cel(c, (uint)((*(int*)ptr - *(int*)_Right) / 24), (std.StringValue**)_Right, (std.StringValue**)ptr);
+		Module1.ConstructStringVectorRange(c, (uint)((*(int*)ptr - *(int*)_Right) / 24), (std.StringValue**)_Right, (std.StringValue**)ptr);
 		return c;
 	}
 
@@ -926,14 +926,14 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Same rule as FreeNl: cda is called only for a non-zero handle at offset 4.
+	/// Same rule as FreeNl: DecrementSharedRefCount is called only for a non-zero handle at offset 4.
 	/// </summary>
 	internal unsafe static void FreeNq(std.nq* c)
 	{
 		uint handle = (uint)(*(int*)((int)c + 4));
 		if (handle != 0u)
 		{
-			Module1.cda(handle);
+			Module1.DecrementSharedRefCount(handle);
 		}
 	}
 
@@ -990,9 +990,9 @@ internal partial class Module1
 		return *(int*)((int)c + 36) == 0;
 	}
 
-	internal unsafe static void LinkHd(std.hd* _Left, std.hd* _Right)
+	internal unsafe static void SwapVoidFunctions(std.VoidFunction* _Left, std.VoidFunction* _Right)
 	{
-		Module1.ceu((std.he*)_Left, (std.he*)_Right);
+		Module1.SwapFunction((std.VoidFunctionBase*)_Left, (std.VoidFunctionBase*)_Right);
 	}
 
 	/// <summary>
@@ -1057,7 +1057,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Unlike the other Free helpers, it reads the handle at offset 0 and passes it to cds,
+	/// Unlike the other Free helpers, it reads the handle at offset 0 and passes it to DestroyStringVector,
 	/// skipping zero.
 	/// </summary>
 	internal unsafe static void FreeNw(std.nw* c)
@@ -1065,7 +1065,7 @@ internal partial class Module1
 		uint handle = (uint)(*(int*)c);
 		if (handle != 0u)
 		{
-			Module1.cds(handle);
+			Module1.DestroyStringVector(handle);
 		}
 	}
 
@@ -1080,16 +1080,16 @@ internal partial class Module1
 		return (vpe.nv*)(*(int*)c);
 	}
 
-	internal unsafe static void LinkHdAlt(std.hd* c, std.hd* _Right)
+	internal unsafe static void SwapVoidFunction(std.VoidFunction* c, std.VoidFunction* _Right)
 	{
-		Module1.ceu((std.he*)c, (std.he*)_Right);
+		Module1.SwapFunction((std.VoidFunctionBase*)c, (std.VoidFunctionBase*)_Right);
 	}
 
 	/// <summary>
 	/// Writes the first, last and end pointers to offsets 0, 4 and 8, the same layout that MoveNo
 	/// and ReallocateNo use.
 	/// </summary>
-	internal unsafe static std.nx* InitNxRange(std.nx* c, std.StringValue* _First, std.StringValue* _Last, std.StringValue* _End)
+	internal unsafe static std.StringVectorVal* InitStringVectorVal(std.StringVectorVal* c, std.StringValue* _First, std.StringValue* _Last, std.StringValue* _End)
 	{
 		*(int*)c = (int)_First;
 		*(int*)((int)c + 4) = (int)_Last;
@@ -1097,7 +1097,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static std.nx* ResetNx(std.nx* c)
+	internal unsafe static std.StringVectorVal* ResetStringVectorVal(std.StringVectorVal* c)
 	{
 		*(int*)c = 0;
 		*(int*)((int)c + 4) = 0;
@@ -1107,13 +1107,13 @@ internal partial class Module1
 
 	/// <summary>
 	/// 178956970 is the largest count whose size at 24 bytes each fits in 32 bits (178956970 × 24 =
-	/// 4294967280); larger requests go to cev before reallocation.
+	/// 4294967280); larger requests go to ThrowStringVectorTooLong before reallocation.
 	/// </summary>
 	internal unsafe static void ReserveNo(std.HandleVector* c, uint _Newcapacity)
 	{
 		if (_Newcapacity > 178956970u)
 		{
-			Module1.cev();
+			Module1.ThrowStringVectorTooLong();
 		}
 		Module1.ReallocateNo(c, _Newcapacity);
 	}
@@ -1149,7 +1149,7 @@ internal partial class Module1
 	{
 		if (_Count > 178956970u)
 		{
-			Module1.bxj();
+			Module1.ThrowBadArrayNewLength();
 		}
 		uint bytes = _Count * 24u;
 		void* result;
@@ -1196,7 +1196,7 @@ internal partial class Module1
 		return _Ptr;
 	}
 
-	internal unsafe static std.he* IdentityHe(std.he* _Arg)
+	internal unsafe static std.VoidFunctionBase* IdentityVoidFunctionBase(std.VoidFunctionBase* _Arg)
 	{
 		return _Arg;
 	}
@@ -1208,7 +1208,7 @@ internal partial class Module1
 	{
 		if (_Count > 178956970u)
 		{
-			Module1.bxj();
+			Module1.ThrowBadArrayNewLength();
 		}
 		return _Count * 24u;
 	}
@@ -1235,7 +1235,7 @@ internal partial class Module1
 	/// <summary>
 	/// Copies the word at offset 4 into offset 0 and returns it, so both slots end up equal.
 	/// </summary>
-	internal unsafe static std.StringValue* TakeNzFirst(std.nz* c)
+	internal unsafe static std.StringValue* ReleaseStringBackout(std.StringBackout* c)
 	{
 		int first = *(int*)((int)c + 4);
 		*(int*)c = first;
@@ -1245,7 +1245,7 @@ internal partial class Module1
 	/// <summary>
 	/// Both cursor slots start at _Dest, and the allocator is stored at offset 8.
 	/// </summary>
-	internal unsafe static std.nz* InitNz(std.nz* c, std.StringValue* _Dest, std.AllocatorTag* _Al_)
+	internal unsafe static std.StringBackout* InitStringBackout(std.StringBackout* c, std.StringValue* _Dest, std.AllocatorTag* _Al_)
 	{
 		*(int*)c = (int)_Dest;
 		*(int*)((int)c + 4) = (int)_Dest;
@@ -1270,7 +1270,7 @@ internal partial class Module1
 
 	/// <summary>
 	/// Moves both words and zeroes the source, so FreeNl on _Right later sees zero at offset 4 and
-	/// skips cda.
+	/// skips DecrementSharedRefCount.
 	/// </summary>
 	internal unsafe static std.nl* MoveNl(std.nl* c, std.nl* _Right)
 	{
@@ -1321,7 +1321,7 @@ internal partial class Module1
 	{
 		if (_Count > 1073741823u)
 		{
-			Module1.bxj();
+			Module1.ThrowBadArrayNewLength();
 		}
 		return _Count << 2;
 	}
@@ -1331,26 +1331,26 @@ internal partial class Module1
 		uint handle = (uint)(*(int*)((int)c + 4));
 		if (handle != 0u)
 		{
-			Module1.cda(handle);
+			Module1.DecrementSharedRefCount(handle);
 		}
 	}
 
 	/// <summary>
-	/// Passes the value pointer on to cif; InitOzFromValueAlt below does the same.
+	/// Passes the value pointer on to PushBackInt; InitOzFromValueAlt below does the same.
 	/// </summary>
 	internal unsafe static void InitOzFromValue(std.VectorBase* c, int* _Val)
 	{
-		Module1.cif(c, _Val);
+		Module1.PushBackInt(c, _Val);
 	}
 
 	internal unsafe static void InitOzFromValueAlt(std.VectorBase* c, int* _Ptr)
 	{
-		Module1.cif(c, _Ptr);
+		Module1.PushBackInt(c, _Ptr);
 	}
 
 	internal unsafe static void DestroyOz(std.VectorBase* c)
 	{
-		Module1.chi(c);
+		Module1.DestroyIntVector(c);
 	}
 
 	/// <summary>
@@ -1365,7 +1365,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Frees the handle at offset 4 through cda when it is non-zero, the same as the other Free
+	/// Frees the handle at offset 4 through DecrementSharedRefCount when it is non-zero, the same as the other Free
 	/// helpers.
 	/// </summary>
 	internal unsafe static void FreeOy(std.CallHistoryRef* c)
@@ -1373,7 +1373,7 @@ internal partial class Module1
 		uint handle = (uint)(*(int*)((int)c + 4));
 		if (handle != 0u)
 		{
-			Module1.cda(handle);
+			Module1.DecrementSharedRefCount(handle);
 		}
 	}
 
@@ -1393,17 +1393,17 @@ internal partial class Module1
 	/// Takes the byte distance between end and begin and divides it by 8, so begin 2000 and end
 	/// 2024 give 3 elements.
 	/// </summary>
-	internal unsafe static uint GetPaCount(std.pa* c)
+	internal unsafe static uint GetCallHistoryRefCount(std.CallHistoryRefVector* c)
 	{
 		return (uint)(*(int*)((int)c + 4) - *(int*)c) / 8u;
 	}
 
-	internal unsafe static std.CallHistoryRef* GetPaEnd(std.pa* c)
+	internal unsafe static std.CallHistoryRef* GetCallHistoryRefEnd(std.CallHistoryRefVector* c)
 	{
 		return (std.CallHistoryRef*)(*(int*)((int)c + 4));
 	}
 
-	internal unsafe static std.CallHistoryRef* GetPaBegin(std.pa* c)
+	internal unsafe static std.CallHistoryRef* GetCallHistoryRefBegin(std.CallHistoryRefVector* c)
 	{
 		return (std.CallHistoryRef*)(*(int*)c);
 	}
@@ -1413,7 +1413,7 @@ internal partial class Module1
 		uint handle = (uint)(*(int*)((int)c + 4));
 		if (handle != 0u)
 		{
-			Module1.cda(handle);
+			Module1.DecrementSharedRefCount(handle);
 		}
 	}
 
@@ -1452,7 +1452,7 @@ internal partial class Module1
 		uint handle = (uint)(*(int*)((int)c + 4));
 		if (handle != 0u)
 		{
-			Module1.cda(handle);
+			Module1.DecrementSharedRefCount(handle);
 		}
 	}
 
@@ -1464,7 +1464,7 @@ internal partial class Module1
 		uint handle = (uint)(*(int*)((int)c + 4));
 		if (handle != 0u)
 		{
-			Module1.cda(handle);
+			Module1.DecrementSharedRefCount(handle);
 		}
 	}
 
@@ -1473,7 +1473,7 @@ internal partial class Module1
 		uint handle = (uint)(*(int*)((int)c + 4));
 		if (handle != 0u)
 		{
-			Module1.cda(handle);
+			Module1.DecrementSharedRefCount(handle);
 		}
 	}
 
@@ -1499,7 +1499,7 @@ internal partial class Module1
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 	internal unsafe static bool IsPcSelf(std.pc* c)
 	{
-		// True when offset 36 holds the object's own address, as in IsHeSelf and IsNpSelf.
+		// True when offset 36 holds the object's own address, as in IsVoidFunctionLocal and IsNpSelf.
 		return *(int*)((int)c + 36) == (int)c;
 	}
 
@@ -1639,7 +1639,7 @@ internal partial class Module1
 	/// <summary>
 	/// Zeroes the three words without freeing anything they referred to.
 	/// </summary>
-	internal unsafe static std.pm* ResetPm(std.pm* c)
+	internal unsafe static std.IntVectorVal* ResetIntVectorVal(std.IntVectorVal* c)
 	{
 		*(int*)c = 0;
 		*(int*)((int)c + 4) = 0;
