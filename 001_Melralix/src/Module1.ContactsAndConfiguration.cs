@@ -38,7 +38,7 @@ internal partial class Module1
 		return _Where;
 	}
 
-	internal unsafe static void ReleaseVe(NativeBuffer* c)
+	internal unsafe static void ReleaseNativeBuffer(NativeBuffer* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -47,7 +47,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static NativeBuffer* MoveAssignVe(NativeBuffer* c, NativeBuffer* _Right)
+	internal unsafe static NativeBuffer* MoveAssignNativeBuffer(NativeBuffer* c, NativeBuffer* _Right)
 	{
 		*(int*)c = *(int*)_Right;
 		*(int*)((nint)c + 4) = *(int*)((nint)_Right + 4);
@@ -56,7 +56,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static void ReleaseVa(TargetRef* c)
+	internal unsafe static void ReleaseTargetRef(TargetRef* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -65,24 +65,24 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static ConfigurationSlot* ResetVf(ConfigurationSlot* c)
+	internal unsafe static ConfigurationSlot* ResetConfigurationSlot(ConfigurationSlot* c)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
 		return c;
 	}
 
-	internal unsafe static void ReleaseVb(CallbackAHolder* c)
+	internal unsafe static void ReleaseCallbackAHolder(CallbackAHolder* c)
 	{
 		TidyCallbackA((CallbackA*)c);
 	}
 
-	internal unsafe static void ReleaseVg(CallbackA* c)
+	internal unsafe static void ReleaseCallbackA(CallbackA* c)
 	{
 		TidyCallbackA(c);
 	}
 
-	internal unsafe static void ReleaseVf(ConfigurationSlot* c)
+	internal unsafe static void ReleaseConfigurationSlot(ConfigurationSlot* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -91,7 +91,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void ReleaseVh(TargetSlot* c)
+	internal unsafe static void ReleaseTargetSlot(TargetSlot* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -100,12 +100,12 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void SetVgHead(CallbackA* c, CallbackAImpl* _Ptr)
+	internal unsafe static void SetCallbackAHead(CallbackA* c, CallbackAImpl* _Ptr)
 	{
 		*(int*)((nint)c + 36) = (int)_Ptr;
 	}
 
-	internal unsafe static CallbackAImpl* GetVgHead(CallbackA* c)
+	internal unsafe static CallbackAImpl* GetCallbackAHead(CallbackA* c)
 	{
 		return (CallbackAImpl*)(*(int*)((nint)c + 36));
 	}
@@ -133,17 +133,17 @@ internal partial class Module1
 		return source;
 	}
 
-	internal unsafe static TargetObject* GetVaTarget(TargetRef* c)
+	internal unsafe static TargetObject* GetTargetRefTarget(TargetRef* c)
 	{
 		return (TargetObject*)(*(int*)c);
 	}
 
-	internal unsafe static NativeBuffer* ReturnVeArg(NativeBuffer* _Arg)
+	internal unsafe static NativeBuffer* ReturnNativeBufferArg(NativeBuffer* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static void MoveAssignVf(ConfigurationSlot* c, ConfigurationSlot* _Right)
+	internal unsafe static void MoveAssignConfigurationSlot(ConfigurationSlot* c, ConfigurationSlot* _Right)
 	{
 		*(int*)c = *(int*)_Right;
 		*(int*)((nint)c + 4) = *(int*)((nint)_Right + 4);
@@ -151,18 +151,18 @@ internal partial class Module1
 		*(int*)((nint)_Right + 4) = 0;
 	}
 
-	internal unsafe static CallbackA* ResetVgHead(CallbackA* c)
+	internal unsafe static CallbackA* ResetCallbackAHead(CallbackA* c)
 	{
 		*(int*)((nint)c + 36) = 0;
 		return c;
 	}
 
-	internal unsafe static TargetObject* GetVhTarget(TargetSlot* c)
+	internal unsafe static TargetObject* GetTargetSlotTarget(TargetSlot* c)
 	{
 		return (TargetObject*)(*(int*)c);
 	}
 
-	internal unsafe static void FreeVk(RefCountBlockA* c, [MarshalAs(UnmanagedType.U1)] bool _Dealloc)
+	internal unsafe static void FreeRefCountBlockA(RefCountBlockA* c, [MarshalAs(UnmanagedType.U1)] bool _Dealloc)
 	{
 		if (_Dealloc)
 		{
@@ -170,22 +170,22 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void* GetVkData(RefCountBlockA* c)
+	internal unsafe static void* GetRefCountBlockAData(RefCountBlockA* c)
 	{
 		return (void*)((nint)c + 4);
 	}
 
-	internal unsafe static TargetRef* ReturnVaArg(TargetRef* _Arg)
+	internal unsafe static TargetRef* ReturnTargetRefArg(TargetRef* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static CallbackAImpl* ReturnViArg(CallbackAImpl* c)
+	internal unsafe static CallbackAImpl* ReturnCallbackAImplArg(CallbackAImpl* c)
 	{
 		return c;
 	}
 
-	internal unsafe static TargetRef* MoveAssignVa(TargetRef* c, TargetRef* _Right)
+	internal unsafe static TargetRef* MoveAssignTargetRef(TargetRef* c, TargetRef* _Right)
 	{
 		*(int*)c = *(int*)_Right;
 		*(int*)((nint)c + 4) = *(int*)((nint)_Right + 4);
@@ -194,19 +194,19 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static TargetSlot* ResetVh(TargetSlot* c)
+	internal unsafe static TargetSlot* ResetTargetSlot(TargetSlot* c)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
 		return c;
 	}
 
-	internal unsafe static TargetRef* ReturnVaArgAlt(TargetRef* _Arg)
+	internal unsafe static TargetRef* ReturnTargetRefArgAlt(TargetRef* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static void MoveAssignVh(TargetSlot* c, TargetSlot* _Right)
+	internal unsafe static void MoveAssignTargetSlot(TargetSlot* c, TargetSlot* _Right)
 	{
 		*(int*)c = *(int*)_Right;
 		*(int*)((nint)c + 4) = *(int*)((nint)_Right + 4);
@@ -219,7 +219,7 @@ internal partial class Module1
 		return _Where;
 	}
 
-	internal unsafe static void ReleaseWa(PrimaryRef* c)
+	internal unsafe static void ReleasePrimaryRef(PrimaryRef* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -261,7 +261,7 @@ internal partial class Module1
 		return (ContactRef*)(*(int*)c);
 	}
 
-	internal unsafe static void ReleaseVz(SecondaryRef* c)
+	internal unsafe static void ReleaseSecondaryRef(SecondaryRef* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -277,27 +277,27 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static void ReleaseWd(CallbackCHolder* c)
+	internal unsafe static void ReleaseCallbackCHolder(CallbackCHolder* c)
 	{
 		TidyCallbackC((CallbackC*)c);
 	}
 
-	internal unsafe static void ReleaseWb(CallbackBHolder* c)
+	internal unsafe static void ReleaseCallbackBHolder(CallbackBHolder* c)
 	{
 		TidyCallbackB((CallbackB*)c);
 	}
 
-	internal unsafe static void ReleaseWi(CallbackB* c)
+	internal unsafe static void ReleaseCallbackB(CallbackB* c)
 	{
 		TidyCallbackB(c);
 	}
 
-	internal unsafe static void ReleaseWj(CallbackC* c)
+	internal unsafe static void ReleaseCallbackC(CallbackC* c)
 	{
 		TidyCallbackC(c);
 	}
 
-	internal unsafe static void ReleaseWk(PrimarySlot* c)
+	internal unsafe static void ReleasePrimarySlot(PrimarySlot* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -315,7 +315,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void ReleaseWl(SecondarySlot* c)
+	internal unsafe static void ReleaseSecondarySlot(SecondarySlot* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -324,12 +324,12 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void SetWiHead(CallbackB* c, CallbackBImpl* _Ptr)
+	internal unsafe static void SetCallbackBHead(CallbackB* c, CallbackBImpl* _Ptr)
 	{
 		*(int*)((nint)c + 36) = (int)_Ptr;
 	}
 
-	internal unsafe static CallbackBImpl* GetWiHead(CallbackB* c)
+	internal unsafe static CallbackBImpl* GetCallbackBHead(CallbackB* c)
 	{
 		return (CallbackBImpl*)(*(int*)((nint)c + 36));
 	}
@@ -346,12 +346,12 @@ internal partial class Module1
 		return *(int*)((nint)c + 36) == 0;
 	}
 
-	internal unsafe static void SetWjHead(CallbackC* c, CallbackCImpl* _Ptr)
+	internal unsafe static void SetCallbackCHead(CallbackC* c, CallbackCImpl* _Ptr)
 	{
 		*(int*)((nint)c + 36) = (int)_Ptr;
 	}
 
-	internal unsafe static CallbackCImpl* GetWjHead(CallbackC* c)
+	internal unsafe static CallbackCImpl* GetCallbackCHead(CallbackC* c)
 	{
 		return (CallbackCImpl*)(*(int*)((nint)c + 36));
 	}
@@ -390,12 +390,12 @@ internal partial class Module1
 		return source;
 	}
 
-	internal unsafe static SecondaryObject* GetVzTarget(SecondaryRef* c)
+	internal unsafe static SecondaryObject* GetSecondaryRefTarget(SecondaryRef* c)
 	{
 		return (SecondaryObject*)(*(int*)c);
 	}
 
-	internal unsafe static PrimaryObject* GetWaTarget(PrimaryRef* c)
+	internal unsafe static PrimaryObject* GetPrimaryRefTarget(PrimaryRef* c)
 	{
 		return (PrimaryObject*)(*(int*)c);
 	}
@@ -413,29 +413,29 @@ internal partial class Module1
 		*(int*)((nint)_Right + 4) = 0;
 	}
 
-	internal unsafe static CallbackB* ResetWi(CallbackB* c)
+	internal unsafe static CallbackB* ResetCallbackB(CallbackB* c)
 	{
 		*(int*)((nint)c + 36) = 0;
 		return c;
 	}
 
-	internal unsafe static CallbackC* ResetWj(CallbackC* c)
+	internal unsafe static CallbackC* ResetCallbackC(CallbackC* c)
 	{
 		*(int*)((nint)c + 36) = 0;
 		return c;
 	}
 
-	internal unsafe static PrimaryObject* GetWkTarget(PrimarySlot* c)
+	internal unsafe static PrimaryObject* GetPrimarySlotTarget(PrimarySlot* c)
 	{
 		return (PrimaryObject*)(*(int*)c);
 	}
 
-	internal unsafe static SecondaryObject* GetWlTarget(SecondarySlot* c)
+	internal unsafe static SecondaryObject* GetSecondarySlotTarget(SecondarySlot* c)
 	{
 		return (SecondaryObject*)(*(int*)c);
 	}
 
-	internal unsafe static void FreeWq(RefCountBlockB* c, [MarshalAs(UnmanagedType.U1)] bool _Dealloc)
+	internal unsafe static void FreeRefCountBlockB(RefCountBlockB* c, [MarshalAs(UnmanagedType.U1)] bool _Dealloc)
 	{
 		if (_Dealloc)
 		{
@@ -443,12 +443,12 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void* GetWqData(RefCountBlockB* c)
+	internal unsafe static void* GetRefCountBlockBData(RefCountBlockB* c)
 	{
 		return (void*)((nint)c + 4);
 	}
 
-	internal unsafe static void FreeWr(RefCountBlockC* c, [MarshalAs(UnmanagedType.U1)] bool _Dealloc)
+	internal unsafe static void FreeRefCountBlockC(RefCountBlockC* c, [MarshalAs(UnmanagedType.U1)] bool _Dealloc)
 	{
 		if (_Dealloc)
 		{
@@ -456,32 +456,32 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void* GetWrData(RefCountBlockC* c)
+	internal unsafe static void* GetRefCountBlockCData(RefCountBlockC* c)
 	{
 		return (void*)((nint)c + 4);
 	}
 
-	internal unsafe static SecondaryRef* ReturnVzArg(SecondaryRef* _Arg)
+	internal unsafe static SecondaryRef* ReturnSecondaryRefArg(SecondaryRef* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static PrimaryRef* ReturnWaArg(PrimaryRef* _Arg)
+	internal unsafe static PrimaryRef* ReturnPrimaryRefArg(PrimaryRef* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static CallbackCImpl* ReturnWnArg(CallbackCImpl* c)
+	internal unsafe static CallbackCImpl* ReturnCallbackCImplArg(CallbackCImpl* c)
 	{
 		return c;
 	}
 
-	internal unsafe static CallbackBImpl* ReturnWmArg(CallbackBImpl* c)
+	internal unsafe static CallbackBImpl* ReturnCallbackBImplArg(CallbackBImpl* c)
 	{
 		return c;
 	}
 
-	internal unsafe static PrimaryRef* MoveAssignWa(PrimaryRef* c, PrimaryRef* _Right)
+	internal unsafe static PrimaryRef* MoveAssignPrimaryRef(PrimaryRef* c, PrimaryRef* _Right)
 	{
 		*(int*)c = *(int*)_Right;
 		*(int*)((nint)c + 4) = *(int*)((nint)_Right + 4);
@@ -490,7 +490,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static SecondaryRef* MoveAssignVz(SecondaryRef* c, SecondaryRef* _Right)
+	internal unsafe static SecondaryRef* MoveAssignSecondaryRef(SecondaryRef* c, SecondaryRef* _Right)
 	{
 		*(int*)c = *(int*)_Right;
 		*(int*)((nint)c + 4) = *(int*)((nint)_Right + 4);
@@ -499,26 +499,26 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static PrimarySlot* ResetWk(PrimarySlot* c)
+	internal unsafe static PrimarySlot* ResetPrimarySlot(PrimarySlot* c)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
 		return c;
 	}
 
-	internal unsafe static SecondarySlot* ResetWl(SecondarySlot* c)
+	internal unsafe static SecondarySlot* ResetSecondarySlot(SecondarySlot* c)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
 		return c;
 	}
 
-	internal unsafe static PrimaryRef* ReturnWaArgAlt(PrimaryRef* _Arg)
+	internal unsafe static PrimaryRef* ReturnPrimaryRefArgAlt(PrimaryRef* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static void MoveAssignWk(PrimarySlot* c, PrimarySlot* _Right)
+	internal unsafe static void MoveAssignPrimarySlot(PrimarySlot* c, PrimarySlot* _Right)
 	{
 		*(int*)c = *(int*)_Right;
 		*(int*)((nint)c + 4) = *(int*)((nint)_Right + 4);
@@ -526,12 +526,12 @@ internal partial class Module1
 		*(int*)((nint)_Right + 4) = 0;
 	}
 
-	internal unsafe static SecondaryRef* ReturnVzArgAlt(SecondaryRef* _Arg)
+	internal unsafe static SecondaryRef* ReturnSecondaryRefArgAlt(SecondaryRef* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static void MoveAssignWl(SecondarySlot* c, SecondarySlot* _Right)
+	internal unsafe static void MoveAssignSecondarySlot(SecondarySlot* c, SecondarySlot* _Right)
 	{
 		*(int*)c = *(int*)_Right;
 		*(int*)((nint)c + 4) = *(int*)((nint)_Right + 4);
@@ -655,7 +655,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static SlotXs* ResetXs(SlotXs* c)
+	internal unsafe static SlotXs* ResetSlotXs(SlotXs* c)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
@@ -851,7 +851,7 @@ internal partial class Module1
 		return (StringValue*)(*(int*)c);
 	}
 
-	internal unsafe static HandleVector* CopyAssignNo(HandleVector* c, HandleVector* _Right)
+	internal unsafe static HandleVector* CopyAssignStringVector(HandleVector* c, HandleVector* _Right)
 	{
 		if (c == _Right)
 		{
@@ -862,12 +862,12 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static void PushBackNo(HandleVector* c, StringValue* _Val)
+	internal unsafe static void PushBackStringVector(HandleVector* c, StringValue* _Val)
 	{
-		AppendNo(c, _Val);
+		AppendStringVector(c, _Val);
 	}
 
-	internal unsafe static void AppendNo(HandleVector* c, StringValue* _Val)
+	internal unsafe static void AppendStringVector(HandleVector* c, StringValue* _Val)
 	{
 		uint last = (uint)(*(int*)((nint)c + 4));
 		if ((int)last == *(int*)((nint)c + 8))
@@ -880,7 +880,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static HandleVector* ResetNo(HandleVector* c)
+	internal unsafe static HandleVector* ResetStringVector(HandleVector* c)
 	{
 		*(int*)c = 0;
 		*(int*)((nint)c + 4) = 0;
@@ -976,7 +976,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static StringValue* CopyAssignFp(StringValue* c, StringValue* _Right)
+	internal unsafe static StringValue* CopyAssignStringValue(StringValue* c, StringValue* _Right)
 	{
 		if (c == _Right)
 		{
@@ -1149,7 +1149,7 @@ internal partial class Module1
 		*(int*)((nint)_Other + 4) = (int)counter;
 	}
 
-	internal unsafe static void ReleaseXs(SlotXs* c)
+	internal unsafe static void ReleaseSlotXs(SlotXs* c)
 	{
 		uint rep = (uint)(*(int*)((nint)c + 4));
 		if (rep != 0)
@@ -1187,7 +1187,7 @@ internal partial class Module1
 		*(int*)((nint)_Right + 4) = (int)counter;
 	}
 
-	internal unsafe static Allocator* CastYhToYg(ZeroedVector* c)
+	internal unsafe static Allocator* CastZeroedVectorToAllocator(ZeroedVector* c)
 	{
 		return (Allocator*)c;
 	}
@@ -1197,7 +1197,7 @@ internal partial class Module1
 		return (Allocator*)c;
 	}
 
-	internal unsafe static void SwapXs(SlotXs* c, SlotXs* _Right)
+	internal unsafe static void SwapSlotXs(SlotXs* c, SlotXs* _Right)
 	{
 		PhysicalAddress* target = (PhysicalAddress*)(*(int*)c);
 		*(int*)c = *(int*)_Right;

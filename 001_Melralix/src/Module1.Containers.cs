@@ -994,7 +994,7 @@ internal partial class Module1
         return _Where;
     }
 
-    internal static unsafe CallBalanceRef* MoveAssignXn(CallBalanceRef* _This, CallBalanceRef* _Right)
+    internal static unsafe CallBalanceRef* MoveAssignCallBalanceRef(CallBalanceRef* _This, CallBalanceRef* _Right)
     {
         *(int*)_This = *(int*)_Right;
         *(int*)((byte*)_This + 4) = *(int*)((byte*)_Right + 4);
@@ -1077,7 +1077,7 @@ internal partial class Module1
         return *(vpe.aie**)c;
     }
 
-    internal static unsafe CallBalanceRef* ForwardXnArg(CallBalanceRef* _Arg)
+    internal static unsafe CallBalanceRef* ForwardCallBalanceRefArg(CallBalanceRef* _Arg)
     {
         return _Arg;
     }

@@ -196,7 +196,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal unsafe static std.OperatorTag* AsGeFromFp(std.StringValue* c)
+	internal unsafe static std.OperatorTag* AsOperatorTagFromStringValue(std.StringValue* c)
 	{
 		return (std.OperatorTag*)c;
 	}
@@ -205,7 +205,7 @@ internal partial class Module1
 	/// The narrow form of InitShortStringBuffer: size 0, capacity 15 and a single zero byte as
 	/// terminator.
 	/// </summary>
-	internal unsafe static void InitFpStringBuffer(std.StringValue* c)
+	internal unsafe static void InitStringValueBuffer(std.StringValue* c)
 	{
 		*(int*)((int)c + 16) = 0;
 		*(int*)((int)c + 20) = 15;
@@ -368,7 +368,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal unsafe static std.OperatorTag* IdentityGe(std.OperatorTag* _Arg)
+	internal unsafe static std.OperatorTag* IdentityOperatorTag(std.OperatorTag* _Arg)
 	{
 		return _Arg;
 	}
@@ -435,13 +435,13 @@ internal partial class Module1
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal unsafe static std.OperatorTag* AssignGe(std.OperatorTag* c, std.OperatorTag* _Right)
+	internal unsafe static std.OperatorTag* AssignOperatorTag(std.OperatorTag* c, std.OperatorTag* _Right)
 	{
 		return c;
 	}
 
 	/// <summary>
-	/// Fixed limit for this type, one less than the 2147483647 that GetFpMaxSize and GetWideCharAllocatorMaxSize
+	/// Fixed limit for this type, one less than the 2147483647 that GetStringValueMaxSize and GetWideCharAllocatorMaxSize
 	/// return.
 	/// </summary>
 	internal unsafe static uint GetWideStringMaxSize(std.WideString* c)
@@ -478,7 +478,7 @@ internal partial class Module1
 		return (char*)result;
 	}
 
-	internal unsafe static uint GetFpMaxSize(std.StringValue* c)
+	internal unsafe static uint GetStringValueMaxSize(std.StringValue* c)
 	{
 		return 2147483647u;
 	}
@@ -505,7 +505,7 @@ internal partial class Module1
 		return (sbyte*)result;
 	}
 
-	internal unsafe static std.OperatorTag* GetGeSelf(std.OperatorTag* c)
+	internal unsafe static std.OperatorTag* GetOperatorTagSelf(std.OperatorTag* c)
 	{
 		return c;
 	}
@@ -545,7 +545,7 @@ internal partial class Module1
 	/// Returns the largest 32-bit unsigned value, so callers comparing against it never hit a
 	/// limit.
 	/// </summary>
-	internal unsafe static uint GetGeMaxSizeUnlimited(std.OperatorTag* c)
+	internal unsafe static uint GetOperatorTagMaxSizeUnlimited(std.OperatorTag* c)
 	{
 		return uint.MaxValue;
 	}
@@ -565,7 +565,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal unsafe static std.OperatorTag* IdentityGeArg(std.OperatorTag* _Arg)
+	internal unsafe static std.OperatorTag* IdentityOperatorTagArg(std.OperatorTag* _Arg)
 	{
 		return _Arg;
 	}
@@ -708,7 +708,7 @@ internal partial class Module1
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal unsafe static std.ReverseCursor* AssignGv(std.ReverseCursor* c, std.ReverseCursor* _Right)
+	internal unsafe static std.ReverseCursor* AssignReverseCursor(std.ReverseCursor* c, std.ReverseCursor* _Right)
 	{
 		return c;
 	}
@@ -749,7 +749,7 @@ internal partial class Module1
 	/// Scans to the terminating zero byte and passes the count, which does not include the
 	/// terminator, to AssignChars. An empty string gives 0, and "abc" gives 3.
 	/// </summary>
-	internal unsafe static std.StringValue* AssignFpFromString(std.StringValue* c, sbyte* _Ptr)
+	internal unsafe static std.StringValue* AssignStringValueFromString(std.StringValue* c, sbyte* _Ptr)
 	{
 		sbyte* ptr = _Ptr;
 		if (*_Ptr != 0)
@@ -764,13 +764,13 @@ internal partial class Module1
 		return Module1.AssignChars(c, _Ptr, (uint)count);
 	}
 
-	internal unsafe static std.OperatorTag* InitGeWithAllocator(std.OperatorTag* c, std.OperatorTag* _Al)
+	internal unsafe static std.OperatorTag* InitOperatorTagWithAllocator(std.OperatorTag* c, std.OperatorTag* _Al)
 	{
 		return c;
 	}
 
 	/// <summary>
-	/// Same scan as AssignFpFromString, returning the count of bytes before the first zero.
+	/// Same scan as AssignStringValueFromString, returning the count of bytes before the first zero.
 	/// </summary>
 	internal unsafe static uint GetStringLength(sbyte* _First)
 	{
@@ -870,7 +870,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static void DestroyNo(std.HandleVector* c)
+	internal unsafe static void ReleaseStringVector(std.HandleVector* c)
 	{
 		Module1.DestroyStringVector(c);
 	}
@@ -880,7 +880,7 @@ internal partial class Module1
 	/// up empty. c's previous words are overwritten without being released, so c must hold nothing
 	/// at this point.
 	/// </summary>
-	internal unsafe static std.HandleVector* MoveNo(std.HandleVector* c, std.HandleVector* _Right)
+	internal unsafe static std.HandleVector* MoveStringVector(std.HandleVector* c, std.HandleVector* _Right)
 	{
 		std.StringValue* end = (std.StringValue*)(*(int*)((int)_Right + 8));
 		*(int*)((int)_Right + 8) = 0;
@@ -899,7 +899,7 @@ internal partial class Module1
 	/// distance divided by 24: first 1000 and last 1072 give 3.
 	/// </summary>
 	[System.Runtime.CompilerServices.SpecialName]
-	internal unsafe static std.HandleVector* CopyNo(std.HandleVector* c, std.HandleVector* _Right)
+	internal unsafe static std.HandleVector* CopyStringVector(std.HandleVector* c, std.HandleVector* _Right)
 	{
 		*(int*)c = 0;
 		*(int*)((int)c + 4) = 0;
@@ -937,7 +937,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static std.AllocatorTag* AsNr(std.HandleVector* c)
+	internal unsafe static std.AllocatorTag* AsAllocatorTag(std.HandleVector* c)
 	{
 		return (std.AllocatorTag*)c;
 	}
@@ -947,18 +947,18 @@ internal partial class Module1
 		return (std.AllocatorTag*)c;
 	}
 
-	internal unsafe static std.AllocatorTag* InitNrWithAllocator(std.AllocatorTag* c, std.AllocatorTag* _Al)
+	internal unsafe static std.AllocatorTag* InitAllocatorTagWithAllocator(std.AllocatorTag* c, std.AllocatorTag* _Al)
 	{
 		return c;
 	}
 
 	[System.Runtime.CompilerServices.SpecialName]
-	internal unsafe static std.AllocatorTag* AssignNr(std.AllocatorTag* c, std.AllocatorTag* _Right)
+	internal unsafe static std.AllocatorTag* AssignAllocatorTag(std.AllocatorTag* c, std.AllocatorTag* _Right)
 	{
 		return c;
 	}
 
-	internal unsafe static std.AllocatorTag* AsNrFromNt(std.ZeroedPair* c)
+	internal unsafe static std.AllocatorTag* AsAllocatorTagFromZeroedPair(std.ZeroedPair* c)
 	{
 		return (std.AllocatorTag*)c;
 	}
@@ -1021,7 +1021,7 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal unsafe static std.AllocatorTag* IdentityNr(std.AllocatorTag* _Arg)
+	internal unsafe static std.AllocatorTag* IdentityAllocatorTag(std.AllocatorTag* _Arg)
 	{
 		return _Arg;
 	}
@@ -1029,7 +1029,7 @@ internal partial class Module1
 	/// <summary>
 	/// Stores the new pointer and returns the one it replaced; nothing is freed.
 	/// </summary>
-	internal unsafe static std.StringValue* ExchangeFpPointer(std.StringValue** _Val, void** _New_val)
+	internal unsafe static std.StringValue* ExchangeStringValuePointer(std.StringValue** _Val, void** _New_val)
 	{
 		std.StringValue* result = (std.StringValue*)(*(int*)_Val);
 		*(int*)_Val = *(int*)_New_val;
@@ -1040,7 +1040,7 @@ internal partial class Module1
 	/// The tag and allocator arguments are not used; only the three pointers are copied, in order,
 	/// into offsets 0, 4 and 8.
 	/// </summary>
-	internal unsafe static std.ZeroedPair* ConstructNtFromParts(std.ZeroedPair* c, std._One_then_variadic_args_t tag, std.AllocatorTag* _Val1, std.StringValue** _Val2, std.StringValue** _Val3, std.StringValue** _Val4)
+	internal unsafe static std.ZeroedPair* ConstructZeroedPairFromParts(std.ZeroedPair* c, std._One_then_variadic_args_t tag, std.AllocatorTag* _Val1, std.StringValue** _Val2, std.StringValue** _Val3, std.StringValue** _Val4)
 	{
 		*(int*)c = *(int*)_Val2;
 		*(int*)((int)c + 4) = *(int*)_Val3;
@@ -1048,7 +1048,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static std.ZeroedPair* ConstructNtEmpty(std.ZeroedPair* c, std._One_then_variadic_args_t tag, std.AllocatorTag* _Val1)
+	internal unsafe static std.ZeroedPair* ConstructZeroedPairEmpty(std.ZeroedPair* c, std._One_then_variadic_args_t tag, std.AllocatorTag* _Val1)
 	{
 		*(int*)c = 0;
 		*(int*)((int)c + 4) = 0;
@@ -1086,8 +1086,8 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Writes the first, last and end pointers to offsets 0, 4 and 8, the same layout that MoveNo
-	/// and ReallocateNo use.
+	/// Writes the first, last and end pointers to offsets 0, 4 and 8, the same layout that MoveStringVector
+	/// and ReallocateStringVector use.
 	/// </summary>
 	internal unsafe static std.StringVectorVal* InitStringVectorVal(std.StringVectorVal* c, std.StringValue* _First, std.StringValue* _Last, std.StringValue* _End)
 	{
@@ -1109,22 +1109,22 @@ internal partial class Module1
 	/// 178956970 is the largest count whose size at 24 bytes each fits in 32 bits (178956970 × 24 =
 	/// 4294967280); larger requests go to ThrowStringVectorTooLong before reallocation.
 	/// </summary>
-	internal unsafe static void ReserveNo(std.HandleVector* c, uint _Newcapacity)
+	internal unsafe static void ReserveStringVector(std.HandleVector* c, uint _Newcapacity)
 	{
 		if (_Newcapacity > 178956970u)
 		{
 			Module1.ThrowStringVectorTooLong();
 		}
-		Module1.ReallocateNo(c, _Newcapacity);
+		Module1.ReallocateStringVector(c, _Newcapacity);
 	}
 
 	/// <summary>
 	/// Points first and last at the new block and end at capacity × 24 bytes past it. The old block
 	/// is neither copied nor released, so this only fits a vector that holds nothing.
 	/// </summary>
-	internal unsafe static void ReallocateNo(std.HandleVector* c, uint _Newcapacity)
+	internal unsafe static void ReallocateStringVector(std.HandleVector* c, uint _Newcapacity)
 	{
-		std.StringValue* ptr = Module1.AllocateFpBlock((std.AllocatorTag*)c, _Newcapacity);
+		std.StringValue* ptr = Module1.AllocateStringValueBlock((std.AllocatorTag*)c, _Newcapacity);
 		*(int*)c = (int)ptr;
 		*(int*)((int)c + 4) = (int)ptr;
 		*(int*)((int)c + 8) = (int)_Newcapacity * 24 + (int)ptr;
@@ -1135,7 +1135,7 @@ internal partial class Module1
 		return 178956970u;
 	}
 
-	internal unsafe static uint GetNrMaxSize(std.AllocatorTag* c)
+	internal unsafe static uint GetAllocatorTagMaxSize(std.AllocatorTag* c)
 	{
 		return 178956970u;
 	}
@@ -1145,7 +1145,7 @@ internal partial class Module1
 	/// For example, 100 elements need 2400 bytes and use AllocateMemory, while 200 need 4800 and
 	/// use AllocateWithHeader.
 	/// </summary>
-	internal unsafe static std.StringValue* AllocateFpBlock(std.AllocatorTag* c, uint _Count)
+	internal unsafe static std.StringValue* AllocateStringValueBlock(std.AllocatorTag* c, uint _Count)
 	{
 		if (_Count > 178956970u)
 		{
@@ -1168,17 +1168,17 @@ internal partial class Module1
 		return (std.StringValue*)result;
 	}
 
-	internal unsafe static std.AllocatorTag* IdentityNrArg(std.AllocatorTag* _Arg)
+	internal unsafe static std.AllocatorTag* IdentityAllocatorTagArg(std.AllocatorTag* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static std.StringValue** IdentityFpPointer(std.StringValue** _Arg)
+	internal unsafe static std.StringValue** IdentityStringValuePointer(std.StringValue** _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static std.StringValue** IdentityFpPointerAlt(std.StringValue** _Arg)
+	internal unsafe static std.StringValue** IdentityStringValuePointerAlt(std.StringValue** _Arg)
 	{
 		return _Arg;
 	}
@@ -1186,12 +1186,12 @@ internal partial class Module1
 	/// <summary>
 	/// Reads the element pointer stored at the iterator's address.
 	/// </summary>
-	internal unsafe static std.StringValue* GetFpFromIterator(std.StringValue** _It)
+	internal unsafe static std.StringValue* GetStringValueFromIterator(std.StringValue** _It)
 	{
 		return (std.StringValue*)(*(int*)_It);
 	}
 
-	internal unsafe static std.StringValue* IdentityFp(std.StringValue* _Ptr)
+	internal unsafe static std.StringValue* IdentityStringValue(std.StringValue* _Ptr)
 	{
 		return _Ptr;
 	}
@@ -1202,9 +1202,9 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Same guard as AllocateFpBlock, so the product of count and 24 cannot wrap.
+	/// Same guard as AllocateStringValueBlock, so the product of count and 24 cannot wrap.
 	/// </summary>
-	internal static uint GetFpByteSize(uint _Count)
+	internal static uint GetStringValueByteSize(uint _Count)
 	{
 		if (_Count > 178956970u)
 		{
@@ -1263,7 +1263,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static std.StringValue* IdentityFpArg(std.StringValue* _Arg)
+	internal unsafe static std.StringValue* IdentityStringValueArg(std.StringValue* _Arg)
 	{
 		return _Arg;
 	}
@@ -1288,7 +1288,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static void* ToVoidFp(std.StringValue* _It)
+	internal unsafe static void* ToVoidStringValue(std.StringValue* _It)
 	{
 		return _It;
 	}
@@ -1326,7 +1326,7 @@ internal partial class Module1
 		return _Count << 2;
 	}
 
-	internal unsafe static void FreeOt(std.StringHandle* c)
+	internal unsafe static void FreeStringHandle(std.StringHandle* c)
 	{
 		uint handle = (uint)(*(int*)((int)c + 4));
 		if (handle != 0u)
@@ -1336,19 +1336,19 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Passes the value pointer on to PushBackInt; InitOzFromValueAlt below does the same.
+	/// Passes the value pointer on to PushBackInt; InitVectorBaseFromValueAlt below does the same.
 	/// </summary>
-	internal unsafe static void InitOzFromValue(std.VectorBase* c, int* _Val)
+	internal unsafe static void InitVectorBaseFromValue(std.VectorBase* c, int* _Val)
 	{
 		Module1.PushBackInt(c, _Val);
 	}
 
-	internal unsafe static void InitOzFromValueAlt(std.VectorBase* c, int* _Ptr)
+	internal unsafe static void InitVectorBaseFromValueAlt(std.VectorBase* c, int* _Ptr)
 	{
 		Module1.PushBackInt(c, _Ptr);
 	}
 
-	internal unsafe static void DestroyOz(std.VectorBase* c)
+	internal unsafe static void DestroyVectorBase(std.VectorBase* c)
 	{
 		Module1.DestroyIntVector(c);
 	}
@@ -1356,7 +1356,7 @@ internal partial class Module1
 	/// <summary>
 	/// Zeroes all three words without releasing any block they pointed to.
 	/// </summary>
-	internal unsafe static std.VectorBase* ResetOz(std.VectorBase* c)
+	internal unsafe static std.VectorBase* ResetVectorBase(std.VectorBase* c)
 	{
 		*(int*)c = 0;
 		*(int*)((int)c + 4) = 0;
@@ -1368,7 +1368,7 @@ internal partial class Module1
 	/// Frees the handle at offset 4 through DecrementSharedRefCount when it is non-zero, the same as the other Free
 	/// helpers.
 	/// </summary>
-	internal unsafe static void FreeOy(std.CallHistoryRef* c)
+	internal unsafe static void FreeCallHistoryRef(std.CallHistoryRef* c)
 	{
 		uint handle = (uint)(*(int*)((int)c + 4));
 		if (handle != 0u)
@@ -1378,9 +1378,9 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Moves both words and zeroes _Right, so FreeOy on the source afterwards calls nothing.
+	/// Moves both words and zeroes _Right, so FreeCallHistoryRef on the source afterwards calls nothing.
 	/// </summary>
-	internal unsafe static std.CallHistoryRef* MoveOy(std.CallHistoryRef* c, std.CallHistoryRef* _Right)
+	internal unsafe static std.CallHistoryRef* MoveCallHistoryRef(std.CallHistoryRef* c, std.CallHistoryRef* _Right)
 	{
 		*(int*)c = *(int*)_Right;
 		*(int*)((int)c + 4) = *(int*)((int)_Right + 4);
@@ -1408,7 +1408,7 @@ internal partial class Module1
 		return (std.CallHistoryRef*)(*(int*)c);
 	}
 
-	internal unsafe static void FreeOs(std.StringBase* c)
+	internal unsafe static void FreeStringBase(std.StringBase* c)
 	{
 		uint handle = (uint)(*(int*)((int)c + 4));
 		if (handle != 0u)
@@ -1417,7 +1417,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static std.HistorySlot* ResetPb(std.HistorySlot* c)
+	internal unsafe static std.HistorySlot* ResetHistorySlot(std.HistorySlot* c)
 	{
 		*(int*)c = 0;
 		*(int*)((int)c + 4) = 0;
@@ -1447,7 +1447,7 @@ internal partial class Module1
 		Module1.chm(c);
 	}
 
-	internal unsafe static void FreePe(std.SmallStringBase* c)
+	internal unsafe static void FreeSmallStringBase(std.SmallStringBase* c)
 	{
 		uint handle = (uint)(*(int*)((int)c + 4));
 		if (handle != 0u)
@@ -1457,9 +1457,9 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Frees only when the handle at offset 4 is non-zero; MovePb leaves it zero on the source.
+	/// Frees only when the handle at offset 4 is non-zero; MoveHistorySlot leaves it zero on the source.
 	/// </summary>
-	internal unsafe static void FreePb(std.HistorySlot* c)
+	internal unsafe static void FreeHistorySlot(std.HistorySlot* c)
 	{
 		uint handle = (uint)(*(int*)((int)c + 4));
 		if (handle != 0u)
@@ -1468,7 +1468,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void FreePf(std.SmallStringHandle* c)
+	internal unsafe static void FreeSmallStringHandle(std.SmallStringHandle* c)
 	{
 		uint handle = (uint)(*(int*)((int)c + 4));
 		if (handle != 0u)
@@ -1477,7 +1477,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static std.ElementAllocator* AsPgFromOz(std.VectorBase* c)
+	internal unsafe static std.ElementAllocator* AsElementAllocatorFromVectorBase(std.VectorBase* c)
 	{
 		return (std.ElementAllocator*)c;
 	}
@@ -1534,7 +1534,7 @@ internal partial class Module1
 		return *(int*)((int)c + 36) == 0;
 	}
 
-	internal unsafe static std.ElementAllocator* AsPgFromPj(std.VectorProxy* c)
+	internal unsafe static std.ElementAllocator* AsElementAllocatorFromVectorProxy(std.VectorProxy* c)
 	{
 		return (std.ElementAllocator*)c;
 	}
@@ -1569,12 +1569,12 @@ internal partial class Module1
 		return request;
 	}
 
-	internal unsafe static vpe.pk* GetOsNode(std.StringBase* c)
+	internal unsafe static vpe.pk* GetStringBaseNode(std.StringBase* c)
 	{
 		return (vpe.pk*)(*(int*)c);
 	}
 
-	internal unsafe static vpe.pl* GetOtNode(std.StringHandle* c)
+	internal unsafe static vpe.pl* GetStringHandleNode(std.StringHandle* c)
 	{
 		return (vpe.pl*)(*(int*)c);
 	}
@@ -1587,7 +1587,7 @@ internal partial class Module1
 	/// <summary>
 	/// The tag selects no behaviour; the three words are simply zeroed.
 	/// </summary>
-	internal unsafe static std.VectorProxy* InitPjEmpty(std.VectorProxy* c, std._Zero_then_variadic_args_t tag)
+	internal unsafe static std.VectorProxy* InitVectorProxyEmpty(std.VectorProxy* c, std._Zero_then_variadic_args_t tag)
 	{
 		*(int*)c = 0;
 		*(int*)((int)c + 4) = 0;
@@ -1595,7 +1595,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static std.CallHistoryRef* IdentityOy(std.CallHistoryRef* _Arg)
+	internal unsafe static std.CallHistoryRef* IdentityCallHistoryRef(std.CallHistoryRef* _Arg)
 	{
 		return _Arg;
 	}
@@ -1603,7 +1603,7 @@ internal partial class Module1
 	/// <summary>
 	/// Moves the two words and zeroes the source, so only c still refers to the handle.
 	/// </summary>
-	internal unsafe static void MovePb(std.HistorySlot* c, std.HistorySlot* _Val)
+	internal unsafe static void MoveHistorySlot(std.HistorySlot* c, std.HistorySlot* _Val)
 	{
 		*(int*)c = *(int*)_Val;
 		*(int*)((int)c + 4) = *(int*)((int)_Val + 4);
@@ -1631,7 +1631,7 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static vpe.pl* GetPeNode(std.SmallStringBase* c)
+	internal unsafe static vpe.pl* GetSmallStringBaseNode(std.SmallStringBase* c)
 	{
 		return (vpe.pl*)(*(int*)c);
 	}
@@ -1647,12 +1647,12 @@ internal partial class Module1
 		return c;
 	}
 
-	internal unsafe static std.ElementAllocator* IdentityPg(std.ElementAllocator* c)
+	internal unsafe static std.ElementAllocator* IdentityElementAllocator(std.ElementAllocator* c)
 	{
 		return c;
 	}
 
-	internal unsafe static vpe.pk* GetPfNode(std.SmallStringHandle* c)
+	internal unsafe static vpe.pk* GetSmallStringHandleNode(std.SmallStringHandle* c)
 	{
 		return (vpe.pk*)(*(int*)c);
 	}
